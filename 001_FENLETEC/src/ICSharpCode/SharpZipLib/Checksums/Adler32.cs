@@ -1,0 +1,72 @@
+using System;
+namespace ICSharpCode.SharpZipLib.Checksums
+{
+	public sealed class Adler32 : IChecksum
+	{
+		/// <summary>
+		/// The largest prime below 65536. Both sums are reduced modulo it.
+		/// </summary>
+		private static readonly uint BASE = 65521u;
+		private uint checksum;
+		public long Value
+		{
+			get
+			{
+				return (long)((ulong)this.checksum);
+			}
+		}
+		public Adler32()
+		{
+			this.Reset();
+		}
+		public void Reset()
+		{
+			// The low sum starts at 1 and the high sum at 0, so empty input yields 1.
+			this.checksum = 1u;
+		}
+		public void Update(int bval)
+		{
+			uint num = this.checksum & 65535u;
+			uint num2 = this.checksum >> 16;
+			num = ((uint)((int)num + (bval & 255)) % Adler32.BASE);
+			num2 = (num + num2) % Adler32.BASE;
+			this.checksum = (num2 << 16) + num;
+		}
+		public void Update(byte[] buffer)
+		{
+			this.Update(buffer, 0, buffer.Length);
+		}
+		public void Update(byte[] buf, int off, int len)
+		{
+			if (buf == null)
+			{
+				throw new ArgumentNullException("buf");
+			}
+			if (off < 0 || len < 0 || off + len > buf.Length)
+			{
+				throw new ArgumentOutOfRangeException();
+			}
+			uint num = this.checksum & 65535u;
+			uint num2 = this.checksum >> 16;
+			while (len > 0)
+			{
+				// Limiting a block to 3800 bytes keeps both uint sums from overflowing before the
+				// modulo.
+				int num3 = 3800;
+				if (num3 > len)
+				{
+					num3 = len;
+				}
+				len -= num3;
+				while (--num3 >= 0)
+				{
+					num += (uint)(buf[off++] & 255);
+					num2 += num;
+				}
+				num %= Adler32.BASE;
+				num2 %= Adler32.BASE;
+			}
+			this.checksum = (num2 << 16 | num);
+		}
+	}
+}

@@ -1,0 +1,238 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using FENLETEC.Classes;
+using FENLETEC.Edytor.Doc;
+
+namespace FENLETEC.Edytor.Tools
+{
+	/// <summary>
+	/// Lists the persons of a deed. Removing one deletes it from the document and from the Osoby
+	/// collection passed in.
+	/// </summary>
+	public class OsobaListaForm : System.Windows.Forms.Form
+	{
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.Container components = null;
+		private System.Windows.Forms.ListView listView1;
+		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.ColumnHeader columnHeader1;
+		private System.Windows.Forms.ColumnHeader columnHeader2;
+		private System.Windows.Forms.ColumnHeader columnHeader3;
+		private System.Windows.Forms.ColumnHeader columnHeader4;
+		private System.Windows.Forms.Button zamknijButton;
+		private System.Windows.Forms.Button button2;
+
+		ElOsoby Osoby;
+
+		public OsobaListaForm()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+		}
+		/// <summary>
+		/// Osoby must be set before loadOsobaList runs, because that method iterates it.
+		/// </summary>
+		public OsobaListaForm(ElOsoby osoby)
+		{
+			InitializeComponent();
+			Osoby = osoby;
+			loadOsobaList();
+		}
+
+		/// <summary>
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OsobaListaForm));
+			this.listView1 = new System.Windows.Forms.ListView();
+			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
+			this.button1 = new System.Windows.Forms.Button();
+			this.zamknijButton = new System.Windows.Forms.Button();
+			this.button2 = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// listView1
+			// 
+			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+																						this.columnHeader1,
+																						this.columnHeader2,
+																						this.columnHeader3,
+																						this.columnHeader4});
+			this.listView1.FullRowSelect = true;
+			this.listView1.HideSelection = false;
+			this.listView1.Location = new System.Drawing.Point(0, 0);
+			this.listView1.MultiSelect = false;
+			this.listView1.Name = "listView1";
+			this.listView1.Size = new System.Drawing.Size(576, 184);
+			this.listView1.TabIndex = 0;
+			this.listView1.UseCompatibleStateImageBehavior = false;
+			this.listView1.View = System.Windows.Forms.View.Details;
+			// 
+			// columnHeader1
+			// 
+			this.columnHeader1.Text = "Nazwisko";
+			this.columnHeader1.Width = 107;
+			// 
+			// columnHeader2
+			// 
+			this.columnHeader2.Text = "Imie";
+			this.columnHeader2.Width = 120;
+			// 
+			// columnHeader3
+			// 
+			this.columnHeader3.Text = "Opis";
+			this.columnHeader3.Width = 344;
+			// 
+			// columnHeader4
+			// 
+			this.columnHeader4.Text = "DocId";
+			this.columnHeader4.Width = 1;
+			// 
+			// button1
+			// 
+			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.button1.Location = new System.Drawing.Point(315, 192);
+			this.button1.Name = "button1";
+			this.button1.Size = new System.Drawing.Size(94, 23);
+			this.button1.TabIndex = 1;
+			this.button1.Text = "Usuń i zamknij";
+			this.button1.Click += new System.EventHandler(this.button1_Click);
+			// 
+			// zamknijButton
+			// 
+			this.zamknijButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.zamknijButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.zamknijButton.Location = new System.Drawing.Point(496, 192);
+			this.zamknijButton.Name = "zamknijButton";
+			this.zamknijButton.Size = new System.Drawing.Size(75, 23);
+			this.zamknijButton.TabIndex = 1;
+			this.zamknijButton.Text = "Zamknij";
+			// 
+			// button2
+			// 
+			this.button2.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.button2.Location = new System.Drawing.Point(415, 192);
+			this.button2.Name = "button2";
+			this.button2.Size = new System.Drawing.Size(75, 23);
+			this.button2.TabIndex = 2;
+			this.button2.Text = "Usuń";
+			this.button2.Click += new System.EventHandler(this.button2_Click);
+			// 
+			// OsobaListaForm
+			// 
+			this.AcceptButton = this.button1;
+			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(236)), ((System.Byte)(242)), ((System.Byte)(203)));
+			this.CancelButton = this.zamknijButton;
+			this.ClientSize = new System.Drawing.Size(578, 224);
+			this.Controls.Add(this.button2);
+			this.Controls.Add(this.button1);
+			this.Controls.Add(this.listView1);
+			this.Controls.Add(this.zamknijButton);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "OsobaListaForm";
+			this.Text = "Usuń osobę";
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		public void loadOsobaList()
+		{
+			listView1.Items.Clear();
+			string[] items = new string[4];
+			foreach (ElOsoba o in Osoby)
+			{
+				items[0] = o.Nazwisko;
+				items[1] = o.Imie;
+				items[2] = o.Opis;
+				// The fourth column is kept at width 1. The remove handlers read Nr back from it
+				// to find the person, so it must stay a number.
+				items[3] = o.Nr.ToString();
+				listView1.Items.Add(new ListViewItem(items));
+			}
+		}
+
+		#region Usuwanie osoby
+
+		/// <summary>
+		/// button1 has DialogResult OK, so the dialog closes after this runs. button2 has none, so
+		/// the dialog stays open for further removals.
+		/// </summary>
+		private void button1_Click(object sender, System.EventArgs e)
+		{
+			int nr = -1;
+			if (listView1.SelectedItems.Count != 0)
+			{
+				// The index is taken before removal so the row that moves up is selected next.
+				// Nothing is reselected after the last row is removed.
+				nr = listView1.SelectedIndices[0];
+				int DocId = Convert.ToInt32(listView1.SelectedItems[0].SubItems[3].Text);
+				ElOsoba osoba = Osoby.Find(DocId);
+				if (osoba != null)
+				{
+					osoba.Usun();
+					Osoby.Remove(osoba);
+					// The row is dropped only when Find returned a person. Otherwise the row stays
+					// listed.
+					listView1.SelectedItems[0].Remove();
+				}
+				if (nr > -1 && nr < listView1.Items.Count)
+				{
+					listView1.SelectedIndices.Add(nr);
+				}
+			}
+		}
+
+		private void button2_Click(object sender, System.EventArgs e)
+		{
+			int nr = -1;
+			if (listView1.SelectedItems.Count != 0)
+			{
+				nr = listView1.SelectedIndices[0];
+				int DocId = Convert.ToInt32(listView1.SelectedItems[0].SubItems[3].Text);
+				ElOsoba osoba = Osoby.Find(DocId);
+				if (osoba != null)
+				{
+					osoba.Usun();
+					Osoby.Remove(osoba);
+					listView1.SelectedItems[0].Remove();
+				}
+				if (nr > -1 && nr < listView1.Items.Count)
+				{
+					listView1.SelectedIndices.Add(nr);
+				}
+			}
+		}
+
+		#endregion
+	}
+}
