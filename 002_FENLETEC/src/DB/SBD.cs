@@ -40,8 +40,12 @@ namespace FENLETEC.DB
 
         private string serwer = "127.0.0.1";
         private string baza_danych = "fenletec";
-        private string uzytkownik = "fenletec";
-        private string haslo = "<password>";
+        private string uzytkownik = DomyslnyUzytkownik;
+        private string haslo = DomyslneHaslo;
+
+        /// <summary>The one database account of every part of the program (db/start.sh creates it).</summary>
+        public const string DomyslnyUzytkownik = "fenletec";
+        public const string DomyslneHaslo = "fenletec";
 
         public string Serwer
         {

@@ -995,7 +995,7 @@ namespace FENLETEC.Edytor.Doc
                     FENLETEC.Classes.Configuration.EdytorConfiguration.WriteConfiguration(false);
                     // The database connection is rebuilt at once, so the new address takes effect
                     // without a restart.
-                    FENLETEC.DB.BD.SBD = new FENLETEC.DB.BD(ipForm.IP, ipForm.Baza, "fenletec", "<db-password>");
+                    FENLETEC.DB.BD.SBD = new FENLETEC.DB.BD(ipForm.IP, ipForm.Baza, FENLETEC.DB.BD.DomyslnyUzytkownik, FENLETEC.DB.BD.DomyslneHaslo);
                 }
             }
             catch (Exception e)

@@ -1454,9 +1454,9 @@ namespace FENLETEC.Edytor.Tools
 
       // The tax-rate list is loaded only when a connection check succeeds. Otherwise
       // stawkaVatDefCB stays empty and zapStr_Click does not change the stored rate.
-      if (BD.CheckConnection(EdytorConfiguration.Edytor.Ip, EdytorConfiguration.Edytor.Baza, "<db-user>", "<db-password>"))
+      if (BD.CheckConnection(EdytorConfiguration.Edytor.Ip, EdytorConfiguration.Edytor.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo))
       {
-        BD.SBD = new BD(EdytorConfiguration.Edytor.Ip, EdytorConfiguration.Edytor.Baza, "<db-user>", "<db-password>");
+        BD.SBD = new BD(EdytorConfiguration.Edytor.Ip, EdytorConfiguration.Edytor.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
         PodatekStawkiDBLista podStawki = new PodatekStawkiDBLista();
         podStawki.Read(0, 100, true);
         List<PodatekStawkiDane> l = new List<PodatekStawkiDane>();

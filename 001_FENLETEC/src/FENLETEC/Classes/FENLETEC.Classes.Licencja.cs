@@ -223,12 +223,12 @@ namespace FENLETEC.Classes
             // Sprawdzanie połączenia w najczęściej używanych programach
             if (a != null && a.FullName.IndexOf("Repertorium") > -1)
             {
-                if (!BD.CheckConnection(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "DB_USER", "DB_PASSWORD"))
+                if (!BD.CheckConnection(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo))
                     return false;
             }
             else
             {
-                if (!BD.CheckConnection(EdytorConfiguration.Edytor.Ip, EdytorConfiguration.Edytor.Baza, "DB_USER", "DB_PASSWORD"))
+                if (!BD.CheckConnection(EdytorConfiguration.Edytor.Ip, EdytorConfiguration.Edytor.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo))
                     return false;
             }
             return Licencja.SaveKeyToFile(EdytorConfiguration.SavePath, nip.Replace("-", "").Replace(" ", "") + GetDataDir() + DateTime.Now.AddMonths(okres).ToString("yyyyMMdd"), true);

@@ -67,7 +67,7 @@ namespace FENLETEC.Classes.BasicData
         /// <param name="idStawki"></param>
         public void Read(long idStawki)
         {
-            BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "<db-password>");
+            BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
             DataTable tableSent = db.ExQueryDT(readQuery(idStawki));
             db.Dispose();
             // No matching row leaves Dane as it was, with no error.
@@ -164,7 +164,7 @@ namespace FENLETEC.Classes.BasicData
             int _retStatus = -1; // -1 - nieudana operacja, 0 - update, 1 - insert
             // Opens its own connection and disposes it at the end; an exception skips the dispose
             // and the unlock.
-            BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "<db-password>");
+            BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
             if (Dane.IdStawki > 0) // update
             {
                 db.ExNonQuery("LOCK TABLE podatek_stawki WRITE;");
@@ -213,7 +213,7 @@ namespace FENLETEC.Classes.BasicData
         /// <param name="idStawki"></param>
         public static void Delete(long idStawki)
         {
-            BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "<db-password>");
+            BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
             db.ExNonQuery(DeleteQuery(idStawki));
             db.Dispose();
         }
@@ -224,7 +224,7 @@ namespace FENLETEC.Classes.BasicData
         /// <returns></returns>
         public bool CanDelete()
         {
-            BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "<db-password>");
+            BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
             string stringValue = db.ExQueryS(CanDeleteQuery());
             db.Dispose();
             if (stringValue.Length > 0)

@@ -41,7 +41,7 @@ namespace FENLETEC.Classes.BasicData
 		/// </summary>
 		public void Read(long idUslugodawcy)
 		{
-			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,"<db_user>","<db_password>");
+			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,BD.DomyslnyUzytkownik,BD.DomyslneHaslo);
 			DataTable dt=bd.ExQueryDT(readQuery(idUslugodawcy));
 			// When no row matches, Dane keeps whatever values it already held, and the
 			// contact-person lookup below still runs.
@@ -279,7 +279,7 @@ namespace FENLETEC.Classes.BasicData
 		public int Save()
 		{
 			int rez=-1;
-			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,"<db_user>","<db_password>");
+			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,BD.DomyslnyUzytkownik,BD.DomyslneHaslo);
 			// A positive id means the record already exists and is updated. Otherwise a new row is
 			// inserted and its id is read back.
 			if(Dane.IdUslugodawcy>0)
@@ -333,7 +333,7 @@ namespace FENLETEC.Classes.BasicData
 		{
 			// Only the office row is deleted here. The method always returns 1, whether or not a
 			// row matched.
-			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,"<db_user>","<db_password>");
+			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,BD.DomyslnyUzytkownik,BD.DomyslneHaslo);
 			bd.ExNonQuery(DeleteQuery());
 			bd.Dispose();
 			return 1;
@@ -352,7 +352,7 @@ namespace FENLETEC.Classes.BasicData
 		/// </summary>
 		public static void Delete(long idUslugodawcy)
 		{
-			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,"<db_user>","<db_password>");
+			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,BD.DomyslnyUzytkownik,BD.DomyslneHaslo);
 			bd.ExNonQuery(DeleteQuery(idUslugodawcy));
 			// The contact persons are matched by the same id and deleted after the office row.
 			bd.ExNonQuery("DELETE FROM osoba_giif WHERE id_uslugodawcy="+idUslugodawcy.ToString());

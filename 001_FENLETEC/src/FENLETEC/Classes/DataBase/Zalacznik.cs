@@ -103,7 +103,7 @@ namespace FENLETEC.Classes.DataBase
 
             // The second connection is needed because the binary column is read through MySql.Data
             // rather than MySQLDriverCS.
-            polaczenie.ConnectionString = "server="+RepertoriumConfiguration.IP+";uid=root;pwd=;database="+RepertoriumConfiguration.Baza;
+            polaczenie.ConnectionString = "server="+RepertoriumConfiguration.IP+";uid=" + FENLETEC.DB.BD.DomyslnyUzytkownik + ";pwd=" + FENLETEC.DB.BD.DomyslneHaslo + ";database="+RepertoriumConfiguration.Baza;
 
             zap = "SELECT dane_binarne FROM zalacznik WHERE id_zalacznika='" + id.ToString() + "'";
 
@@ -253,7 +253,7 @@ namespace FENLETEC.Classes.DataBase
             // latin2 is set here but not on the read connection in the constructor. The charset
             // has no effect on the blob parameter, only on text.
             polaczenie.ConnectionString = "server=" + RepertoriumConfiguration.IP +
-                                          ";uid=root;pwd=;database=" + RepertoriumConfiguration.Baza +
+                                          ";uid=" + FENLETEC.DB.BD.DomyslnyUzytkownik + ";pwd=" + FENLETEC.DB.BD.DomyslneHaslo + ";database=" + RepertoriumConfiguration.Baza +
                                           ";charset=latin2;";
 
 

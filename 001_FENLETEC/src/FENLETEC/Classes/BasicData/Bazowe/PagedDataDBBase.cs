@@ -42,7 +42,7 @@ namespace FENLETEC.Classes.BasicData.Bazowe
             {
                 return new string[0][];
             }
-            db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "<db-password>");
+            db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
             // The count query takes only the WHERE part, not the ordering or limit.
             this.RowCount = (int)db.ExQueryScalar(SQLCountQuery + " "+this.SQLSelectWherePart+";");
             // MySQL LIMIT offset, count form; for start 400 and PageSize 200 this reads rows 400

@@ -1,0 +1,17 @@
+using FENLETEC.DB;
+
+namespace FENLETEC.Tests
+{
+    /// <summary>The MariaDB that db/start.sh starts.</summary>
+    static class Db
+    {
+        public const string Serwer = "127.0.0.1";
+        public const string Baza = "fenletec";
+
+        public static BD Open()
+        {
+            BD.SBD = new BD(Serwer, Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
+            return BD.SBD;
+        }
+    }
+}
