@@ -6,7 +6,7 @@ namespace FENLETEC.Tests
     static class Db
     {
         public const string Serwer = "127.0.0.1";
-        public const string Baza = "fenletec";
+        public static readonly string Baza = System.Environment.GetEnvironmentVariable("FENLETEC_TEST_DB") ?? "fenletec";
 
         public static BD Open()
         {
