@@ -201,7 +201,7 @@ namespace FENLETEC.Controls.Repertorium
 					{
 						summaryItem = new ListViewItem(new string[]{"", "", "", "Za czynności " + group[0].Data.NumerRepertorium + " - " + group[group.Count-1].Data.NumerRepertorium, group.GetKwota() + " zł", group.GetRazem() + " zł"});
 					
-						if ( !RepertoriumConfiguration2.Repertorium.SortujDodawanieCzynnosci )
+						if ( !RepertoriumConfiguration.Repertorium.SortujDodawanieCzynnosci )
 							this.list.Items.Add(summaryItem);
 					}
 
@@ -211,7 +211,7 @@ namespace FENLETEC.Controls.Repertorium
 
 						// first column - combination of "nr_rep" and "nazwa"
 						snumer = operation.Data.NumerRepertorium;
-						if (RepertoriumConfiguration2.Repertorium.NotariuszWDodCzy)
+						if (RepertoriumConfiguration.Repertorium.NotariuszWDodCzy)
 							foreach (Uslugodawca u in uslugodawcy)
 								if (u.IdUslugodawcy == operation.Data.IdUslugodawcy)
 								{
@@ -270,7 +270,7 @@ namespace FENLETEC.Controls.Repertorium
 						this.list.Items.Add(item);
 					}
 
-					if (group.Count > 1  &&  RepertoriumConfiguration2.Repertorium.SortujDodawanieCzynnosci)
+					if (group.Count > 1  &&  RepertoriumConfiguration.Repertorium.SortujDodawanieCzynnosci)
 						this.list.Items.Add(summaryItem);
 				}
 

@@ -160,7 +160,7 @@ namespace FENLETEC.Controls.Repertorium
 
 			// The configured default rate is used only if the list contains it. A value of -1 or
 			// less means no default, and the selection is then left as the binding left it.
-			if (RepertoriumConfiguration2.Repertorium.IdStawkiPodatkuOplatyNotarialnej > -1
+			if (RepertoriumConfiguration.Repertorium.IdStawkiPodatkuOplatyNotarialnej > -1
 				&& this.stavkaVatCB.DataSource != null
 				&& ((List<FENLETEC.Classes.BasicData.PodatekStawkiDane>)this.stavkaVatCB.DataSource).Count > 0)
 			{
@@ -168,7 +168,7 @@ namespace FENLETEC.Controls.Repertorium
 					PodatekStawkiDane> tmp = (List<PodatekStawkiDane>)this.stavkaVatCB.DataSource;
 				for (int i = 0; i < tmp.Count; i++)
 				{
-					if (RepertoriumConfiguration2.Repertorium.IdStawkiPodatkuOplatyNotarialnej == tmp[i].IdStawki)
+					if (RepertoriumConfiguration.Repertorium.IdStawkiPodatkuOplatyNotarialnej == tmp[i].IdStawki)
 					{
 						this.stavkaVatCB.SelectedIndex = i;
 						this.oplata.IdStawki = tmp[i].IdStawki;
@@ -256,7 +256,7 @@ namespace FENLETEC.Controls.Repertorium
 			// selection stays as the binding left it.
 			if (oplata.IdStawki <= 0)
 			{
-				if (RepertoriumConfiguration2.Repertorium.IdStawkiPodatkuOplatyNotarialnej > -1
+				if (RepertoriumConfiguration.Repertorium.IdStawkiPodatkuOplatyNotarialnej > -1
 					&& this.stavkaVatCB.DataSource != null
 					&& ((List<FENLETEC.Classes.BasicData.PodatekStawkiDane>)this.stavkaVatCB.DataSource).Count > 0)
 				{
@@ -264,7 +264,7 @@ namespace FENLETEC.Controls.Repertorium
 						PodatekStawkiDane> tmp = (List<PodatekStawkiDane>)this.stavkaVatCB.DataSource;
 					for (int i = 0; i < tmp.Count; i++)
 					{
-						if (RepertoriumConfiguration2.Repertorium.IdStawkiPodatkuOplatyNotarialnej == tmp[i].IdStawki)
+						if (RepertoriumConfiguration.Repertorium.IdStawkiPodatkuOplatyNotarialnej == tmp[i].IdStawki)
 						{
 							this.stavkaVatCB.SelectedIndex = i;
 							this.oplata.IdStawki = tmp[i].IdStawki;
@@ -321,9 +321,9 @@ namespace FENLETEC.Controls.Repertorium
 				{
 					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientOS.ToString() + " ";
 				}
-				if (RepertoriumConfiguration2.Repertorium.Zestawienia.IdPamietanySad > 0)
+				if (RepertoriumConfiguration.Repertorium.Zestawienia.IdPamietanySad > 0)
 				{
-					safSql += "OR id_klienta = " + RepertoriumConfiguration2.Repertorium.Zestawienia.IdPamietanySad.ToString() + " ";
+					safSql += "OR id_klienta = " + RepertoriumConfiguration.Repertorium.Zestawienia.IdPamietanySad.ToString() + " ";
 				}
 				safSql += "ORDER BY nazwa";
 

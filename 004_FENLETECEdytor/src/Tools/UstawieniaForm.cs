@@ -1592,9 +1592,9 @@ namespace FENLETEC.Edytor.Tools
         UstawieniaIni uIni = new UstawieniaIni(id_Ust_Ini);
         // The newest stored settings overwrite rep.ini in the repertory save path. The
         // configuration is then reread from that file.
-        uIni.ZapiszNaDysku(RepertoriumConfiguration2.SavePath + @"\rep.ini");
+        uIni.ZapiszNaDysku(RepertoriumConfiguration.SavePath + @"\rep.ini");
 
-        RepertoriumConfiguration2.ReadConfiguration();
+        RepertoriumConfiguration.Load();
         MessageBox.Show("Ustawienia zostały wczytane !!!", "UWAGA !!!");
       }
       else

@@ -1030,7 +1030,7 @@ namespace FENLETEC.Classes.BasicData
 
                 bool grupujRodziny = false;
             
-                if (RepertoriumConfiguration2.Repertorium.Wypisy.Grupuj)
+                if (RepertoriumConfiguration.Repertorium.Wypisy.Grupuj)
                 { grupujRodziny = true; }
 
                 // With grouping on, every copy shares the deed's own family number.

@@ -38,7 +38,7 @@ namespace FENLETEC.Classes.DataIntegrity
                 //pobierz aktualna date
                 appDateTime = OstatnieId.CurrentData().DataRepertorium;
                 //sprawdz czy wlaczono opcje sprawdzania kart transakcji
-                if (RepertoriumConfiguration2.Repertorium.KartaTransakcji.Sprawdz)
+                if (RepertoriumConfiguration.Repertorium.KartaTransakcji.Sprawdz)
                 {
                     // Only operations dated exactly appDateTime are listed, and DateTime equality
                     // also compares the time part.
@@ -56,7 +56,7 @@ namespace FENLETEC.Classes.DataIntegrity
 
                 //sprawdz numery statystyczne
                 string statystyczne = "";
-                if (RepertoriumConfiguration2.Repertorium.Zestawienia.SprawdzNumeryStatystyczne)
+                if (RepertoriumConfiguration.Repertorium.Zestawienia.SprawdzNumeryStatystyczne)
                 {
                     ListaCzynnosciRepertorium dailyOps = ListaCzynnosciRepertorium.CreateMsNot(appDateTime);
                     foreach (CzynnoscRepertorium op in dailyOps)
@@ -117,11 +117,11 @@ namespace FENLETEC.Classes.DataIntegrity
             DateTime appDateTime = DateTime.Now; //czasowo
             try
             {
-                if (RepertoriumConfiguration2.Repertorium.KartaTransakcji.Sprawdz)
+                if (RepertoriumConfiguration.Repertorium.KartaTransakcji.Sprawdz)
                 {
                     DateTime currDateTime = DateTime.Now;
                     // The check window reaches back SprawdzDni days from the current clock time.
-                    DateTime startDateTime = currDateTime.AddDays(-RepertoriumConfiguration2.Repertorium.KartaTransakcji.SprawdzDni);
+                    DateTime startDateTime = currDateTime.AddDays(-RepertoriumConfiguration.Repertorium.KartaTransakcji.SprawdzDni);
 
                     // Five statements run in order, and their readers are indexed the same way, so
                     // reader[4] is the final SELECT. The work tables are dropped first so each run
@@ -144,7 +144,7 @@ namespace FENLETEC.Classes.DataIntegrity
 							"AND czynnosc.data<='2009-12-01'  " +
 	                        "AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM')" +
 							"GROUP BY czynnosc.id_czynnosci HAVING suma >= (" +
-							Convertions.ToStringMySql(RepertoriumConfiguration2.Repertorium.KartaTransakcji.WartoscPrzedmiotu.ToString("F")) +
+							Convertions.ToStringMySql(RepertoriumConfiguration.Repertorium.KartaTransakcji.WartoscPrzedmiotu.ToString("F")) +
 							"*wartosc)",
 						"CREATE TABLE giiftmp " + //wykryj te ktore nie maja karty transakcji
 						"SELECT giiftmp1.id_czynnosci FROM giiftmp1 " +
@@ -175,7 +175,7 @@ namespace FENLETEC.Classes.DataIntegrity
                             // Days left = operation date + Dni − now, truncated to whole days. For
                             // example, Dni 7, an operation on the 10th, and now the 12th give 5; a
                             // negative value means overdue.
-                            int left = (dt.AddDays(RepertoriumConfiguration2.Repertorium.KartaTransakcji.Dni) - appDateTime).Days;
+                            int left = (dt.AddDays(RepertoriumConfiguration.Repertorium.KartaTransakcji.Dni) - appDateTime).Days;
                             message += reader[4]["numer_repertorium"].ToString();
                             if (left < 0) message += " - karta transakcji powinna być wystawiona " + Math.Abs(left).ToString() + " dni temu";
                             else if (left == 0) message += " - karta transakcji powinna być wystawiona dzisiaj";
