@@ -1,5 +1,8 @@
+using System;
 using System.Xml;
+using System.Reflection;
 using System.Collections.Generic;
+using FENLETEC.Classes.Attributes;
 
 namespace FENLETEC.Classes.Configuration.Edytor
 {
@@ -9,10 +12,31 @@ namespace FENLETEC.Classes.Configuration.Edytor
     public sealed class KeyBindings : ConfigurationBase
     {
         /// <summary>
-        /// Starts empty, so ReadConfiguration only fills entries that were added to the list
-        /// beforehand; XML elements for unknown commands are skipped.
+        /// Starts with one entry per enabled macro, so ReadConfiguration fills the entries of
+        /// the macros; XML elements for unknown commands are skipped.
         /// </summary>
         public List<KeyAndCommand> Bindings = new List<KeyAndCommand>(30);
+
+        /// <summary>
+        /// Seeds Bindings with the methods marked VBMacro in the loaded assemblies that use this
+        /// library (the editor's macros).
+        /// </summary>
+        public KeyBindings()
+        {
+            string rdzen = typeof(KeyBindings).Assembly.GetName().Name;
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (!Array.Exists(a.GetReferencedAssemblies(), n => n.Name == rdzen))
+                    continue;
+                foreach (Type t in a.GetTypes())
+                    foreach (MethodInfo m in t.GetMethods())
+                    {
+                        VBMacroAttribute vb = (VBMacroAttribute)Attribute.GetCustomAttribute(m, typeof(VBMacroAttribute), false);
+                        if (vb != null && vb.EnableMacro)
+                            Bindings.Add(new KeyAndCommand(m.Name, "", vb.FriendlyName));
+                    }
+            }
+        }
 
         public override ConfigurationBase ReadConfiguration(XmlTextReader reader)
         {
