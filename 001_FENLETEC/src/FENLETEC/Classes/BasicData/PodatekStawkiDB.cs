@@ -4,14 +4,10 @@ using System.Data;
 using System.Data.Odbc;
 using System.Data.Common;
 using FENLETEC.DataBase;
-using FENLETEC.Classes.Tables;
-using FENLETEC.Exceptions;
 using FENLETEC.Classes.BasicData.Bazowe;
-using FENLETEC.Classes.BasicData.Przyciski;
 using FENLETEC.DB;
 using FENLETEC.Classes.Configuration;
 using System.Windows.Forms;
-using FENLETEC.Classes.Parser;
 
 namespace FENLETEC.Classes.BasicData
 {

@@ -1,12 +1,7 @@
 using System;
-using FENLETEC.Classes.BasicData.Przyciski;
 using FENLETEC.Classes.BasicData.Bazowe;
 using FENLETEC.DB;
-using FENLETEC.Classes.Tables;
-using FENLETEC.Exceptions;
 using FENLETEC.Classes.Configuration;
-using FENLETEC.Classes.BasicData.Przyciski.Podatki;
-using FENLETEC.Classes.Parser;
 
 namespace FENLETEC.Classes.BasicData
 {

@@ -1,6 +1,5 @@
 using System;
 using MySQLDriverCS;
-using MySqlDB;
 using System.Windows.Forms;
 using System.Data;
 

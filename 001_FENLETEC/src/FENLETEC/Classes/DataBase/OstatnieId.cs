@@ -7,7 +7,7 @@ namespace FENLETEC.Classes.DataBase
     /// Holds one in-memory copy of the single Ostatnie_id row of running counters; every Update
     /// method demands the locked flag, which only Load sets, and Save or Abort clears it again.
     /// </summary>
-    public sealed class OstatnieId: IDisposable
+    public sealed partial class OstatnieId: IDisposable
     {
         private Int64 czynnosc;
         public Int64 IdCzynnosci

@@ -1,7 +1,6 @@
 using MySQLDriverCS;
 using System;
 using FENLETEC.DataBase;
-using FENLETEC.DataBase.Common;
 
 namespace FENLETEC.Classes.DataBase
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.IO;
-using MySqlDB;
 using MySQLDriverCS;
 using MySql.Data.MySqlClient;
 using MySql.Data;
