@@ -139,14 +139,16 @@ namespace FENLETEC.Classes.BasicData
             bool rodzajeInitialized    
         )
         {
-            // The people are not assigned here, so they stay null unless set through the
-            // properties. Save and the clone constructor both accept null people.
             this.dane = dane;
+            this.uslugodawca = uslugodawca;
+            this.zastepcaUslugodawcy = zastNotariusza;
+            this.referentCzy = refCzynnosci;
             this.oplaty = oplaty;
             this.klienci = klienci;
             this.rodzaje = rodzaje;
 
             this.daneInitialized = daneInitialized;
+            this.uslugodawcaInitialized = uslugodawcaInitialized;
             this.oplatyInitialized = oplatyInitialized;
             this.klienciInitialized = klienciInitialized;
             this.rodzajeInitialized = rodzajeInitialized;
@@ -223,22 +225,22 @@ namespace FENLETEC.Classes.BasicData
                 Queries queries = new Queries();
 
                 // The principal's id is copied into the deed only when the principal exists and
-                // its id is zero or more; otherwise the deed keeps whatever IdUslugodawcy it
-                // already had.
-                if (this.uslugodawca != null && this.uslugodawca.IdUslugodawcy >= 0)
+                // has an id (an empty Uslugodawca has 0); otherwise the deed keeps whatever
+                // IdUslugodawcy it already had.
+                if (this.uslugodawca != null && this.uslugodawca.IdUslugodawcy > 0)
                 { this.dane.IdUslugodawcy = this.uslugodawca.IdUslugodawcy; }
 
                 // Unlike the other Save overloads, this one resets the substitute's id to 0 when
-                // there is no substitute or its id is negative, so a deed saved here never keeps a
+                // there is no substitute or it has no id, so a deed saved here never keeps a
                 // stale substitute link.
-                if (this.zastepcaUslugodawcy != null && this.zastepcaUslugodawcy.IdUslugodawcy >= 0)
+                if (this.zastepcaUslugodawcy != null && this.zastepcaUslugodawcy.IdUslugodawcy > 0)
                 { this.dane.IdZastUslugodawcy = this.zastepcaUslugodawcy.IdUslugodawcy; }
                 else
                 { this.dane.IdZastUslugodawcy = 0; }
 
-                // The clerk follows the same rule as the substitute: a missing clerk or a negative
-                // id is stored as 0.
-                if (this.referentCzy != null && this.referentCzy.IdUslugodawcy >= 0)
+                // The clerk follows the same rule as the substitute: a missing clerk or one with
+                // no id is stored as 0.
+                if (this.referentCzy != null && this.referentCzy.IdUslugodawcy > 0)
                 { this.dane.IdReferentaCzynnosci = this.referentCzy.IdUslugodawcy; }
                 else
                 { this.dane.IdReferentaCzynnosci = 0; }
@@ -272,13 +274,13 @@ namespace FENLETEC.Classes.BasicData
 
                 // In this overload a missing substitute or clerk leaves the deed's previous id
                 // untouched instead of clearing it to 0.
-                if (this.uslugodawca != null && this.uslugodawca.IdUslugodawcy >= 0)
+                if (this.uslugodawca != null && this.uslugodawca.IdUslugodawcy > 0)
                 { this.dane.IdUslugodawcy = this.uslugodawca.IdUslugodawcy; }
 
-                if (this.zastepcaUslugodawcy != null && this.zastepcaUslugodawcy.IdUslugodawcy >= 0)
+                if (this.zastepcaUslugodawcy != null && this.zastepcaUslugodawcy.IdUslugodawcy > 0)
                 { this.dane.IdZastUslugodawcy = this.zastepcaUslugodawcy.IdUslugodawcy; }
 
-                if (this.referentCzy != null && this.referentCzy.IdUslugodawcy >= 0)
+                if (this.referentCzy != null && this.referentCzy.IdUslugodawcy > 0)
                 { this.dane.IdReferentaCzynnosci = this.referentCzy.IdUslugodawcy; }
 
                 // The family number is passed straight to the deed's save. This is the overload
@@ -307,13 +309,13 @@ namespace FENLETEC.Classes.BasicData
             {
                 Queries queries = new Queries();
 
-                if (this.uslugodawca != null && this.uslugodawca.IdUslugodawcy >= 0)
+                if (this.uslugodawca != null && this.uslugodawca.IdUslugodawcy > 0)
                 { this.dane.IdUslugodawcy = this.uslugodawca.IdUslugodawcy; }
 
-                if (this.zastepcaUslugodawcy != null && this.zastepcaUslugodawcy.IdUslugodawcy >= 0)
+                if (this.zastepcaUslugodawcy != null && this.zastepcaUslugodawcy.IdUslugodawcy > 0)
                 { this.dane.IdZastUslugodawcy = this.zastepcaUslugodawcy.IdUslugodawcy; }
 
-                if (this.referentCzy != null && this.referentCzy.IdUslugodawcy >= 0)
+                if (this.referentCzy != null && this.referentCzy.IdUslugodawcy > 0)
                 { this.dane.IdReferentaCzynnosci = this.referentCzy.IdUslugodawcy; }
 
                 // The register number is handed to the deed's save, and the children are then
@@ -350,13 +352,13 @@ namespace FENLETEC.Classes.BasicData
                 
                 Queries queries = new Queries();
 
-                if (this.uslugodawca != null && this.uslugodawca.IdUslugodawcy >= 0)
+                if (this.uslugodawca != null && this.uslugodawca.IdUslugodawcy > 0)
                 { this.dane.IdUslugodawcy = this.uslugodawca.IdUslugodawcy; }
 
-                if (this.zastepcaUslugodawcy != null && this.zastepcaUslugodawcy.IdUslugodawcy >= 0)
+                if (this.zastepcaUslugodawcy != null && this.zastepcaUslugodawcy.IdUslugodawcy > 0)
                 { this.dane.IdZastUslugodawcy = this.zastepcaUslugodawcy.IdUslugodawcy; }
 
-                if (this.referentCzy != null && this.referentCzy.IdUslugodawcy >= 0)
+                if (this.referentCzy != null && this.referentCzy.IdUslugodawcy > 0)
                 { this.dane.IdReferentaCzynnosci = this.referentCzy.IdUslugodawcy; }
 
                 // The deed row itself is always saved. Only the child lists depend on their
@@ -1035,6 +1037,7 @@ namespace FENLETEC.Classes.BasicData
 
                 // With grouping on, every copy shares the deed's own family number.
                 long rodzinaOplat = this.dane.RodzinaOplat;
+                queries.Add("DELETE FROM powiazanie_czynnosc_wypis WHERE id_czynnosci='" + this.dane.IdCzynnosci.ToString() + "'");
 
                 foreach (CzynnoscRepertorium cr in this.wypisy)
                 {
@@ -1048,6 +1051,7 @@ namespace FENLETEC.Classes.BasicData
                     }
 
                     queries.AddRange(cr.Save(last, rodzinaOplat));
+                    queries.Add("INSERT INTO powiazanie_czynnosc_wypis (id_czynnosci, id_wypisu) VALUES ('" + this.dane.IdCzynnosci.ToString() + "','" + cr.Dane.IdCzynnosci.ToString() + "')");
                 }
                 
 

@@ -115,6 +115,14 @@ namespace FENLETEC.Classes.BasicData
             return value.Replace("\\", "\\\\").Replace("'", "''");
         }
 
+        private const string NumerKolumnySql = "(CAST(SUBSTRING_INDEX(Czynnosc.numer_repertorium,'/',-1) AS UNSIGNED),CAST(Czynnosc.numer_repertorium AS UNSIGNED))";
+
+        private static string NumerSql(NumerRepertorium numer)
+        {
+            string[] czesci = numer.ToString().Split('/');
+            return "(" + Convert.ToInt64(czesci[czesci.Length - 1]).ToString() + "," + Convert.ToInt64(czesci[0]).ToString() + ")";
+        }
+
         /// <summary>
         /// Rows for one act must be adjacent. A new item starts whenever a row's Dane differs from
         /// the current item's, and every row is merged into the current item through Complement.
@@ -168,9 +176,10 @@ namespace FENLETEC.Classes.BasicData
             try
             {
                 if (id > 0)
-                    return Create(DataBaseEx.Query("SELECT id_czynnosci, id_uslugodawcy, numer_repertorium, " +
+                    return Create(DataBaseEx.Query("SELECT id_czynnosci, id_uslugodawcy, id_zast_not, id_ref_czy, numer_repertorium, " +
                         "rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, " +
-                        "dane_faktury, uwagi, autor, komentarz, status, tytul, numer_aktu " +
+                        "dane_faktury, uwagi, autor, komentarz, status, tytul, numer_aktu, " +
+                        "analiza_uwagi, analiza_opis, analiza_data, analiza_id_uslugodawcy " +
                         "FROM Czynnosc " +
                         "WHERE id_czynnosci>'" + id.ToString() + "' AND (status='DZISIEJSZY' OR status='ARCHIWUM')"), 
                         false, false, false);
@@ -208,7 +217,8 @@ namespace FENLETEC.Classes.BasicData
             {
                 return Create(DataBaseEx.Query("SELECT Czynnosc.id_czynnosci, id_uslugodawcy, id_zast_not, id_ref_czy, numer_repertorium, " +
                     "rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, " +
-                    "dane_faktury, uwagi, autor, Czynnosc.komentarz, Czynnosc.status, tytul, numer_aktu " +
+                    "dane_faktury, uwagi, autor, Czynnosc.komentarz, Czynnosc.status, tytul, numer_aktu, " +
+                    "analiza_uwagi, analiza_opis, analiza_data, analiza_id_uslugodawcy " +
                     "FROM Czynnosc " +
                     "WHERE (Czynnosc.status='" + StatusCzynnosci.Typ.DZISIEJSZY + "' OR Czynnosc.status='" + StatusCzynnosci.Typ.ARCHIWUM + "') " +
                     "AND data='" + Convertions.DateRToM(day) + "'"),
@@ -228,7 +238,8 @@ namespace FENLETEC.Classes.BasicData
                 // also drops links whose act row is missing, despite the LEFT JOIN.
                 return Create(DataBaseEx.Query("SELECT c.id_czynnosci, id_uslugodawcy, id_zast_not, id_ref_czy, numer_repertorium, " +
                     "rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, " +
-                    "dane_faktury, uwagi, autor, c.komentarz, c.status, tytul, numer_aktu " +
+                    "dane_faktury, uwagi, autor, c.komentarz, c.status, tytul, numer_aktu, " +
+                    "analiza_uwagi, analiza_opis, analiza_data, analiza_id_uslugodawcy " +
                     "FROM powiazanie_czynnosc_wypis AS pcw " +
                     "LEFT JOIN `czynnosc` AS c ON c.id_czynnosci = pcw.id_wypisu " +
                     "WHERE c.data > '" + Convertions.DateRToM(start) + "' AND c.data < '" + Convertions.DateRToM(end) + "' " +
@@ -324,9 +335,10 @@ namespace FENLETEC.Classes.BasicData
             {
                 // The inner joins return one row per act-client pair, so acts with no linked
                 // client are left out.
-                string query = "SELECT Czynnosc.id_czynnosci, id_uslugodawcy, numer_repertorium, " +
+                string query = "SELECT Czynnosc.id_czynnosci, id_uslugodawcy, id_zast_not, id_ref_czy, numer_repertorium, " +
                     "rodzina_oplat, data, znacznik_czasu, strony, tresc, potwierdzenie_odbioru, " +
                     "dane_faktury, uwagi, autor, Czynnosc.komentarz, Czynnosc.status, tytul, numer_aktu, " +
+                    "analiza_uwagi, analiza_opis, analiza_data, analiza_id_uslugodawcy, " +
                     "Klient_archiwum.id_klienta, typ, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, " +
                     "miejscowosc, kraj, obywatelstwo, mail, rodzaj, tel, fax, nip, pesel, regon, rodzaj_dokumentu_tozsamosci, " +
                     "numer_dokumentu_tozsamosci, numer_konta, numer_rejestru_sadowego, numer_swift, " +
@@ -341,9 +353,10 @@ namespace FENLETEC.Classes.BasicData
                     query += "AND Czynnosc.data>='" + Convertions.DateRToM(DateStart) + "' " +
                         "AND Czynnosc.data<='" + Convertions.DateRToM(DateEnd) + "' ";
 
+                // Numbers "N/YYYY" are compared by year, then by N, so 9/2024 comes before 10/2024.
                 if (!AllNumbers)
-                    query += "AND Czynnosc.numer_repertorium>='" + NumberStart.ToString() + "' " +
-                        "AND Czynnosc.numer_repertorium<='" + NumberEnd.ToString() + "' ";
+                    query += "AND " + NumerKolumnySql + ">=" + NumerSql(NumberStart) + " " +
+                        "AND " + NumerKolumnySql + "<=" + NumerSql(NumberEnd) + " ";
 
                 if (!AllSurnames)
                     query += "AND Klient_archiwum.nazwisko LIKE '" + EscapeSql(SurnamePattern) + "%' ";

@@ -294,7 +294,7 @@ namespace FENLETEC.Classes.BasicData
 
                 // Rows come in id_oplaty order, and Oplata.Create gets the reader positioned on
                 // each row of this column list. No rows gives an empty list.
-                MySQLDataReader reader = DataBaseEx.Query("SELECT id_oplaty, wartosc_przedmiotu, grupa_podatkowa, podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, podatek_vat, wplaty_na_rachunki_dysponentow, do_zestawienia_sd, do_zestawienia_pcc, pcc_od_s_kap, do_zestawienia_ug, do_zestawienia_os, do_zestawienia_odkw, id_klienta_do_sd, id_klienta_do_pcc, id_klienta_do_ug, id_klienta_do_os, id_klienta_do_odkw FROM `oplata` WHERE id_czynnosci='" + idCzynnosci.ToString() + "' ORDER BY id_oplaty");
+                MySQLDataReader reader = DataBaseEx.Query("SELECT id_oplaty, wartosc_przedmiotu, grupa_podatkowa, podatek_od_spadkow_i_darowizn, stawka_podatku, podatek_od_czynnosci_cywilnoprawnych, oplata_skarbowa, oplata_sadowa, oplata_za_druk_ksiegi_wieczystej, wynagrodzenie_notariusza, id_stawki, procent_podatku, podatek_vat, wplaty_na_rachunki_dysponentow, do_zestawienia_sd, do_zestawienia_pcc, pcc_od_s_kap, do_zestawienia_ug, do_zestawienia_os, do_zestawienia_odkw, id_klienta_do_sd, id_klienta_do_pcc, id_klienta_do_ug, id_klienta_do_os, id_klienta_do_odkw, id_klienta_pl_os FROM `oplata` WHERE id_czynnosci='" + idCzynnosci.ToString() + "' ORDER BY id_oplaty");
                 while (reader.Read())
                 {
                     l.Add(Oplata.Create(reader));
@@ -332,7 +332,7 @@ namespace FENLETEC.Classes.BasicData
         /// <summary>
         /// Both dates are inclusive. A row counts only if do_zestawienia_pcc is 'Y', the tax is
         /// positive, id_klienta_do_pcc is above 0 and the czynnosc status is ARCHIWUM or
-        /// DZISIEJSZA. The IF turns the NULL sum of no rows into 0.
+        /// DZISIEJSZY. The IF turns the NULL sum of no rows into 0.
         /// </summary>
         public static double SumaPCCZaOkres(DateTime odData, DateTime doData)
         {
@@ -340,7 +340,7 @@ namespace FENLETEC.Classes.BasicData
                             + "FROM `czynnosc` AS c INNER JOIN oplata AS o USING(id_czynnosci) "
                             + "WHERE c.data >= '" + Convertions.DateRToM(odData) + "' AND  c.data <= '" + Convertions.DateRToM(doData) + "' "
                             + "AND o.podatek_od_czynnosci_cywilnoprawnych > 0 "
-                            + "AND do_zestawienia_pcc = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZA') AND o.id_klienta_do_pcc > 0";
+                            + "AND do_zestawienia_pcc = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZY') AND o.id_klienta_do_pcc > 0";
             return Convertions.DoubleMToR(DB.BD.SExQueryS(query));
         }
 
@@ -354,7 +354,7 @@ namespace FENLETEC.Classes.BasicData
             string query = "SELECT c.numer_repertorium, o.podatek_od_czynnosci_cywilnoprawnych "
                             + "FROM `czynnosc` AS c INNER JOIN oplata AS o USING(id_czynnosci) LEFT JOIN klient AS k ON k.id_klienta = o.id_klienta_do_pcc "
                             + "WHERE c.data >= '" + Convertions.DateRToM(odData) + "' AND  c.data <= '" + Convertions.DateRToM(doData) + "' "
-                            + "AND do_zestawienia_pcc = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZA') AND id_klienta IS NULL ORDER BY c.id_czynnosci";
+                            + "AND do_zestawienia_pcc = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZY') AND id_klienta IS NULL ORDER BY c.id_czynnosci";
             DataTable dtKlienty = DB.BD.SExQueryDT(query);
             if (dtKlienty.Rows.Count > 0)
             {
@@ -386,7 +386,7 @@ namespace FENLETEC.Classes.BasicData
                             + "FROM `czynnosc` AS c INNER JOIN oplata AS o USING(id_czynnosci) "
                             + "WHERE c.data >= '" + Convertions.DateRToM(odData) + "' AND  c.data <= '" + Convertions.DateRToM(doData) + "' "
                             + "AND o.podatek_od_spadkow_i_darowizn > 0 "
-                            + "AND do_zestawienia_sd = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZA') AND o.id_klienta_do_sd > 0";
+                            + "AND do_zestawienia_sd = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZY') AND o.id_klienta_do_sd > 0";
             return Convertions.DoubleMToR(DB.BD.SExQueryS(query));
         }
 
@@ -395,7 +395,7 @@ namespace FENLETEC.Classes.BasicData
             string query = "SELECT c.numer_repertorium, o.podatek_od_spadkow_i_darowizn "
                             + "FROM `czynnosc` AS c INNER JOIN oplata AS o USING(id_czynnosci) LEFT JOIN klient AS k ON k.id_klienta = o.id_klienta_do_sd "
                             + "WHERE c.data >= '" + Convertions.DateRToM(odData) + "' AND  c.data <= '" + Convertions.DateRToM(doData) + "' "
-                            + "AND do_zestawienia_sd = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZA') AND id_klienta IS NULL ORDER BY c.id_czynnosci";
+                            + "AND do_zestawienia_sd = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZY') AND id_klienta IS NULL ORDER BY c.id_czynnosci";
             DataTable dtKlienty = DB.BD.SExQueryDT(query);
             if (dtKlienty.Rows.Count > 0)
             {
@@ -425,7 +425,7 @@ namespace FENLETEC.Classes.BasicData
                             + "FROM `czynnosc` AS c INNER JOIN oplata AS o USING(id_czynnosci) "
                             + "WHERE c.data >= '" + Convertions.DateRToM(odData) + "' AND  c.data <= '" + Convertions.DateRToM(doData) + "' "
                             + "AND o.oplata_sadowa > 0 "
-                            + "AND do_zestawienia_os = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZA')";
+                            + "AND do_zestawienia_os = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZY')";
             return Convertions.DoubleMToR(DB.BD.SExQueryS(query));
         }
 
@@ -440,11 +440,11 @@ namespace FENLETEC.Classes.BasicData
             string queryKlienty = "SELECT SUM(o.oplata_sadowa) AS suma_os, k.id_klienta, k.nazwa FROM `czynnosc` AS c INNER JOIN oplata AS o USING(id_czynnosci) "
                                   + "INNER JOIN klient AS k ON k.id_klienta = o.id_klienta_do_os "
                                   + "WHERE c.data >= '" + Convertions.DateRToM(odData) + "' AND  c.data <= '" + Convertions.DateRToM(doData) + "' "
-                                  + "AND do_zestawienia_os = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZA') GROUP BY k.id_klienta ORDER BY k.nazwa";
+                                  + "AND do_zestawienia_os = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZY') GROUP BY k.id_klienta ORDER BY k.nazwa";
             string queryBezKlienta = "SELECT c.numer_repertorium, o.oplata_sadowa "
                                     + "FROM `czynnosc` AS c INNER JOIN oplata AS o USING(id_czynnosci) LEFT JOIN klient AS k ON k.id_klienta = o.id_klienta_do_os "
                                     + "WHERE c.data >= '" + Convertions.DateRToM(odData) + "' AND  c.data <= '" + Convertions.DateRToM(doData) + "' "
-                                    + "AND do_zestawienia_os = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZA') AND id_klienta IS NULL ORDER BY c.id_czynnosci";
+                                    + "AND do_zestawienia_os = 'Y' AND c.status IN('ARCHIWUM','DZISIEJSZY') AND id_klienta IS NULL ORDER BY c.id_czynnosci";
             DataTable dtKlienty = DB.BD.SExQueryDT(queryKlienty);
             DataTable dtBezKlienta = DB.BD.SExQueryDT(queryBezKlienta);
             if (dtKlienty.Rows.Count > 0 || dtBezKlienta.Rows.Count > 0)
