@@ -94,10 +94,11 @@ namespace FENLETEC.Classes.BasicData
             {
                 ListaKlientow l = new ListaKlientow();
 
-                // The join through Powiazanie_czynnosc_klient has no ORDER BY. Row order is
+                // The deed's parties are its archived clients. The join through
+                // Powiazanie_czynnosc_klient has no ORDER BY. Row order is
                 // whatever the database returns, and a client linked twice to the czynnosc appears
                 // twice.
-                MySQLDataReader reader = DataBaseEx.Query("SELECT Klient.id_klienta, typ, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, miejscowosc, kraj, obywatelstwo, mail, rodzaj, tel, fax, nip, pesel, regon, rodzaj_dokumentu_tozsamosci, numer_dokumentu_tozsamosci, numer_konta, numer_rejestru_sadowego, numer_swift, opis, dodatkowe_informacje, komentarz, walidacja FROM Klient INNER JOIN Powiazanie_czynnosc_klient USING(id_klienta) WHERE Powiazanie_czynnosc_klient.id_czynnosci='" + idCzynnosci.ToString() + "'");
+                MySQLDataReader reader = DataBaseEx.Query("SELECT Klient_archiwum.id_klienta, typ, imie, nazwisko, nazwa, ulica, numer_domu, numer_lokalu, kod_pocztowy, miejscowosc, kraj, obywatelstwo, mail, rodzaj, tel, fax, nip, pesel, regon, rodzaj_dokumentu_tozsamosci, numer_dokumentu_tozsamosci, numer_konta, numer_rejestru_sadowego, numer_swift, opis, dodatkowe_informacje, komentarz, walidacja FROM Klient_archiwum INNER JOIN Powiazanie_czynnosc_klient USING(id_klienta) WHERE Powiazanie_czynnosc_klient.id_czynnosci='" + idCzynnosci.ToString() + "'");
                 while (reader.Read())
                 {
                     l.Add(Klient.Create(reader));

@@ -311,6 +311,9 @@ namespace FENLETEC.Classes.BasicData
 				// lock keeping other inserts out. The unboxing cast requires the scalar to arrive
 				// as a long, or it throws InvalidCastException.
 				Dane.IdUslugodawcy=(long)bd.ExQueryScalar("SELECT MAX(id_uslugodawcy) FROM uslugodawca;");
+				Dane.OsobaGiiF1.IdUslugodawcy=Dane.IdUslugodawcy;
+				if(Dane.OsobaGiiF2!=null)
+					Dane.OsobaGiiF2.IdUslugodawcy=Dane.IdUslugodawcy;
 				bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
 				bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
 				if(Dane.OsobaGiiF2!=null)

@@ -44,7 +44,7 @@ namespace FENLETEC.Classes.BasicData.Bazowe
             }
             db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
             // The count query takes only the WHERE part, not the ordering or limit.
-            this.RowCount = (int)db.ExQueryScalar(SQLCountQuery + " "+this.SQLSelectWherePart+";");
+            this.RowCount = Convert.ToInt32(db.ExQueryScalar(SQLCountQuery + " "+this.SQLSelectWherePart+";"));
             // MySQL LIMIT offset, count form; for start 400 and PageSize 200 this reads rows 400
             // to 599.
             string limit = "LIMIT " + start.ToString() + ", " + this.PageSize.ToString();
