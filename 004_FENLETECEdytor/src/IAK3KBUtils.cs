@@ -4,8 +4,11 @@ using FENLETEC.Edytor.Doc;
 namespace FENLETEC.Edytor
 {
     /// <summary>
+    /// This is an interface that exposes the macros to Word.
+    /// It gets around the limitation of exposing only non-static classes via COM.
     /// Exposed to COM so the word processor can invoke these commands by name.
     /// </summary>
+    [Guid("77E581BA-64B9-4239-BE6F-5F33C1EED992")]
     [ComVisible(true)]
     public interface IAK3KBUtils
     {
