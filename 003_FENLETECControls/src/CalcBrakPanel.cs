@@ -285,9 +285,7 @@ namespace FENLETEC.Controls
                             inne_panel.Parent.Controls[a].Location = new Point(inne_panel.Parent.Controls[a - 1].Location.X, inne_panel.Parent.Controls[a - 1].Location.Y + inne_panel.Parent.Controls[a - 1].Height);
                         }
                     }
-                    // This and the "inna" branch both pass index 7, which in this list is "inna";
-                    // "skarbowa" and "uwagi" both pass 8.
-                    inne_panel.ChangeTypIndex(7);
+                    inne_panel.ChangeTypIndex(6);
 
                 }
                 #endregion SD
@@ -388,7 +386,7 @@ namespace FENLETEC.Controls
                             inne_panel.Parent.Controls[a].Location = new Point(inne_panel.Parent.Controls[a - 1].Location.X, inne_panel.Parent.Controls[a - 1].Location.Y + inne_panel.Parent.Controls[a - 1].Height);
                         }
                     }
-                    inne_panel.ChangeTypIndex(8);
+                    inne_panel.ChangeTypIndex(9);
                 }
                 #endregion uwagi
 			}

@@ -459,6 +459,11 @@ namespace FENLETEC.Controls
 		}
 	}
 
+	/// <summary>
+	/// Handler of the OperationSelected events of ListAndViewPanel and OperationList.
+	/// </summary>
+	public delegate void OperationSelectedEventHandler(object sender, OperationSelectedEventArgs e);
+
 
 	#endregion class OperationSelectedEventArgs
 }

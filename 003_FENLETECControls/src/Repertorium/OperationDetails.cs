@@ -3,7 +3,6 @@
 using System;
 using System.Windows.Forms;
 using FENLETEC.Classes.BasicData;
-using FENLETEC.Classes.Classes;
 using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataBase;
 using FENLETEC.Controls.Shared;

@@ -8,7 +8,6 @@ namespace FENLETEC.Controls.Repertorium
 
 	using FENLETEC;
 	using FENLETEC.Classes;
-	using FENLETEC.Classes.I18N;
 	using FENLETEC.Classes.DataBase;
 	using FENLETEC.Classes.Configuration;
 
