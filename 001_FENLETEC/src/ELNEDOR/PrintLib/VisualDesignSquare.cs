@@ -254,7 +254,7 @@ namespace ELNEDOR.PrintLib
             
 
             TableDataPS tds = new TableDataPS();
-            tds.Text = "Tab1";
+            tds.Name = "Tab1";
             tds.HeightSizeType = SizeType.AutoSize;
             tds.WidthSizeType = SizeType.AutoSize;
             tds.SquareType = SquareType.TableData;
@@ -311,7 +311,7 @@ namespace ELNEDOR.PrintLib
             onePage.Childrens.Add(tmpSq7);
 
             PrintSquare tmpSqNumStr = (PrintSquare)tmpSq7.Clone();
-            tmpSqNumStr.Text = "Str. <NPage>";
+            tmpSqNumStr.Text = "Str. <VarPageNumber>";
             tmpSqNumStr.Height = h;
             tmpSqNumStr.TextFormat = sfR;
             tmpSqNumStr.PrintPosition = PrintingPositionType.ConstPozition;
@@ -325,12 +325,10 @@ namespace ELNEDOR.PrintLib
             tmpSqClosing.PrintPosition = PrintingPositionType.ConstPozition;
             tmpSq7.Childrens.Add(tmpSqClosing);
 
-            // Any previous layout is discarded, and sizes and positions are recalculated in the
-            // same order as in OnPaint.
+            // Any previous layout is discarded; OnPaint lays out and paints a copy.
             printSquare.Childrens.Clear();
             printSquare.Childrens.Add(onePage);
-            printSquare.ResetSizes();
-            printSquare.ResetPositions();
+            Invalidate();
         }
 
 	    public VisualDesignSquare()
@@ -391,14 +389,17 @@ namespace ELNEDOR.PrintLib
             }
 
             // The root is re-fixed to the control's size on every paint, so the layout follows
-            // resizing.
-            printSquare.ResetSizes();
-            printSquare.ResetPositions();
+            // resizing. A copy is laid out and painted, because a page shrinks by its margins on
+            // every ResetPositions.
             printSquare.HeightSizeType = SizeType.Absolute;
             printSquare.WidthSizeType = SizeType.Absolute;
             printSquare.Poz = new PointF(0, 0);
             printSquare.Size = new SizeF(this.Size.Width, ((float)this.Size.Height));
             e.Graphics.Clear(Color.White);
+            PrintSquare ps = (PrintSquare)printSquare.Clone();
+            ps.ResetSizes();
+            ps.ResetPositions();
+            ps.Paint(e.Graphics);
             base.OnPaint(e);
 
         }

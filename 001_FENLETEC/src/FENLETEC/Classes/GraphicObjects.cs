@@ -58,8 +58,7 @@ namespace FENLETEC.Classes
         private GraphicObjects() { }
         /// <summary>
         /// Order matters here. StringFormats are built first, then the handler is subscribed before
-        /// the theme is changed. ThemeChanged is then called by hand, because theme is still null
-        /// inside any event raised during ChangeTheme, and the handler skips a null theme.
+        /// the theme is changed, so the pens take the start theme from the event.
         /// </summary>
         static GraphicObjects()
         {
@@ -75,6 +74,8 @@ namespace FENLETEC.Classes
         /// </summary>
         private static void ThemeChanged(object sender, EventArgs e)
         {
+            if (sender is FENLETEC.Classes.Themes.ThemeBase)
+                theme = (FENLETEC.Classes.Themes.ThemeBase)sender;
             if (theme != null)
             {
                 darkPen = new Pen(new SolidBrush(theme.Dark), 1);

@@ -1,7 +1,6 @@
 using System;
 using FENLETEC.DB;
 using System.Windows.Forms;
-using FENLETEC.Classes.Guard;
 using Npgsql;
 using System.Data;
 
