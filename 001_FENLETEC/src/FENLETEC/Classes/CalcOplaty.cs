@@ -187,7 +187,7 @@ namespace FENLETEC.Classes
                     dana = decimal.Round(dana, 1);
                     dana = dana + dziesciorki;
                 }
-                else dana = decimal.Round(dana,1);
+                else dana = decimal.Round(dana, 1, MidpointRounding.AwayFromZero);
             }
             return dana;
         }

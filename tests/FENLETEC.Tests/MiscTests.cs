@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using System.Xml.Serialization;
+using FENLETEC.Classes;
+using FENLETEC.Classes.Autoupdate;
+using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Core;
+using ICSharpCode.SharpZipLib.Encryption;
+using Xunit;
+
+namespace FENLETEC.Tests
+{
+    public class MiscTests
+    {
+        [Fact]
+        public void CountryCodesAndNamesAreParsed()
+        {
+            KodyPanstwEnglisch k = new KodyPanstwEnglisch();
+            int pl = Array.IndexOf(k.Kody, "PL(Poland)");
+            Assert.Equal("PL", k.Kod(pl));
+            Assert.Equal("Poland", k.Nazwa(pl));
+            int cd = Array.IndexOf(k.Kody, "CD(Congo (Dem. Rep.))");
+            Assert.Equal("CD", k.Kod(cd));
+            Assert.Equal("Congo (Dem. Rep.)", k.Nazwa(cd));
+        }
+
+        [Fact]
+        public void ZipChecksumEncryptionAndFiltersWork()
+        {
+            Adler32 a = new Adler32();
+            a.Update(Encoding.ASCII.GetBytes("Wikipedia"));
+            Assert.Equal(0x11E60398L, a.Value);
+
+            // The bytes were checked against another PKZIP traditional decrypter.
+            byte[] klucze = PkzipClassic.GenerateKeys(Encoding.ASCII.GetBytes("haslo"));
+            Type t = typeof(PkzipClassic).Assembly.GetType("ICSharpCode.SharpZipLib.Encryption.PkzipClassicEncryptCryptoTransform");
+            ICryptoTransform szyfr = (ICryptoTransform)Activator.CreateInstance(t, BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { klucze }, null);
+            Assert.Equal("7A-20-BF-9B-D4-80-75-DA-A4-BC-BF-B6-CB-81", BitConverter.ToString(szyfr.TransformFinalBlock(Encoding.ASCII.GetBytes("Akt notarialny"), 0, 14)));
+
+            string plik = Path.Combine(Path.GetTempPath(), "fenletec_filtr.txt");
+            File.WriteAllText(plik, "12345");
+            Assert.True(new PathFilter(@"\.txt$").IsMatch(plik));
+            Assert.False(new PathFilter(@"\.doc$").IsMatch(plik));
+            Assert.True(new NameAndSizeFilter(@"\.txt$", 5, 10).IsMatch(plik));
+            Assert.False(new NameAndSizeFilter(@"\.txt$", 6, 10).IsMatch(plik));
+            File.Delete(plik);
+        }
+
+        [Fact]
+        public void UpdateManifestRoundTrips()
+        {
+            AppsInfo info = new AppsInfo();
+            Aplikacja app = new Aplikacja("Repertorium");
+            Wersja w = new Wersja { Versja = 30105, Url = "http://localhost/r.zip" };
+            w.ToRun.Add(new Plik("instalator", "setup.exe"));
+            app.Wersje.Add(w);
+            info.Aplikacje.Add(app);
+            XmlSerializer xs = new XmlSerializer(typeof(AppsInfo));
+            StringWriter sw = new StringWriter();
+            xs.Serialize(sw, info);
+            Assert.Contains("<autoupdate", sw.ToString());
+            Assert.Contains("<VersjaS>000030105</VersjaS>", sw.ToString());
+            AppsInfo wczytane = (AppsInfo)xs.Deserialize(new StringReader(sw.ToString()));
+            Wersja w2 = wczytane.Aplikacje[0].Wersje[0];
+            Assert.Equal(30105, w2.Versja);
+            Assert.Equal("setup.exe", w2.ToRun[0].File);
+        }
+
+        [Fact]
+        public void LicenceServerOutOfReachAnswersNothing()
+        {
+            TinyElnedor ti = new TinyElnedor();
+            Assert.False(ti.IsTinyOnline());
+            Assert.Empty(ti.GetAvaibleLicensesTMP("123-456-78-90", ""));
+            Assert.Empty(ti.GetAvaibleLicenses("", "", ""));
+        }
+    }
+}
