@@ -198,5 +198,28 @@ namespace FENLETEC.Tests
             Assert.Equal("Frame", TypeDescriptor.GetProperties(kolumna)["Frame"].Name);
             Assert.Equal("PrintSquare4", strona.GetUniqueName());
         }
+
+        [Fact]
+        public void SettingsFormKeepsWhatItShowsOnOk()
+        {
+            PrintDoc doc = new PrintDoc();
+            doc.PrintSettings.FirstPageNumber = 5;
+            doc.PrintSettings.PageBind = BindType.Left;
+            doc.PrintSettings.Landscape = true;
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += delegate
+            {
+                t.Stop();
+                Form f = Application.OpenForms[Application.OpenForms.Count - 1];
+                Assert.IsType<PrintSetupForm>(f);
+                ((Button)f.AcceptButton).PerformClick();
+            };
+            t.Start();
+            doc.ShowPrintSettingsForm();
+            Assert.Equal(5, doc.PrintSettings.FirstPageNumber);
+            Assert.Equal(BindType.Left, doc.PrintSettings.PageBind);
+            Assert.True(doc.PrintSettings.Landscape);
+            Assert.NotNull(doc.PrintSettings.Margins);
+        }
     }
 }

@@ -100,6 +100,7 @@ namespace ELNEDOR.PrintLib
             podajnik.Items.Clear();
             papier.DisplayMember = "PaperName";
             podajnik.DisplayMember = "SourceName";
+            if (!ps.IsValid) return;
             foreach (PaperSize p in ps.PaperSizes)
             {
                 papier.Items.Add(p);
