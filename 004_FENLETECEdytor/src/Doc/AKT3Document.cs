@@ -10,7 +10,6 @@ using FENLETEC.Classes.DataBase;
 using FENLETEC.DB;
 
 using FENLETEC.Edytor.Tools;
-using FENLETEC.Edytor.Dane;
 using FENLETEC.Edytor.Oplaty;
 
 namespace FENLETEC.Edytor.Doc
