@@ -395,3 +395,10 @@ CREATE TABLE IF NOT EXISTS oplata_dok_lista (
   KEY (id_listy),
   KEY (id_oplaty)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- tekst: 004 Tools/WstawTekstForm.cs (stored texts inserted into the deed)
+CREATE TABLE IF NOT EXISTS tekst (
+  id_tekstu BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  nazwa VARCHAR(255) NOT NULL DEFAULT '',
+  tresc LONGTEXT
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
