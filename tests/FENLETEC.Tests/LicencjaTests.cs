@@ -42,5 +42,33 @@ namespace FENLETEC.Tests
             }
             Assert.False(Licencja.RegisterHidden());
         }
+    
+
+        [Fact]
+        public void TheKeyTestRefusesNoFileAWrongNipAndAnExpiredKey()
+        {
+            if (Environment.GetEnvironmentVariable("windir") == null)
+                Environment.SetEnvironmentVariable("windir", Path.GetTempPath());
+            string dir = Path.Combine(Path.GetTempPath(), "fenletec_keytest");
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Directory.CreateDirectory(dir);
+            string savePath = RepertoriumConfiguration.SavePath;
+            RepertoriumConfiguration.SavePath = dir;
+            Db.Open();
+            FENLETEC.DB.BD.SExNonQuery("INSERT INTO uslugodawca (nip) VALUES ('999-888-77-66')");
+            try
+            {
+                Assert.False(FENLETEC.Controls.LicencjaForm.KeyTest.IsKeyOk());
+                Licencja.SaveKeyToFile(dir, "1112223344" + Licencja.GetDataDir() + DateTime.Today.AddMonths(6).ToString("yyyyMMdd"), true);
+                Assert.False(FENLETEC.Controls.LicencjaForm.KeyTest.IsKeyOk());
+                Licencja.SaveKeyToFile(dir, "9998887766" + Licencja.GetDataDir() + DateTime.Today.AddDays(-1).ToString("yyyyMMdd"), true);
+                Assert.False(FENLETEC.Controls.LicencjaForm.KeyTest.IsKeyOk());
+            }
+            finally
+            {
+                FENLETEC.DB.BD.SExNonQuery("DELETE FROM uslugodawca WHERE nip='999-888-77-66'");
+                RepertoriumConfiguration.SavePath = savePath;
+            }
+        }
     }
 }
