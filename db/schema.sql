@@ -282,7 +282,7 @@ INSERT IGNORE INTO podatek_stawki (id_stawki, stawka, nazwa_skr, nazwa, aktywna)
   (6, 22, '22%', 'VAT 22%', 'Y'),
   (7, 23, '23%', 'VAT 23%', 'Y');
 
--- faktura: DataBase/Faktura.cs (positional INSERT, 8 values), BasicData/usluga_w_plantosci.cs (SELECT *)
+-- faktura: DataBase/Faktura.cs (INSERT of its 8 columns), BasicData/usluga_w_plantosci.cs (FakturaInfo reads the rest)
 CREATE TABLE IF NOT EXISTS faktura (
   id_faktury BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   numer_faktury VARCHAR(50) NOT NULL DEFAULT '',
@@ -292,6 +292,16 @@ CREATE TABLE IF NOT EXISTS faktura (
   data_faktury DATE DEFAULT NULL,
   znacznik_czasu DATE DEFAULT NULL,
   forma_zaplaty VARCHAR(100) NOT NULL DEFAULT '',
+  data_platnosci DATE DEFAULT NULL,
+  oplata_sadowa DOUBLE NOT NULL DEFAULT 0,
+  oplata_skarbowa DOUBLE NOT NULL DEFAULT 0,
+  oplata_sd DOUBLE NOT NULL DEFAULT 0,
+  oplata_pcc DOUBLE NOT NULL DEFAULT 0,
+  oplata_za_ksiege DOUBLE NOT NULL DEFAULT 0,
+  id_korygujacej BIGINT NOT NULL DEFAULT 0,
+  id_korygowanej BIGINT NOT NULL DEFAULT 0,
+  gotowka DOUBLE NOT NULL DEFAULT 0,
+  nip_pesel CHAR(1) NOT NULL DEFAULT 'N',
   KEY (numer_faktury)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -309,19 +319,18 @@ CREATE TABLE IF NOT EXISTS powiazanie_czynnosc_faktura (
   KEY (id_czynnosci)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- usluga: BasicData/usluga_w_plantosci.cs (positional INSERT, 10 values)
-CREATE TABLE IF NOT EXISTS usluga (
-  id_uslugi BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-  id_platnosci BIGINT NOT NULL DEFAULT 0,
-  ilosc DOUBLE NOT NULL DEFAULT 0,
-  procent_podatku DOUBLE NOT NULL DEFAULT 0,
-  tytulem TEXT,
-  oplata_sadowa DOUBLE NOT NULL DEFAULT 0,
-  oplata_skarbowa DOUBLE NOT NULL DEFAULT 0,
-  oplata_sd DOUBLE NOT NULL DEFAULT 0,
-  oplata_pcc DOUBLE NOT NULL DEFAULT 0,
-  oplata_za_kw DOUBLE NOT NULL DEFAULT 0,
-  KEY (id_platnosci)
+-- klient_kasy: DataBase/KlientKasa.cs (the columns of klient)
+CREATE TABLE IF NOT EXISTS klient_kasy LIKE klient;
+
+-- kasa_przyjela: DataBase/KasaPrzyjela.cs (REPLACE of 7 values), the KP header
+CREATE TABLE IF NOT EXISTS kasa_przyjela (
+  id_kp BIGINT NOT NULL PRIMARY KEY,
+  numer INT NOT NULL DEFAULT 0,
+  data DATE DEFAULT NULL,
+  id_klienta BIGINT NOT NULL DEFAULT 0,
+  tytul VARCHAR(255) NOT NULL DEFAULT '',
+  kwota DOUBLE NOT NULL DEFAULT 0,
+  uwagi TEXT
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- powiazanie_kasa_faktura: BasicData/KasaPrzyjela.cs (positional INSERT, 5 values)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Windows.Forms;
 using MySQLDriverCS;
 using FENLETEC.Classes.DataBase;
+using KasaPrzyjela = FENLETEC.Classes.BasicData.KasaPrzyjela;
 
 
 namespace FENLETEC.Classes

@@ -10,7 +10,7 @@ namespace FENLETEC.Classes.BasicData
     /// plus fees, clients and deed types. Each list carries a flag telling whether it was loaded
     /// from the database, and the partial complement and save methods follow these flags.
     /// </summary>
-    public class CzynnoscRepertorium
+    public class CzynnoscRepertorium : RepertoriumOperationData
     {
         protected FENLETEC.Classes.DataBase.Czynnosc dane;
         protected FENLETEC.Classes.DataBase.Uslugodawca uslugodawca;
@@ -68,7 +68,26 @@ namespace FENLETEC.Classes.BasicData
             get { return rodzaje; }
             set { rodzaje = value; }
         }
+
+        public FENLETEC.Classes.DataBase.Czynnosc Data { get { return dane; } }
+
+        public ListaOplat Prices { get { return oplaty; } }
         #endregion
+
+        /// <summary>
+        /// Zapytania usuwajace czynnosc z bazy: jej wiersz, oplaty i powiazania z klientami,
+        /// rodzajami i wypisami.
+        /// </summary>
+        public Queries Delete()
+        {
+            string id = "'" + dane.IdCzynnosci.ToString() + "'";
+            return new Queries(new string[] {
+                "DELETE FROM Czynnosc WHERE id_czynnosci=" + id,
+                "DELETE FROM Oplata WHERE id_czynnosci=" + id,
+                "DELETE FROM Powiazanie_czynnosc_klient WHERE id_czynnosci=" + id,
+                "DELETE FROM Powiazanie_czynnosc_rodzaj WHERE id_czynnosci=" + id,
+                "DELETE FROM powiazanie_czynnosc_wypis WHERE id_czynnosci=" + id + " OR id_wypisu=" + id });
+        }
 
         #region Constructors
 
@@ -858,7 +877,7 @@ namespace FENLETEC.Classes.BasicData
     /// A deed entry together with its issued copies. Each copy is a full CzynnoscRepertorium, saved
     /// after the deed under a fee family number.
     /// </summary>
-    public sealed class CzynnoscRepertoriumZWypisami : CzynnoscRepertorium
+    public sealed class CzynnoscRepertoriumZWypisami : CzynnoscRepertorium, OperationGroupData
     {
         private ListaCzynnosciRepertorium wypisy;
 
@@ -867,6 +886,38 @@ namespace FENLETEC.Classes.BasicData
             get { return wypisy; }
             set { wypisy = value; }
         }
+
+        #region OperationGroupData
+        /// <summary>
+        /// Grupa to czynnosc (indeks 0) i po niej jej wypisy.
+        /// </summary>
+        public int Count { get { return 1 + wypisy.Count; } }
+
+        public RepertoriumOperationData this[int index] { get { return index == 0 ? this : wypisy[index - 1]; } }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            yield return this;
+            foreach (CzynnoscRepertorium w in wypisy)
+                yield return w;
+        }
+
+        public string GetKwota()
+        {
+            double suma = 0;
+            foreach (CzynnoscRepertorium c in this)
+                suma += c.Oplaty.SumWynagrodzenieNotariusza() + c.Oplaty.SumPodatekVAT();
+            return suma.ToString("F");
+        }
+
+        public string GetRazem()
+        {
+            double suma = 0;
+            foreach (CzynnoscRepertorium c in this)
+                suma += c.Oplaty.SumaOpłat();
+            return suma.ToString("F");
+        }
+        #endregion
 
         #region Constructors
 

@@ -92,8 +92,8 @@ namespace FENLETEC.Classes.BasicData
 		}
 
 		/// <summary>
-		/// The order is receipt data, then client, then links. Existing links for this receipt id
-		/// are deleted and then rewritten in a single multi-row INSERT.
+		/// The order is client, then receipt data with the client's id, then links. Existing links
+		/// for this receipt id are deleted and then rewritten in a single multi-row INSERT.
 		/// </summary>
 		public FENLETEC.DataBase.Queries Save(OstatnieId last)
 		{
@@ -101,8 +101,9 @@ namespace FENLETEC.Classes.BasicData
 			{
 				FENLETEC.DataBase.Queries queries = new FENLETEC.DataBase.Queries();
 
-				queries.AddRange(dane.Save());
 				queries.AddRange(klient.Save(last));
+				dane.IdKlienta = klient.IdKlienta;
+				queries.AddRange(dane.Save());
 				queries.Add("DELETE FROM powiazanie_kasa_faktura WHERE id_kp='" + dane.Id.ToString() + "'");
 
 				string insert = "INSERT INTO powiazanie_kasa_faktura VALUES ";

@@ -10,7 +10,7 @@ using FENLETEC.Classes.Autoupdate;
 
 namespace FENLETEC.Classes.BasicData
 {
-    public sealed class ListaCzynnosciRepertorium : CollectionBase
+    public sealed class ListaCzynnosciRepertorium : RepertoriumOperations
     {
         // PROPERTIES
         // ----------

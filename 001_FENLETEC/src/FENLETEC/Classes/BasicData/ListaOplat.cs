@@ -247,6 +247,22 @@ namespace FENLETEC.Classes.BasicData
             return sum;
         }
 
+        /// <summary>
+        /// Wynagrodzenie notariusza z podatkiem VAT.
+        /// </summary>
+        public string KwotaBrutto()
+        {
+            return (SumWynagrodzenieNotariusza() + SumPodatekVAT()).ToString("F");
+        }
+
+        /// <summary>
+        /// Razem kolumny 7+9+10+11+12+15 repertorium: wszystkie oplaty i podatki (SumaOpłatS).
+        /// </summary>
+        public string Razem()
+        {
+            return SumaOpłatS();
+        }
+
         public override string ToString()
         {
             string info = "Lista opłat:\n\n";

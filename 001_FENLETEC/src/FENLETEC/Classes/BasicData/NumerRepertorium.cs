@@ -55,5 +55,12 @@ namespace FENLETEC.Classes.BasicData
         {
             return this.ToString(true);
         }
+
+        public int Length { get { return this.ToString().Length; } }
+
+        public static implicit operator string(NumerRepertorium numer)
+        {
+            return numer == null ? null : numer.ToString();
+        }
     }
 }

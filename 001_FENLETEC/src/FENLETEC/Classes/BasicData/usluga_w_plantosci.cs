@@ -238,30 +238,25 @@ namespace FENLETEC.Classes.BasicData
 
         public string UpdateQuery()
         {
-            return "UPDATE powiazanie_czynnoc_faktura SET id_czynnosci='" + idCzynnosci.ToString() +
+            return "UPDATE powiazanie_czynnosc_faktura SET id_czynnosci='" + idCzynnosci.ToString() +
                    "', ilosc='" + Convertions.ToStringMySql(Ilosc) + "', procent_podatku='" +
-                   Convertions.ToStringMySql(ProcentPodatku) + "', tytulem='" + EscapeSql(Tytulem) +
-                   "', oplata_sadowa='" + Convertions.ToStringMySql(OplataSadowa) +
-                   "', oplata_skarbowa='" + Convertions.ToStringMySql(OplataSkarbowa) +
-                   "', oplata_sd='" + Convertions.ToStringMySql(OplataSD) + "', oplata_pcc='" +
-                   Convertions.ToStringMySql(OplataPCC) + "', oplata_za_kw='" +
-                   Convertions.ToStringMySql(OplataZaKW) + "' WHERE id_uslugi ='" +
+                   Convertions.ToStringMySql(ProcentPodatku) + "', tytul_oplaty='" + EscapeSql(Tytulem) +
+                   "', wynagrodzenie_netto='" + Convertions.ToStringMySql(Netto) +
+                   "', id_stawki='" + idStawki + "' WHERE id_powiazania ='" +
                    idPowiazania + "';";
         }
 
         public string InsertQuery(long id_platnosci)
         {
-            return "INSERT INTO usluga VALUES('0', " + id_platnosci.ToString() + ", " +
-                   Convertions.ToStringMySql(Ilosc) + ", " + Convertions.ToStringMySql(ProcentPodatku) +
-                   ", '" + EscapeSql(Tytulem) + "', " +
-                   Convertions.ToStringMySql(OplataSadowa) + ", " + Convertions.ToStringMySql(OplataSkarbowa) +
-                   ", " + Convertions.ToStringMySql(OplataSD) + ", " + Convertions.ToStringMySql(OplataPCC) +
-                   ", " + Convertions.ToStringMySql(OplataZaKW) + ");";
+            return "INSERT INTO powiazanie_czynnosc_faktura VALUES('0', " + idCzynnosci.ToString() + ", " +
+                   id_platnosci.ToString() + ", " + Convertions.ToStringMySql(Netto) + ", " +
+                   Convertions.ToStringMySql(Ilosc) + ", " + idStawki + ", " + Convertions.ToStringMySql(ProcentPodatku) +
+                   ", '" + EscapeSql(Tytulem) + "');";
         }
 
         public string DeleteQuery()
         {
-            return "DELETE FROM usluga WHERE id_uslugi ='" + idPowiazania + "';";
+            return "DELETE FROM powiazanie_czynnosc_faktura WHERE id_powiazania ='" + idPowiazania + "';";
         }
 
         #region ICloneable Members
@@ -451,7 +446,7 @@ namespace FENLETEC.Classes.BasicData
         /// <returns>usuwające powiazania między idPlatności, a idUslugi z listy</returns>
         public string DeleteOtherQuery(long id_platnosci)
         {
-            string query = "DELETE FROM usluga WHERE id_platnosci=";
+            string query = "DELETE FROM powiazanie_czynnosc_faktura WHERE id_faktury=";
             // With an empty list, every line item of the payment is deleted. This is the same
             // query as DeleteAllQuery.
             if (Count < 1)
@@ -460,7 +455,7 @@ namespace FENLETEC.Classes.BasicData
             }
             else
             {
-                query = query + id_platnosci.ToString() + " AND id_uslugi NOT IN(";
+                query = query + id_platnosci.ToString() + " AND id_powiazania NOT IN(";
                 foreach (UslugaWPlatnosci ustlugaWplatnosci in this)
                 {
                     query = query + ustlugaWplatnosci.idPowiazania.ToString() + ", ";
@@ -478,7 +473,7 @@ namespace FENLETEC.Classes.BasicData
         /// <returns>usuwające wszystkie powiążania dla idPlatności</returns>
         public string DeleteAllQuery(long id_platnosci)
         {
-            return "DELETE FROM usluga WHERE id_platnosci=" + id_platnosci.ToString() + ";";
+            return "DELETE FROM powiazanie_czynnosc_faktura WHERE id_faktury=" + id_platnosci.ToString() + ";";
         }
 
         /// <summary>
@@ -487,7 +482,7 @@ namespace FENLETEC.Classes.BasicData
         /// <param name="id_faktury"></param>
         public void Read(long id_faktury)
         {
-            BD repertorium = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, "fenletec", "<db_password>");
+            BD repertorium = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
             DataTable dt = repertorium.ExQueryDT(
                 "SELECT id_powiazania, id_czynnosci, id_faktury, wynagrodzenie_netto, ilosc, id_stawki,"
                 + " procent_podatku, tytul_oplaty FROM powiazanie_czynnosc_faktura"
@@ -504,20 +499,18 @@ namespace FENLETEC.Classes.BasicData
                 foreach (DataRow dr in dt.Rows)
                 {
                     usluga_tmp = new UslugaWPlatnosci();
-                    // The cast to string requires every column to come back as text. A column
-                    // returned as a number or as DBNull throws InvalidCastException here.
-                    usluga_tmp.idPowiazania = Convert.ToInt64((string) dr["id_powiazania"]);
-                    usluga_tmp.idCzynnosci = Convert.ToInt64((string) dr["id_czynnosci"]);
-                    usluga_tmp.idFaktury = Convert.ToInt64((string) dr["id_faktury"]);
-                    usluga_tmp.Netto = Convertions.DoubleMToR(((string) dr["wynagrodzenie_netto"]));
-                    usluga_tmp.Ilosc = Convertions.DoubleMToR((string) dr["ilosc"]);
+                    usluga_tmp.idPowiazania = Convert.ToInt64(dr["id_powiazania"].ToString());
+                    usluga_tmp.idCzynnosci = Convert.ToInt64(dr["id_czynnosci"].ToString());
+                    usluga_tmp.idFaktury = Convert.ToInt64(dr["id_faktury"].ToString());
+                    usluga_tmp.Netto = Convertions.DoubleMToR((dr["wynagrodzenie_netto"].ToString()));
+                    usluga_tmp.Ilosc = Convertions.DoubleMToR(dr["ilosc"].ToString());
                     // The unit price is recovered from the stored net and quantity, and then
                     // Przelicz recomputes the net from it. A zero quantity makes this a division
                     // by zero, which for doubles gives infinity or NaN rather than an exception.
                     usluga_tmp.CenaJednostkowa = usluga_tmp.Netto/usluga_tmp.Ilosc;
-                    usluga_tmp.idStawki = Convert.ToInt32((string) dr["id_stawki"]);
-                    usluga_tmp.ProcentPodatku = Convertions.DoubleMToR(((string) dr["procent_podatku"]));
-                    usluga_tmp.Tytulem = (string) dr["tytul_oplaty"];
+                    usluga_tmp.idStawki = Convert.ToInt32(dr["id_stawki"].ToString());
+                    usluga_tmp.ProcentPodatku = Convertions.DoubleMToR((dr["procent_podatku"].ToString()));
+                    usluga_tmp.Tytulem = (dr["tytul_oplaty"].ToString());
                     usluga_tmp.Przelicz();
                     Add(usluga_tmp);
                 }
@@ -736,7 +729,7 @@ namespace FENLETEC.Classes.BasicData
                 {
                     // If the service provider cannot be created, the invoice still loads with
                     // Uslugodawca set to null. Only ApplicationException is caught here.
-                    uslugodawca = DataBase.Uslugodawca.Create(Convert.ToInt32(dt.Rows[0]["id_notariusza"].ToString()));
+                    uslugodawca = DataBase.Uslugodawca.Create(Convert.ToInt32(dt.Rows[0]["id_uslugodawcy"].ToString()));
                 }
                 catch (ApplicationException)
                 {

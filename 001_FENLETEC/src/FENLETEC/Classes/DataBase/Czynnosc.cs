@@ -40,6 +40,7 @@ namespace FENLETEC.Classes.DataBase
         public NumerRepertorium NumerRepertorium { get { return this.numer; } set { this.numer = value; } }
         public long RodzinaOplat { get { return this.rodzina; } set { this.rodzina = value; } }
         public System.DateTime Data { get { return this.data; } set { this.data = value; } }
+        public System.DateTime DataCzynnosci { get { return this.data; } set { this.data = value; } }
         public System.DateTime ZnacznikCzasu { get { return this.znacznik; } set { this.znacznik = value; } }
         public string Strony { get { return this.strony; } set { this.strony = value; } }
         public string Tresc { get { return this.tresc; } set { this.tresc = value; } }

@@ -187,7 +187,7 @@ namespace FENLETEC.Classes.DataBase
                 // The id column gets an empty value instead of this.id. Values are positional, so
                 // their order must follow the table's column order.
                 return new FENLETEC.DataBase.Queries(
-                    "INSERT INTO Faktura VALUES(" +
+                    "INSERT INTO Faktura (id_faktury, numer_faktury, id_uslugodawcy, id_klienta, data_czynnosci, data_faktury, znacznik_czasu, forma_zaplaty) VALUES(" +
                     "'" + "'," +
                     "'" + Convertions.StringToMysqlString(this.numer) + "'," +
                     "'" + this.idUslugodawcy.ToString() + "'," +
@@ -240,16 +240,20 @@ namespace FENLETEC.Classes.DataBase
         }
 
         /// <summary>
-        /// Passes the reader from the query straight to Create(reader) without calling Read here.
+        /// Reads the invoice row; an unknown id throws.
         /// </summary>
         public static Faktura Create(long id)
         {
             try
             {
-                return Create(DataBaseEx.Query(
+                MySQLDriverCS.MySQLDataReader reader = DataBaseEx.Query(
                     "SELECT id_faktury, numer_faktury, id_uslugodawcy, id_klienta, " +
                     "data_czynnosci, data_faktury, znacznik_czasu, forma_zaplaty " +
-                    "FROM Faktura WHERE id_faktury='" + id.ToString() + "'"));
+                    "FROM Faktura WHERE id_faktury='" + id.ToString() + "'");
+                reader.Read();
+                Faktura faktura = Create(reader);
+                reader.Close();
+                return faktura;
             }
             catch (Exception e)
             {

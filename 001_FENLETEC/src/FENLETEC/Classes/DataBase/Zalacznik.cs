@@ -266,8 +266,8 @@ namespace FENLETEC.Classes.DataBase
 
                 // The bytes are sent as a parameter so they need no escaping. The update runs for
                 // both new and existing attachments.
-                zapytanieDB.Parameters.Add("?DaneBinarne", daneBinarne);
-                zapytanieDB.Parameters.Add("?IdZalacznika", this.id.ToString());
+                zapytanieDB.Parameters.AddWithValue("?DaneBinarne", daneBinarne);
+                zapytanieDB.Parameters.AddWithValue("?IdZalacznika", this.id.ToString());
 
                 zapytanieDB.ExecuteNonQuery();
 

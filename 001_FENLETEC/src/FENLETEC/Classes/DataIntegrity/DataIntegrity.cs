@@ -141,7 +141,7 @@ namespace FENLETEC.Classes.DataIntegrity
 							"LEFT JOIN kurs_euro ON czynnosc.data = kurs_euro.data " +
 							"WHERE czynnosc.data>='" + startDateTime.ToString("yyyy-MM-dd") + "' " +
 							//DATA PROGRAMU
-							"AND czynnosc.data<='2009-12-01'  " +
+							"AND czynnosc.data<='" + currDateTime.ToString("yyyy-MM-dd") + "'  " +
 	                        "AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM')" +
 							"GROUP BY czynnosc.id_czynnosci HAVING suma >= (" +
 							Convertions.ToStringMySql(RepertoriumConfiguration.Repertorium.KartaTransakcji.WartoscPrzedmiotu.ToString("F")) +
