@@ -9,16 +9,18 @@ using System.Text;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public enum WdParagraphAlignment { wdAlignParagraphLeft = 0, wdAlignParagraphCenter = 1, wdAlignParagraphJustify = 3 }
+    public enum WdParagraphAlignment { wdAlignParagraphLeft = 0, wdAlignParagraphCenter = 1, wdAlignParagraphRight = 2, wdAlignParagraphJustify = 3 }
     public enum WdTabAlignment { wdAlignTabRight = 2 }
     public enum WdTabLeader { wdTabLeaderDashes = 2 }
     public enum WdReplace { wdReplaceNone = 0, wdReplaceOne = 1, wdReplaceAll = 2 }
     public enum WdCollapseDirection { wdCollapseEnd = 0, wdCollapseStart = 1 }
+    public enum WdColorIndex { wdAuto = 0, wdNoHighlight = 0, wdBlack = 1, wdBlue = 2, wdTurquoise = 3, wdBrightGreen = 4, wdPink = 5, wdRed = 6, wdYellow = 7, wdTeal = 10, wdGreen = 11, wdViolet = 12, wdDarkRed = 13, wdGray25 = 16 }
 
     internal class Znak
     {
         public char C;
         public bool Bold;
+        public WdColorIndex Kolor, Tlo;
         public Akapit A;   // only on "\r"
     }
 
@@ -88,7 +90,8 @@ namespace Microsoft.Office.Interop.Word
             s = Math.Min(s, n);
             e = Math.Max(s, Math.Min(e, s < n ? n - 1 : n));
             Akapit wzor = Znaki[Math.Min(KoniecAkapitu(e), n) - 1].A;
-            bool bold = s > 0 && Znaki[s - 1].Bold;
+            // New text takes the bold of the first character it replaces, else of the one before it.
+            bool bold = s < e ? Znaki[s].Bold : s > 0 && Znaki[s - 1].Bold;
             List<Znak> nowe = new List<Znak>();
             foreach (char c in t)
                 nowe.Add(new Znak { C = c, Bold = bold, A = c == '\r' ? wzor.Kopia() : null });
@@ -212,6 +215,20 @@ namespace Microsoft.Office.Interop.Word
             }
         }
 
+        /// <summary>The highlight of the first character; writing sets every character.</summary>
+        public WdColorIndex HighlightColorIndex
+        {
+            get { return start < Doc.Znaki.Count ? Doc.Znaki[start].Tlo : 0; }
+            set { for (int i = start; i < end; i++) Doc.Znaki[i].Tlo = value; }
+        }
+
+        /// <summary>Moves the range onto Start..End.</summary>
+        public void SetRange(int Start, int End)
+        {
+            start = Math.Max(0, Math.Min(Start, Doc.Znaki.Count));
+            end = Math.Max(start, Math.Min(End, Doc.Znaki.Count));
+        }
+
         public Font Font { get { return new Font(this); } }
         public ParagraphFormat ParagraphFormat { get { return new ParagraphFormat(this); } }
         public Paragraphs Paragraphs { get { return new Paragraphs(this); } }
@@ -279,6 +296,13 @@ namespace Microsoft.Office.Interop.Word
         private readonly Range r;
         internal Font(Range r) { this.r = r; }
         public int Bold { get { return r.Bold; } set { r.Bold = value; } }
+
+        /// <summary>The colour of the first character; writing sets every character.</summary>
+        public WdColorIndex ColorIndex
+        {
+            get { return r.start < r.Doc.Znaki.Count ? r.Doc.Znaki[r.start].Kolor : 0; }
+            set { for (int i = r.start; i < r.end; i++) r.Doc.Znaki[i].Kolor = value; }
+        }
     }
 
     /// <summary>Reads the first paragraph of its range; writing sets every paragraph of it.</summary>

@@ -245,6 +245,53 @@ namespace FENLETEC.Edytor.Doc
 		}
 
 
+		/// <summary>
+		/// Numer elementu z nazwy zakładki lub zmiennej "prefiks12_CZESC" (12); czesc dostaje
+		/// tekst po "_". Zero gdy numeru brak.
+		/// </summary>
+		static internal int Numer(string name, string prefix, out string czesc)
+		{
+			string[] pola = name.Substring(prefix.Length).Split('_');
+			czesc = pola.Length > 1 ? pola[1] : "";
+			int nr;
+			return int.TryParse(pola[0], out nr) ? nr : 0;
+		}
+
+		/// <summary>
+		/// Wyrównanie z ustawień: 1 do lewej, 2 do prawej, 3 do środka.
+		/// </summary>
+		static internal Word.WdParagraphAlignment Wyrownanie(int ustawienie)
+		{
+			if (ustawienie == 2)
+			{
+				return Word.WdParagraphAlignment.wdAlignParagraphRight;
+			}
+			if (ustawienie == 3)
+			{
+				return Word.WdParagraphAlignment.wdAlignParagraphCenter;
+			}
+			return Word.WdParagraphAlignment.wdAlignParagraphLeft;
+		}
+
+		/// <summary>
+		/// Nowy obszar start..end w dokumencie obszaru r.
+		/// </summary>
+		static internal Word.Range Zakres(Word.Range r, int start, int end)
+		{
+			Word.Range z = r.Duplicate;
+			z.SetRange(start, end);
+			return z;
+		}
+
+		/// <summary>
+		/// Czy obszar r dotyka części start..end: nachodzi na nią albo, pusty, stoi w niej
+		/// (na jej końcu już nie).
+		/// </summary>
+		static internal bool WZakresie(Word.Range czesc, Word.Range r)
+		{
+			return czesc != null && r.Start < czesc.End && (czesc.Start < r.End || czesc.Start == r.Start);
+		}
+
 		#endregion
 
 	}

@@ -1,0 +1,146 @@
+using System;
+using System.Windows.Forms;
+
+using FENLETEC.Edytor.Doc;
+
+namespace FENLETEC.Edytor.Tools
+{
+	/// <summary>
+	/// Lista paragrafów aktu. Usunięcie paragrafu kasuje go w dokumencie i w przekazanej kolekcji
+	/// Paragrafy (jak OsobaListaForm dla osób).
+	/// </summary>
+	public class ParagrafListaForm : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.ListView listView1;
+		private System.Windows.Forms.ColumnHeader columnHeader1;
+		private System.Windows.Forms.ColumnHeader columnHeader2;
+		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.Button zamknijButton;
+
+		ElParagrafy Paragrafy;
+
+		public ParagrafListaForm(ElParagrafy paragrafy)
+		{
+			InitializeComponent();
+			Paragrafy = paragrafy;
+			loadParagrafList();
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.listView1 = new System.Windows.Forms.ListView();
+			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
+			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
+			this.button1 = new System.Windows.Forms.Button();
+			this.button2 = new System.Windows.Forms.Button();
+			this.zamknijButton = new System.Windows.Forms.Button();
+			this.SuspendLayout();
+			// 
+			// listView1
+			// 
+			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+																						this.columnHeader1,
+																						this.columnHeader2});
+			this.listView1.FullRowSelect = true;
+			this.listView1.HideSelection = false;
+			this.listView1.Location = new System.Drawing.Point(0, 0);
+			this.listView1.MultiSelect = false;
+			this.listView1.Name = "listView1";
+			this.listView1.Size = new System.Drawing.Size(576, 184);
+			this.listView1.TabIndex = 0;
+			this.listView1.View = System.Windows.Forms.View.Details;
+			// 
+			// columnHeader1
+			// 
+			this.columnHeader1.Text = "Paragraf";
+			this.columnHeader1.Width = 571;
+			// 
+			// columnHeader2
+			// 
+			this.columnHeader2.Text = "DocId";
+			this.columnHeader2.Width = 1;
+			// 
+			// button1
+			// 
+			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.button1.Location = new System.Drawing.Point(315, 192);
+			this.button1.Name = "button1";
+			this.button1.Size = new System.Drawing.Size(94, 23);
+			this.button1.TabIndex = 1;
+			this.button1.Text = "Usuń i zamknij";
+			this.button1.Click += new System.EventHandler(this.usun_Click);
+			// 
+			// button2
+			// 
+			this.button2.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.button2.Location = new System.Drawing.Point(415, 192);
+			this.button2.Name = "button2";
+			this.button2.Size = new System.Drawing.Size(75, 23);
+			this.button2.TabIndex = 2;
+			this.button2.Text = "Usuń";
+			this.button2.Click += new System.EventHandler(this.usun_Click);
+			// 
+			// zamknijButton
+			// 
+			this.zamknijButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.zamknijButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.zamknijButton.Location = new System.Drawing.Point(496, 192);
+			this.zamknijButton.Name = "zamknijButton";
+			this.zamknijButton.Size = new System.Drawing.Size(75, 23);
+			this.zamknijButton.TabIndex = 3;
+			this.zamknijButton.Text = "Zamknij";
+			// 
+			// ParagrafListaForm
+			// 
+			this.AcceptButton = this.button1;
+			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(236)), ((System.Byte)(242)), ((System.Byte)(203)));
+			this.CancelButton = this.zamknijButton;
+			this.ClientSize = new System.Drawing.Size(578, 224);
+			this.Controls.Add(this.button2);
+			this.Controls.Add(this.button1);
+			this.Controls.Add(this.listView1);
+			this.Controls.Add(this.zamknijButton);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "ParagrafListaForm";
+			this.Text = "Usuń paragraf";
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		public void loadParagrafList()
+		{
+			listView1.Items.Clear();
+			foreach (ElParagraf p in Paragrafy)
+			{
+				listView1.Items.Add(new ListViewItem(new string[] { p.Text, p.Nr.ToString() }));
+			}
+		}
+
+		/// <summary>
+		/// "Usuń i zamknij" ma DialogResult OK i zamyka okno, "Usuń" zostawia je otwarte.
+		/// </summary>
+		private void usun_Click(object sender, System.EventArgs e)
+		{
+			if (listView1.SelectedItems.Count != 0)
+			{
+				int nr = listView1.SelectedIndices[0];
+				ElParagraf paragraf = Paragrafy.Find(Convert.ToInt32(listView1.SelectedItems[0].SubItems[1].Text));
+				if (paragraf != null)
+				{
+					paragraf.Usun();
+					Paragrafy.Remove(paragraf);
+					listView1.SelectedItems[0].Remove();
+				}
+				if (nr < listView1.Items.Count)
+				{
+					listView1.SelectedIndices.Add(nr);
+				}
+			}
+		}
+	}
+}
