@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using FENLETEC.Classes.DataBase;
 using FENLETEC.Classes.Workers;
 using FENLETEC.Controls;
+using FENLETEC.Controls.Shared;
 using Xunit;
 
 namespace FENLETEC.Tests
@@ -99,6 +101,73 @@ namespace FENLETEC.Tests
             CalcBrakPanel panel = (CalcBrakPanel)lista.Controls[wiersz];
             panel.Controls.OfType<TextBox>().First().Text = wartosc;
             return panel;
+        }
+    }
+
+    [Collection("db")]
+    public class ControlsDbTests
+    {
+        public ControlsDbTests()
+        {
+            Db.Open();
+        }
+
+        // Drives the first modal T that opens, from the window loop, as its user would.
+        static void GdyOtwarte<T>(Action<T> akcja) where T : Form
+        {
+            Timer t = new Timer();
+            t.Interval = 100;
+            t.Tick += delegate
+            {
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (f == null)
+                    return;
+                t.Dispose();
+                akcja(f);
+            };
+            t.Start();
+        }
+
+        // The field after the label with the given text.
+        static Control Pole(Control okno, string etykieta)
+        {
+            Control l = okno.Controls.OfType<Label>().First(c => c.Text == etykieta);
+            return okno.Controls[okno.Controls.IndexOf(l) + 1];
+        }
+
+        static Button Przycisk(Control okno, string tekst)
+        {
+            return okno.Controls.OfType<Button>().First(b => b.Text == tekst);
+        }
+
+        static Klient ZapiszKlienta(string nazwisko)
+        {
+            Klient k = new Klient();
+            k.Imie = "Ewa";
+            k.Nazwisko = nazwisko;
+            OstatnieId last = new OstatnieId();
+            DataBaseEx.Query(k.Save(last));
+            last.Save();
+            return k;
+        }
+
+        [Fact]
+        public void KlientFormPicksAClientFromTheTableAndEditsIt()
+        {
+            string nazwisko = "Wybrana" + DateTime.Now.Ticks;
+            Klient zapisany = ZapiszKlienta(nazwisko);
+            KlientForm26 okno = new KlientForm26();
+            GdyOtwarte<KlientForm26>(f =>
+            {
+                ComboBox klienci = f.Controls.OfType<ComboBox>().Single();
+                klienci.SelectedIndex = klienci.FindStringExact("Ewa " + nazwisko);
+                Pole(f, "Opis").Text = "Ewa " + nazwisko + ", zam. Kraków";
+                Przycisk(f, "OK").PerformClick();
+            });
+            Assert.Equal(DialogResult.OK, okno.ShowDialog());
+            Assert.Equal(zapisany.IdKlienta, okno.Klient.IdKlienta);
+            Assert.Equal(nazwisko, okno.Klient.Nazwisko);
+            Assert.Equal("Ewa " + nazwisko + ", zam. Kraków", okno.Klient.Opis);
         }
     }
 }
