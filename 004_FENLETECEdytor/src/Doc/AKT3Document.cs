@@ -764,7 +764,7 @@ namespace FENLETEC.Edytor.Doc
                     CZYN.Dane.NumerRepertorium = new FENLETEC.Classes.BasicData.NumerRepertorium(FENLETEC.Classes.BasicData.NumerRepertorium.TypNumeruRepertorium.Podstawowy, Connect.mWordApp.ActiveDocument.Name + "_Czynność_" + OID.IdCzynnosci.ToString());
                     CZYN.Dane.Data = OID.DataRepertorium;
                     CZYN.Dane.ZnacznikCzasu = System.DateTime.Now;
-                    CZYN.Dane.Status = FENLETEC.Classes.BasicData.StatusCzynnosci.Typ.Obowiazujaca; // czynność z modułu edytora powinna być obowiązująca
+                    CZYN.Dane.Status = FENLETEC.Classes.BasicData.StatusCzynnosci.Typ.DZISIEJSZY; // czynność z modułu edytora powinna być obowiązująca
                     if (FENLETEC.Classes.Configuration.EdytorConfiguration.Edytor.TytolWKrTresciCzynn == false)
                     {
                         CZYN.Dane.Tresc = zdrf.trescRichTextBox.Text;
