@@ -37,6 +37,7 @@ namespace WordHost
             Controls.Add(tekst);
             Controls.Add(menu);
             MainMenuStrip = menu;
+            menu.LayoutStyle = ToolStripLayoutStyle.Flow;
 
             connect.OnConnection(app, ext_ConnectMode.ext_cm_Startup, addIn, ref custom);
             connect.OnStartupComplete(ref custom);
