@@ -1,7 +1,11 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using FENLETEC.Classes.BasicData;
+using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataBase;
+using FENLETEC.Controls.Repertorium;
+using FENLETEC.DB;
 using FENLETEC.Classes.Workers;
 using FENLETEC.Controls;
 using FENLETEC.Controls.Shared;
@@ -11,7 +15,7 @@ namespace FENLETEC.Tests
 {
     public class ControlsTests
     {
-        static Form Okno(Control c)
+        internal static Form Okno(Control c)
         {
             Form f = new Form();
             f.Controls.Add(c);
@@ -110,16 +114,25 @@ namespace FENLETEC.Tests
         public ControlsDbTests()
         {
             Db.Open();
+            RepertoriumConfiguration.SavePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "fenletec-controls");
+            RepertoriumConfiguration.IP = Db.Serwer;
+            RepertoriumConfiguration.Baza = Db.Baza;
+            RepertoriumConfiguration.Save();
         }
 
-        // Drives the first modal T that opens, from the window loop, as its user would.
+        static T Znajdz<T>(Control okno, string nazwa) where T : Control
+        {
+            return (T)okno.Controls.Find(nazwa, true)[0];
+        }
+
+        // Drives the modal T that opens next, from the window loop, as its user would.
         static void GdyOtwarte<T>(Action<T> akcja) where T : Form
         {
             Timer t = new Timer();
             t.Interval = 100;
             t.Tick += delegate
             {
-                T f = Application.OpenForms.OfType<T>().FirstOrDefault();
+                T f = Application.OpenForms.OfType<T>().LastOrDefault();
                 if (f == null)
                     return;
                 t.Dispose();
@@ -168,6 +181,76 @@ namespace FENLETEC.Tests
             Assert.Equal(zapisany.IdKlienta, okno.Klient.IdKlienta);
             Assert.Equal(nazwisko, okno.Klient.Nazwisko);
             Assert.Equal("Ewa " + nazwisko + ", zam. Kraków", okno.Klient.Opis);
+        }
+    
+        [Fact]
+        public void OperationDetailsEditsTheDeedsPartiesTextAndAnalysis()
+        {
+            string nazwisko = "Strona" + DateTime.Now.Ticks;
+            ZapiszKlienta(nazwisko);
+            CzynnoscRepertorium c = CzynnoscRepertorium.Create(RegisterTests.ZapiszCzynnosc(nazwisko, DateTime.Today).Dane.IdCzynnosci);
+            c.Dane.Tytul = "Umowa darowizny";
+            OperationDetails od = new OperationDetails();
+            using (ControlsTests.Okno(od))
+            {
+                od.Czynnosc = c;
+                ListView strony = Znajdz<ListView>(od, "strony");
+                ToolStrip pasek = Znajdz<ToolStrip>(od, "operationDetailsToolStrip");
+                GdyOtwarte<KlientForm26>(f =>
+                {
+                    ComboBox klienci = f.Controls.OfType<ComboBox>().Single();
+                    klienci.SelectedIndex = klienci.FindStringExact("Ewa " + nazwisko);
+                    Przycisk(f, "OK").PerformClick();
+                });
+                pasek.Items["dodajKlientaTSButton"].PerformClick();
+                Assert.Equal(new[] { "Anna", "Ewa" }, c.Klienci.Cast<KlientArchiwum>().Select(k => k.Imie));
+                Assert.Equal(2, strony.Items.Count);
+
+                strony.Items[1].Selected = true;
+                GdyOtwarte<KlientForm26>(f =>
+                {
+                    Pole(f, "Opis").Text = "obdarowana";
+                    Przycisk(f, "OK").PerformClick();
+                });
+                pasek.Items["edytujKlientaTSButton"].PerformClick();
+                Assert.Equal("obdarowana", c.Klienci[1].Opis);
+                Assert.Equal("obdarowana", strony.Items[1].SubItems[4].Text);
+
+                strony.Items[1].Selected = false;
+                strony.Items[0].Selected = true;
+                GdyOtwarte<Form>(f => f.Close());
+                pasek.Items["zapiszdoDBKlientaTSButton"].PerformClick();
+                Assert.Equal("1", BD.SExQueryS("SELECT COUNT(*) FROM klient WHERE imie='Anna' AND nazwisko='" + nazwisko + "'"));
+                pasek.Items["usunKlientaTSButton"].PerformClick();
+                Assert.Equal("Ewa", c.Klienci.Cast<KlientArchiwum>().Single().Imie);
+
+                RichTextBox tresc = Znajdz<RichTextBox>(od, "tresc");
+                tresc.Text = "AKT NOTARIALNY\nStrony: Ewa";
+                Znajdz<Button>(od, "BTtytulDoTresci").PerformClick();
+                tresc.Select(tresc.Text.IndexOf("Ewa"), 3);
+                Znajdz<Button>(od, "zaznaczOS").PerformClick();
+                Assert.Equal("AKT NOTARIALNY\nUmowa darowizny\nStrony: <os00>Ewa<os00>", c.Dane.Tresc);
+
+                GdyOtwarte<Form>(f =>
+                {
+                    ListBox rozmiar = f.Controls.OfType<ListBox>().First();
+                    rozmiar.SelectedIndex = rozmiar.FindStringExact("14");
+                    Przycisk(f, "OK").PerformClick();
+                });
+                Znajdz<Button>(od, "FontButton").PerformClick();
+                RepertoriumConfiguration.Load();
+                Assert.Equal(14, RepertoriumConfiguration.NewDocumentFont.Size);
+                Assert.Equal(14, tresc.Font.Size);
+
+                Znajdz<TextBox>(od, "analizaOpisTB").Text = "opis analizy";
+                Znajdz<TextBox>(od, "analizaUwagiTB").Text = "uwagi";
+                ComboBox analityk = Znajdz<ComboBox>(od, "analizaUslugodawcaCB");
+                analityk.SelectedIndex = analityk.Items.Count - 2;
+                Znajdz<DateTimePicker>(od, "analizaDataDTP").Value = new DateTime(2024, 5, 6);
+                Assert.Equal(new object[] { "opis analizy", "uwagi", c.Dane.AnalizaUslugodawca, new DateTime(2024, 5, 6) },
+                    new object[] { c.Dane.AnalizaOpis, c.Dane.AnalizaUwagi, ((UslugodawcaDaneLite)analityk.SelectedItem).IdUslugodawcy, c.Dane.AnalizaData.Date });
+                Assert.NotEqual(0, c.Dane.AnalizaUslugodawca);
+            }
         }
     }
 }

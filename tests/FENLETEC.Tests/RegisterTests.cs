@@ -37,7 +37,7 @@ namespace FENLETEC.Tests
         }
 
         /// <summary>Builds a deed with one notary, one party, one fee and type 301, and saves it.</summary>
-        static CzynnoscRepertorium ZapiszCzynnosc(string nazwisko, DateTime data)
+        internal static CzynnoscRepertorium ZapiszCzynnosc(string nazwisko, DateTime data)
         {
             Uslugodawca notariusz = Uslugodawca.Create(Notariusz("Notariusz"));
             CzynnoscRepertorium c = new CzynnoscRepertorium(new Czynnosc(), notariusz, notariusz, new Uslugodawca(), new ListaOplat(), new ListaKlientowArchiwum(), new ListaRodzajow());

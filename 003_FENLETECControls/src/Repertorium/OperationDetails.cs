@@ -235,7 +235,7 @@ namespace FENLETEC.Controls.Repertorium
 				// ostatnieId. They are stored only after the query succeeds.
 				ostatnieId.Load();
 
-				string queryString = strona.Save(ostatnieId);
+				var queryString = strona.Save(ostatnieId);
 
 				DataBaseEx.Query(queryString);
 

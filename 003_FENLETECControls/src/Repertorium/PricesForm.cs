@@ -75,7 +75,7 @@ namespace FENLETEC.Controls.Repertorium
 		private System.Windows.Forms.CheckBox spolKaptalowaCheckBox;
 		private bool fromKey;
 
-		public Oplata Oplata
+		public Classes.DataBase.Oplata Oplata
 		{
 			get
 			{
