@@ -4,12 +4,14 @@ using System.Windows.Forms;
 using FENLETEC.Classes.BasicData;
 using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataBase;
+using FENLETEC.Controls.Common;
 using FENLETEC.Controls.Repertorium;
 using FENLETEC.DB;
 using FENLETEC.Classes.Workers;
 using FENLETEC.Controls;
 using FENLETEC.Controls.Shared;
 using Xunit;
+using Oplata = FENLETEC.Classes.DataBase.Oplata;
 
 namespace FENLETEC.Tests
 {
@@ -182,7 +184,7 @@ namespace FENLETEC.Tests
             Assert.Equal(nazwisko, okno.Klient.Nazwisko);
             Assert.Equal("Ewa " + nazwisko + ", zam. Kraków", okno.Klient.Opis);
         }
-    
+
         [Fact]
         public void OperationDetailsEditsTheDeedsPartiesTextAndAnalysis()
         {
@@ -250,6 +252,66 @@ namespace FENLETEC.Tests
                 Assert.Equal(new object[] { "opis analizy", "uwagi", c.Dane.AnalizaUslugodawca, new DateTime(2024, 5, 6) },
                     new object[] { c.Dane.AnalizaOpis, c.Dane.AnalizaUwagi, ((UslugodawcaDaneLite)analityk.SelectedItem).IdUslugodawcy, c.Dane.AnalizaData.Date });
                 Assert.NotEqual(0, c.Dane.AnalizaUslugodawca);
+            }
+        }
+
+        [Fact]
+        public void PricesFormEditsTheDeedsFeeWithVatFromTheRate()
+        {
+            string nazwisko = "Oplata" + DateTime.Now.Ticks;
+            Klient urzad = new Klient();
+            urzad.Nazwa = "Urząd Skarbowy " + nazwisko;
+            urzad.Rodzaj = 5;
+            OstatnieId last = new OstatnieId();
+            DataBaseEx.Query(urzad.Save(last));
+            last.Save();
+            CzynnoscRepertoriumZWypisami c = CzynnoscRepertoriumZWypisami.Create(RegisterTests.ZapiszCzynnosc(nazwisko, DateTime.Today).Dane.IdCzynnosci);
+            PricesForm okno = new PricesForm();
+            okno.Czynnosc = c;
+            okno.Oplata = c.Oplaty[0];
+            string vat = null;
+            GdyOtwarte<PricesForm>(f =>
+            {
+                vat = Znajdz<ComboBox>(f, "stavkaVatCB").Text + " " + Znajdz<PriceTextBox>(f, "podatek").Text;
+                Znajdz<PriceTextBox>(f, "wynagrodzenie").Text = "1000";
+                ComboBox stawki = Znajdz<ComboBox>(f, "stavkaVatCB");
+                stawki.SelectedIndex = stawki.FindStringExact("VAT 7%");
+                Znajdz<PriceTextBox>(f, "cywilny").Text = "2000";
+                Znajdz<CheckBox>(f, "spolKaptalowaCheckBox").Checked = true;
+                GdyOtwarte<KlientForm26>(k =>
+                {
+                    ComboBox klienci = k.Controls.OfType<ComboBox>().Single();
+                    klienci.SelectedIndex = klienci.FindStringExact(urzad.Nazwa);
+                    Przycisk(k, "OK").PerformClick();
+                });
+                Znajdz<Button>(f, "PCC_powBT").PerformClick();
+                ComboBox platnik = Znajdz<ComboBox>(f, "selPlatnikOSComboBox");
+                platnik.SelectedIndex = platnik.FindStringExact("Anna " + nazwisko);
+                Znajdz<Button>(f, "PotwierdzButton").PerformClick();
+            });
+            Assert.Equal(DialogResult.OK, okno.ShowDialog());
+            Assert.Equal("VAT 23% " + 69d.ToString("0.00"), vat);
+            Oplata o = okno.Oplata;
+            Assert.Equal(new object[] { 1000d, 5, 7d, 70d, 2000d, true, urzad.IdKlienta, "Anna" },
+                new object[] { o.WynagrodzenieNotariusza, o.IdStawki, o.ProcentPodatku, o.PodatekVAT, o.PodatekOdCzynnosciCywilnoprawnych, o.PccOdSKapitlowej, o.PowiazanieKlientPCC, o.KlientPlatnikOS.Imie });
+        }
+
+        [Fact]
+        public void VatIsTheFeeTimesTheRateInGrosze()
+        {
+            Oplata o = new Oplata();
+            o.IdStawki = 7;
+            o.ProcentPodatku = 23;
+            using (PricesForm f = new PricesForm())
+            {
+                f.Czynnosc = new CzynnoscRepertoriumZWypisami();
+                f.Oplata = o;
+                f.Show();
+                Znajdz<PriceTextBox>(f, "wynagrodzenie").Text = 123.45.ToString();
+                Assert.Equal(28.39, o.PodatekVAT);
+                ComboBox stawki = Znajdz<ComboBox>(f, "stavkaVatCB");
+                stawki.SelectedIndex = stawki.FindStringExact("Zwolniony z VAT");
+                Assert.Equal(new[] { 123.45, 0d, 0d }, new[] { o.WynagrodzenieNotariusza, o.ProcentPodatku, o.PodatekVAT });
             }
         }
     }
