@@ -1,5 +1,8 @@
 using FENLETEC.DB;
 
+// The tests drive modal dialogs from timers on one desktop: they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FENLETEC.Tests
 {
     /// <summary>The MariaDB that db/start.sh starts.</summary>
