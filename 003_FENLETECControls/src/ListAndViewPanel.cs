@@ -198,11 +198,7 @@ namespace FENLETEC.Controls
 
 					switch (this.type)
 					{							
-						// For Name the first cell already holds the number, so the number is added
-						// again and the title lands in a third cell while only two columns are
-						// shown.
 						case ListAndViewPanel.ListType.Name:
-							item.SubItems.Add(data.Data.NumerRepertorium);						// nazwa
 							item.SubItems.Add(data.Data.Tytul);									// tytu³
 							break;
 
