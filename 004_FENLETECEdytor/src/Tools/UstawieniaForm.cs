@@ -1692,6 +1692,7 @@ namespace FENLETEC.Edytor.Tools
             // Only the first matching binding is cleared; any further bindings for the same
             // command stay in place.
             key.Clear();
+            kac.Key = "";
             keyOKLabel.Text = "Nie przypisano";
             break;
           }
@@ -1795,8 +1796,11 @@ namespace FENLETEC.Edytor.Tools
             break;
           }
         }
+        // The macro leaves carry the stored bindings, so a key set or deleted here is saved.
         foreach (KeyAndCommand kac in ae.KeyBinds.Bindings)
         {
+          foreach (TreeNode tn in funcToKeyTreeView.Nodes.Find(kac.VBCommand, true))
+            tn.Tag = kac;
         }
 
         // The configuration is written straight back after being read, so values normalised during
