@@ -409,7 +409,7 @@ namespace FENLETEC.Edytor.Oplaty {
 			DataSet ds=DataBaseEx.QueryDs("SELECT id_listy FROM lista WHERE nazwa_listy ='"+ZabezpieczTekst(nazwa)+"' LIMIT 0,1");
 			DataTable dt=ds.Tables[0];
 			if(dt.Rows.Count>0) {
-				return (string)dt.Rows[0][0];
+				return dt.Rows[0][0].ToString();
 			} else return "";
 		}
 

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using FENLETEC.Classes.BasicData;
+using FENLETEC.Classes.Configuration;
+using FENLETEC.Classes.DataBase;
+using FENLETEC.Edytor;
+using FENLETEC.Edytor.Oplaty;
+using FENLETEC.Edytor.Tools;
+using Xunit;
+using Office = Microsoft.Office.Core;
+using Word = Microsoft.Office.Interop.Word;
+
+namespace FENLETEC.Tests
+{
+    /// <summary>The add-in's database jobs, run as the host runs them: Connect on the stand-in, the AKT3KBUtils macros, dialogs driven from timers.</summary>
+    [Collection("db")]
+    public class AddInDbJobsTests : IDisposable
+    {
+        readonly Word.Application app = new Word.Application();
+        readonly Office.COMAddIn addIn = new Office.COMAddIn();
+        readonly Connect connect = new Connect();
+        Word.Document doc;
+
+        public AddInDbJobsTests()
+        {
+            RepertoriumConfiguration.SavePath = Path.Combine(Path.GetTempPath(), "fenletec_addin_db");
+            RepertoriumConfiguration.IP = Db.Serwer;
+            RepertoriumConfiguration.Baza = Db.Baza;
+            RepertoriumConfiguration.Save();
+            EdytorConfiguration.ReadConfiguration();
+            EdytorConfiguration.Edytor.Ip = Db.Serwer;
+            EdytorConfiguration.Edytor.Baza = Db.Baza;
+            EdytorConfiguration.WriteConfiguration();
+            Array custom = new object[0];
+            connect.OnConnection(app, Extensibility.ext_ConnectMode.ext_cm_Startup, addIn, ref custom);
+            connect.OnStartupComplete(ref custom);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                f.Close();
+            Array custom = new object[0];
+            connect.OnBeginShutdown(ref custom);
+            connect.OnDisconnection(Extensibility.ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+        }
+
+        AKT3KBUtils Makra { get { return (AKT3KBUtils)addIn.Object; } }
+
+        Word.Document Otworz(string nazwa, string tekst)
+        {
+            string plik = Path.Combine(Path.GetTempPath(), nazwa);
+            File.WriteAllText(plik, tekst);
+            doc = app.Documents.Open(plik);
+            return doc;
+        }
+
+        static T Znajdz<T>(Control okno, string nazwa) where T : Control
+        {
+            return (T)okno.Controls.Find(nazwa, true)[0];
+        }
+
+        // Drives the modal T that opens next, from the window loop, as its user would.
+        static void GdyOtwarte<T>(Action<T> akcja) where T : Form
+        {
+            Timer t = new Timer();
+            t.Interval = 100;
+            t.Tick += delegate
+            {
+                T f = Application.OpenForms.OfType<T>().LastOrDefault();
+                if (f == null || !f.Visible)
+                    return;
+                t.Dispose();
+                akcja(f);
+            };
+            t.Start();
+        }
+
+        // Answers the message box that opens next with the given button and hands back its text.
+        static void Odpowiedz(string przycisk, List<string> teksty)
+        {
+            Timer t = new Timer();
+            t.Interval = 100;
+            t.Tick += delegate
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(o => o.GetType().Name == "MessageBoxForm" && o.Visible);
+                if (f == null)
+                    return;
+                t.Dispose();
+                System.Reflection.BindingFlags bf = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                teksty.Add((string)f.GetType().GetField("msgbox_text", bf).GetValue(f));
+                Button b = ((Button[])f.GetType().GetField("buttons", bf).GetValue(f)).FirstOrDefault(o => o != null && o.Text.Replace("&", "") == przycisk);
+                if (b != null) b.PerformClick(); else f.Close();
+            };
+            t.Start();
+        }
+
+        static int Ile(string sql)
+        {
+            return Convert.ToInt32(DataBaseEx.QueryDs(sql).Tables[0].Rows[0][0].ToString());
+        }
+
+        [Fact]
+        public void FeeTemplatesAreSavedInsertedAndDeletedThroughBazaOplatForm()
+        {
+            Otworz("fenletec_oplaty.txt", "AKT NOTARIALNY\nKoszty:\n");
+            string nazwa = "Darowizna " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            List<string> komunikaty = new List<string>();
+
+            app.Selection.SetRange(0, 0);
+            // Nothing selected: the code's message, and nothing saved.
+            Odpowiedz("OK", komunikaty);
+            Makra.AKT3KBSendOplatyDB();
+            Assert.Equal(new[] { "Nie zaznaczono opłat" }, komunikaty);
+
+            app.Selection.SetRange(doc.Content.End - 1, doc.Content.End - 1);
+            Makra.AKT3KBInsertOplataNotarialna();
+            int dlugosc = doc.Content.Text.Length;
+            app.Selection.SetRange(0, doc.Content.End);
+            GdyOtwarte<BazaOplatForm>(f =>
+            {
+                Znajdz<TextBox>(f, "nazwaTextBox").Text = nazwa;
+                Znajdz<Button>(f, "zapiszButton").PerformClick();
+                f.Close();
+            });
+            Makra.AKT3KBSendOplatyDB();
+            string id = DataBaseEx.QueryDs("SELECT id_listy FROM lista WHERE nazwa_listy='" + nazwa + "'").Tables[0].Rows[0][0].ToString();
+            Assert.Equal(1, Ile("SELECT COUNT(*) FROM oplata_dok_lista l JOIN oplata_dok d USING(id_oplaty) WHERE d.rodzaj='oplata_notarialna' AND l.id_listy=" + id));
+            Assert.Equal(dlugosc, doc.Content.Text.Length);
+            Assert.Single(Connect.AKT3doc.Oplaty.Cast<object>());
+
+            // The stored group is inserted at the caret.
+            app.Selection.SetRange(doc.Content.End - 1, doc.Content.End - 1);
+            GdyOtwarte<BazaOplatForm>(f =>
+            {
+                ListView grupy = Znajdz<ListView>(f, "grupyOplatListView");
+                grupy.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == nazwa).Selected = true;
+                Znajdz<Button>(f, "wstawButton").PerformClick();
+            });
+            Makra.AKT3KBDeleteOplataDB();
+            Connect.AKT3doc.ReadAllElements();
+            Assert.Equal(2, Connect.AKT3doc.Oplaty.Count);
+            Assert.True(doc.Content.Text.Length > dlugosc);
+
+            // Deleting the group asks first, then removes it with its fees.
+            GdyOtwarte<BazaOplatForm>(f =>
+            {
+                ListView grupy = Znajdz<ListView>(f, "grupyOplatListView");
+                grupy.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == nazwa).Selected = true;
+                Odpowiedz("Yes", komunikaty);
+                Znajdz<Button>(f, "usunButton").PerformClick();
+                f.Close();
+            });
+            Makra.AKT3KBDeleteOplataDB();
+            Assert.Equal(0, Ile("SELECT COUNT(*) FROM lista WHERE nazwa_listy='" + nazwa + "'"));
+            Assert.Equal(0, Ile("SELECT COUNT(*) FROM oplata_dok_lista WHERE id_listy=" + id));
+        }
+
+        [Fact]
+        public void NumberInWordsIsTakenLeftOfTheCaretOrFromTheSelectionAndWritten()
+        {
+            Otworz("fenletec_slownie.txt", "Cena wynosi 1250 zł\nKoniec\n");
+            app.Selection.SetRange(19, 19);
+            Makra.AKT3KBInsertDateNumber2();
+            WstawSlownieForm2 f = Application.OpenForms.OfType<WstawSlownieForm2>().Single();
+            Assert.Equal("tysiąc dwieście pięćdziesiąt złotych", Znajdz<TextBox>(f, "slownieTextBox").Text);
+            Znajdz<Button>(f, "wstawButton").PerformClick();
+            Assert.StartsWith("Cena wynosi 1250 zł (tysiąc dwieście pięćdziesiąt złotych)", doc.Content.Text);
+
+            int k = doc.Content.Text.IndexOf("Koniec");
+            doc.Content.Text = doc.Content.Text.Insert(k, "Lat 21 ");
+            app.Selection.SetRange(k + 4, k + 6);
+            Makra.AKT3KBInsertDateNumber2();
+            f = Application.OpenForms.OfType<WstawSlownieForm2>().Single();
+            Znajdz<Button>(f, "wstawButton").PerformClick();
+            Assert.Contains("Lat 21 (dwadzieścia jeden) Koniec", doc.Content.Text);
+        }
+
+        [Fact]
+        public void TextFromTheDatabaseIsInsertedAtTheCaret()
+        {
+            Db.Open();
+            string nazwa = "Pouczenie " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DataBaseEx.Query("INSERT INTO tekst (nazwa, tresc) VALUES ('" + nazwa + "', 'Stawający zostali pouczeni.')");
+            Otworz("fenletec_tekst.txt", "AKT NOTARIALNY\n\n");
+            app.Selection.SetRange(15, 15);
+            Makra.AKT3KBInsertTextDB();
+            WstawTekstForm f = Application.OpenForms.OfType<WstawTekstForm>().Single();
+            ListBox lista = Znajdz<ListBox>(f, "tekstyListBox");
+            lista.SelectedIndex = lista.Items.IndexOf(nazwa);
+            Znajdz<Button>(f, "wstawButton").PerformClick();
+            Assert.StartsWith("AKT NOTARIALNY\rStawający zostali pouczeni.", doc.Content.Text.Replace("\n", "\r"));
+        }
+
+        [Fact]
+        public void ConnectionSettingsAreSavedTheDatabaseReopenedAndTheKeyCheckedAgain()
+        {
+            Otworz("fenletec_ip.txt", "AKT\n");
+            Office.CommandBarPopup parametry = (Office.CommandBarPopup)app.CommandBars["AKT3"].Controls["Parametry"];
+            FENLETEC.DB.BD przed = FENLETEC.DB.BD.SBD;
+            GdyOtwarte<IPForm>(f =>
+            {
+                Assert.Equal(Db.Serwer, f.IP);
+                f.Baza = Db.Baza + " ";
+                Znajdz<Button>(f, "okButton").PerformClick();
+            });
+            parametry.Controls["Połączenie z bazą"].Execute();
+            Assert.NotSame(przed, FENLETEC.DB.BD.SBD);
+            Assert.Equal(1, Ile("SELECT 1"));
+            EdytorConfiguration.ReadConfiguration();
+            Assert.Equal(Db.Baza, EdytorConfiguration.Edytor.Baza);
+            Assert.False(parametry.Controls["Ustawienia"].Enabled);
+            Assert.True(parametry.Controls["Połączenie z bazą"].Enabled);
+        }
+    }
+}
