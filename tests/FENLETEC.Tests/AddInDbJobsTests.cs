@@ -8,6 +8,7 @@ using FENLETEC.Classes.BasicData;
 using FENLETEC.Classes.Configuration;
 using FENLETEC.Classes.DataBase;
 using FENLETEC.Edytor;
+using FENLETEC.Edytor.Doc;
 using FENLETEC.Edytor.Oplaty;
 using FENLETEC.Edytor.Tools;
 using Xunit;
@@ -215,6 +216,101 @@ namespace FENLETEC.Tests
             Assert.Equal(Db.Baza, EdytorConfiguration.Edytor.Baza);
             Assert.False(parametry.Controls["Ustawienia"].Enabled);
             Assert.True(parametry.Controls["Połączenie z bazą"].Enabled);
+        }
+
+        [Fact]
+        public void DeedIsSentToTheRegisterAndFoundByItsNumberAFailedSaveIsReportedAndTheCountersKept()
+        {
+            Db.Open();
+            long notariusz = RegisterTests.Notariusz("Rejent");
+            Otworz("fenletec_rep.txt", "AKT NOTARIALNY\nUmowa darowizny\nJan Kowalski syn Piotra\nJan daruje Ewie samochód.\nKoszty:\n");
+            app.Selection.SetRange(15, 30);
+            Makra.AKT3KBSelectTytul();
+            Connect.AKT3doc.ReadAllElements();
+            ElOsoba o = new ElOsoba();
+            app.Selection.SetRange(31, 54);
+            o.Create(app.Selection.Range);
+            Connect.AKT3doc.Osoby.Add(o);
+            o.Zapisz();
+            app.Selection.SetRange(55, 80);
+            Makra.AKT3KBSelectParagraf();
+            app.Selection.SetRange(doc.Content.End - 1, doc.Content.End - 1);
+            Makra.AKT3KBInsertOplataNotarialna();
+            Connect.AKT3doc.ReadAllElements();
+            Connect.AKT3doc.Oplaty[0].Kwota = 160m;
+            Connect.AKT3doc.Oplaty[0].Zapisz();
+            Connect.AKT3doc.Statystyki.Glowna = 301;
+            Connect.AKT3doc.Statystyki.Zapisz();
+            Connect.AKT3doc.Notariusz.Id = notariusz;
+            Connect.AKT3doc.Notariusz.Zapisz();
+
+            List<string> komunikaty = new List<string>();
+            GdyOtwarte<ZapiszDoRepertoriumForm>(f =>
+            {
+                f.listView1.Items[5].SubItems[1].Text = "bez uwag";
+                Odpowiedz("OK", komunikaty);
+                Znajdz<Button>(f, "okButton").PerformClick();
+            });
+            Makra.AKT3KBRepertoriumSend();
+            Assert.Equal(new[] { "Dodanie dokumentu do repertorium powiodło się" }, komunikaty);
+            long id = Convert.ToInt64(DataBaseEx.QueryDs("SELECT MAX(id_czynnosci) FROM czynnosc").Tables[0].Rows[0][0].ToString());
+            string numer = "fenletec_rep.txt_Czynność_" + id;
+            CzynnoscRepertorium c = CzynnoscRepertorium.Create(numer);
+            Assert.Equal(new[] { "Umowa darowizny", "Jan daruje Ewie samochód.", "bez uwag", notariusz.ToString() },
+                new[] { c.Dane.Tytul, c.Dane.Tresc.TrimEnd(), c.Dane.Uwagi, c.Dane.IdUslugodawcy.ToString() });
+            Assert.Equal("Jan Kowalski syn Piotra", c.Klienci[0].Imie + " " + c.Klienci[0].Nazwisko + " " + c.Klienci[0].Opis);
+            Assert.Equal(301, c.Rodzaje[0].Numer);
+            Assert.True(c.Rodzaje[0].CzyNadrzedny);
+            Assert.Equal(160d, c.Oplaty[0].WynagrodzenieNotariusza);
+
+            // The counters point at a deed already saved: the save fails, is reported, and the counters stay.
+            DataBaseEx.Query("UPDATE ostatnie_id SET id_czynnosci=" + id);
+            GdyOtwarte<ZapiszDoRepertoriumForm>(f =>
+            {
+                Odpowiedz("OK", komunikaty);
+                Znajdz<Button>(f, "okButton").PerformClick();
+            });
+            Makra.AKT3KBRepertoriumSend();
+            Assert.StartsWith("Nie zapisano dokumentu w repertorium!", komunikaty[1]);
+            Assert.Contains("Duplicate", komunikaty[1]);
+            Assert.Equal(id, Ile("SELECT id_czynnosci FROM ostatnie_id"));
+            Assert.Equal(1, Ile("SELECT COUNT(*) FROM czynnosc WHERE numer_repertorium='" + numer + "'"));
+            DataBaseEx.Query("UPDATE ostatnie_id SET id_czynnosci=" + (id + 1));
+        }
+
+        [Fact]
+        public void OldDeedFileIsRebuiltAtTheEndOfTheDocument()
+        {
+            string d = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(d, "examples/WordHost/sample.akt")))
+                d = Path.GetDirectoryName(d.TrimEnd('/', '\\'));
+            Otworz("fenletec_stary.txt", "Początek\n");
+            app.Selection.SetRange(doc.Content.End - 1, doc.Content.End - 1);
+            // Mono's open dialog: the path typed into its file name box, then "Open".
+            GdyOtwarte<Form>(f =>
+            {
+                f.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = Path.Combine(d, "examples/WordHost/sample.akt");
+                f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+            Makra.AKT3KBInsertOldAkt();
+            string tekst = doc.Content.Text;
+            Assert.StartsWith("Początek\r", tekst);
+            Assert.Contains("\rAKT NOTARIALNY\r", tekst);
+            Assert.True(tekst.IndexOf("\r§ 2.\r") < tekst.IndexOf("\rJan Kowalski daruje Ewie"));
+            Assert.Contains("\rPodatek VAT 23% 36,80\r", tekst);
+            Assert.DoesNotContain("Kancelaria Notarialna w Krakowie, ul.", tekst);
+            AKT3Document a = Connect.AKT3doc;
+            a.ReadAllElements();
+            Assert.Equal("UMOWA DAROWIZNY", a.Tytul.Text);
+            Assert.Equal(new[] { "Jan Kowalski", "Ewa Kowalska" }, a.Osoby.Cast<ElOsoba>().Select(o => o.Imie + " " + o.Nazwisko));
+            Assert.StartsWith("córka Adama i Ewy,", a.Osoby[1].Opis);
+            Assert.Equal(2, a.Paragrafy.Count);
+            Assert.StartsWith("Jan Kowalski oświadcza", a.Paragrafy[0].Text);
+            Assert.Equal(new[] { "oplata_notarialna", "oplata_vat", "suma" }, a.Oplaty.Cast<ElOplata>().Select(o => o.Rodzaj.ToString()));
+            Assert.Equal(196.80m, a.Oplaty[2].Kwota);
+            // Codes below 47 are old ones, read as 100 more.
+            Assert.Equal(112, a.Statystyki.Glowna);
+            Assert.Equal(new[] { 101 }, a.Statystyki.Inne);
         }
     }
 }
