@@ -1,9 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Reflection;
+using System.IO;
 using System.Windows.Forms;
 using ELNEDOR.PrintLib;
 using Xunit;
@@ -23,23 +24,20 @@ namespace FENLETEC.Tests
         }
 
         /// <summary>
-        /// Mono's PrintDocument.Print refuses without an installed printer, so the pages are asked
-        /// of PrintDoc's page handler as the print service does, each drawn into a bitmap.
+        /// Prints through PrintDoc.Print() on the default printer (the CUPS queue of .ci/printer.sh): Mono writes the
+        /// job's PostScript into PrintFileName and hands it to CUPS. Gives each page's bounding box of what was drawn.
         /// </summary>
-        static List<Bitmap> Drukuj(PrintDoc doc)
+        static List<int[]> Drukuj(PrintDoc doc)
         {
-            MethodInfo strona = typeof(PrintDoc).GetMethod("pDoc_PrintPage", BindingFlags.NonPublic | BindingFlags.Instance);
-            List<Bitmap> strony = new List<Bitmap>();
-            PrintPageEventArgs e;
-            do
-            {
-                Bitmap b = new Bitmap(850, 1100);
-                Graphics gb = Graphics.FromImage(b);
-                gb.Clear(Color.White);
-                e = new PrintPageEventArgs(gb, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
-                strona.Invoke(doc, new object[] { null, e });
-                strony.Add(b);
-            } while (e.HasMorePages && strony.Count < 100);
+            string plik = Path.GetTempFileName();
+            doc.PrinterSettings.PrintToFile = true;
+            doc.PrinterSettings.PrintFileName = plik;
+            doc.Print();
+            List<int[]> strony = new List<int[]>();
+            foreach (string l in File.ReadAllLines(plik))
+                if (l.StartsWith("%%PageBoundingBox:"))
+                    strony.Add(Array.ConvertAll(l.Substring(18).Trim().Split(' '), int.Parse));
+            File.Delete(plik);
             return strony;
         }
 
@@ -93,9 +91,9 @@ namespace FENLETEC.Tests
             for (int c = 0; c < 10; c++) dt.Columns.Add("k" + c);
             for (int r = 0; r < 150; r++) dt.Rows.Add(r + 1, r + "/2008", "Umowa", "0", "0", "0", "0", "0", "0", "0");
             doc.BindTable(dt, "Tab1");
-            List<Bitmap> strony = Drukuj(doc);
+            List<int[]> strony = Drukuj(doc);
             Assert.InRange(strony.Count, 2, 99);
-            Assert.True(strony.TrueForAll(Narysowano));
+            Assert.True(strony.TrueForAll(b => b[2] > b[0] && b[3] > b[1]));
         }
 
         [Fact]
@@ -170,7 +168,29 @@ namespace FENLETEC.Tests
             druk.Szablon = new ABPagePS { PageA = Arkusz(""), PageB = Arkusz("") };
             druk.BindTable(a, "T");
             ((ABPagePS)druk.Szablon).PageB.BindTab(a, "T");
-            Assert.Equal(2, Drukuj(druk).Count);
+            int podglad = 0;
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += delegate
+            {
+                // Forms over the preview (its status window, or the message box of a preview without a printer) are closed first.
+                Form okno = Application.OpenForms[Application.OpenForms.Count - 1];
+                PrintPreviewDialog f = okno as PrintPreviewDialog;
+                if (f == null) { okno.Close(); return; }
+                t.Stop();
+                if (f.Document.PrinterSettings.IsValid)
+                {
+                    // Painting makes the preview print its pages; one page at a time (Mono counts Rows from 0),
+                    // StartPage stops at the last page.
+                    f.PrintPreviewControl.DrawToBitmap(new Bitmap(100, 100), new Rectangle(0, 0, 100, 100));
+                    f.PrintPreviewControl.Rows = 0;
+                    f.PrintPreviewControl.StartPage = 100;
+                    podglad = f.PrintPreviewControl.StartPage;
+                }
+                f.Close();
+            };
+            t.Start();
+            druk.Preview();
+            Assert.Equal(2, podglad);
         }
 
         [Fact]
