@@ -128,7 +128,7 @@ namespace FENLETEC.Tests
         }
 
         // Drives the modal T that opens next, from the window loop, as its user would.
-        static void GdyOtwarte<T>(Action<T> akcja) where T : Form
+        internal static void GdyOtwarte<T>(Action<T> akcja) where T : Form
         {
             Timer t = new Timer();
             t.Interval = 100;
@@ -150,12 +150,12 @@ namespace FENLETEC.Tests
             return okno.Controls[okno.Controls.IndexOf(l) + 1];
         }
 
-        static Button Przycisk(Control okno, string tekst)
+        internal static Button Przycisk(Control okno, string tekst)
         {
             return okno.Controls.OfType<Button>().First(b => b.Text == tekst);
         }
 
-        static Klient ZapiszKlienta(string nazwisko)
+        internal static Klient ZapiszKlienta(string nazwisko)
         {
             Klient k = new Klient();
             k.Imie = "Ewa";
