@@ -40,6 +40,7 @@ namespace FENLETEC.Tests
             {
                 EdytorConfiguration.Edytor.Baza = baza;
             }
+            FENLETEC.Classes.Autoupdate.TinyElnedor.Serwer = Db.Serwer;
             Assert.False(Licencja.RegisterHidden());
         }
     

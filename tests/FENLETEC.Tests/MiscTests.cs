@@ -72,6 +72,8 @@ namespace FENLETEC.Tests
         [Fact]
         public void LicenceServerOutOfReachAnswersNothing()
         {
+            // No licence server answers on this machine.
+            TinyElnedor.Serwer = Db.Serwer;
             TinyElnedor ti = new TinyElnedor();
             Assert.False(ti.IsTinyOnline());
             Assert.Empty(ti.GetAvaibleLicensesTMP("123-456-78-90", ""));

@@ -9,11 +9,16 @@ namespace FENLETEC.Classes.Autoupdate
     public class TinyElnedor
     {
         /// <summary>
+        /// The licence server's host; a test points it at this machine.
+        /// </summary>
+        public static string Serwer = "erp.example";
+
+        /// <summary>
         /// Returns true only if a connection opens. Every exception is swallowed and gives false.
         /// </summary>
         public bool IsTinyOnline()
         {
-            NpgsqlConnection connect = new NpgsqlConnection("Server=erp.example;Port=5432;User Id=USER_PLACEHOLDER;Password=PASSWORD_PLACEHOLDER;Database=licencje;");
+            NpgsqlConnection connect = new NpgsqlConnection("Server=" + Serwer + ";Port=5432;User Id=USER_PLACEHOLDER;Password=PASSWORD_PLACEHOLDER;Database=licencje;");
             bool IsOnline = false;
             try
             {
@@ -40,7 +45,7 @@ namespace FENLETEC.Classes.Autoupdate
         {
             string[] lic = new string[0];
             
-            NpgsqlConnection connect = new NpgsqlConnection("Server=erp.example;Port=5432;User Id=USER_PLACEHOLDER;Password=PASSWORD_PLACEHOLDER;Database=licencje;");
+            NpgsqlConnection connect = new NpgsqlConnection("Server=" + Serwer + ";Port=5432;User Id=USER_PLACEHOLDER;Password=PASSWORD_PLACEHOLDER;Database=licencje;");
             try
             {
                 connect.Open();
@@ -84,7 +89,7 @@ namespace FENLETEC.Classes.Autoupdate
         {
             string[] lic = new string[0];
 
-            NpgsqlConnection connect = new NpgsqlConnection("Server=erp.example;Port=5432;User Id=USER_PLACEHOLDER;Password=PASSWORD_PLACEHOLDER;Database=licencje;");
+            NpgsqlConnection connect = new NpgsqlConnection("Server=" + Serwer + ";Port=5432;User Id=USER_PLACEHOLDER;Password=PASSWORD_PLACEHOLDER;Database=licencje;");
             try
             {
                 connect.Open();
