@@ -14,6 +14,7 @@ using FENLETEC.Edytor.Tools;
 using Xunit;
 using Office = Microsoft.Office.Core;
 using Word = Microsoft.Office.Interop.Word;
+using static FENLETEC.Tests.ControlsDbTests;
 
 namespace FENLETEC.Tests
 {
@@ -58,27 +59,6 @@ namespace FENLETEC.Tests
             File.WriteAllText(plik, tekst);
             doc = app.Documents.Open(plik);
             return doc;
-        }
-
-        static T Znajdz<T>(Control okno, string nazwa) where T : Control
-        {
-            return (T)okno.Controls.Find(nazwa, true)[0];
-        }
-
-        // Drives the modal T that opens next, from the window loop, as its user would.
-        static void GdyOtwarte<T>(Action<T> akcja) where T : Form
-        {
-            Timer t = new Timer();
-            t.Interval = 100;
-            t.Tick += delegate
-            {
-                T f = Application.OpenForms.OfType<T>().LastOrDefault();
-                if (f == null || !f.Visible)
-                    return;
-                t.Dispose();
-                akcja(f);
-            };
-            t.Start();
         }
 
         // Answers the message box that opens next with the given button and hands back its text.

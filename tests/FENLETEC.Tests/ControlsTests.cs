@@ -122,7 +122,7 @@ namespace FENLETEC.Tests
             RepertoriumConfiguration.Save();
         }
 
-        static T Znajdz<T>(Control okno, string nazwa) where T : Control
+        internal static T Znajdz<T>(Control okno, string nazwa) where T : Control
         {
             return (T)okno.Controls.Find(nazwa, true)[0];
         }
@@ -135,7 +135,7 @@ namespace FENLETEC.Tests
             t.Tick += delegate
             {
                 T f = Application.OpenForms.OfType<T>().LastOrDefault();
-                if (f == null)
+                if (f == null || !f.Visible)
                     return;
                 t.Dispose();
                 akcja(f);

@@ -22,7 +22,7 @@ namespace FENLETEC.Tests
             RepertoriumConfiguration.Baza = Db.Baza;
         }
 
-        static void Zamykaj(Action a)
+        internal static void Zamykaj(Action a)
         {
             // Message boxes of the refused paths are closed here.
             using (new System.Threading.Timer(delegate

@@ -26,15 +26,6 @@ namespace FENLETEC.Tests
             RepertoriumConfiguration.Baza = Db.Baza;
         }
 
-        static Form Okno(Control c)
-        {
-            Form f = new Form();
-            f.Controls.Add(c);
-            f.Show();
-            Application.DoEvents();
-            return f;
-        }
-
         static void Zaznacz(ListView l, params int[] wiersze)
         {
             l.SelectedItems.Clear();
@@ -51,7 +42,7 @@ namespace FENLETEC.Tests
             ListAndViewPanel p = new ListAndViewPanel();
             RepertoriumOperationData wybrana = null;
             p.OperationSelected += delegate(object s, OperationSelectedEventArgs e) { wybrana = e.Operation; };
-            using (Form okno = Okno(p))
+            using (Form okno = ControlsTests.Okno(p))
             {
                 p.Type = ListAndViewPanel.ListType.Name;
                 p.Operations = ListaCzynnosciRepertorium.CreateFrom(new List<long> { a.Dane.IdCzynnosci, b.Dane.IdCzynnosci });
@@ -114,7 +105,7 @@ namespace FENLETEC.Tests
             l.EditOperation += delegate { edycja = true; };
             try
             {
-                using (Okno(l))
+                using (ControlsTests.Okno(l))
                 {
                     l.Groups = RepertoriumGroups.Create(dzien);
                     Assert.Equal(4, l.List.Items.Count);

@@ -199,13 +199,7 @@ namespace FENLETEC.Tests
             CzynnoscRepertorium a = ZapiszCzynnosc("Nowak", DateTime.Today);
             CzynnoscRepertorium b = ZapiszCzynnosc("Nowak", DateTime.Today);
             // The reversed range is refused with a message box, which is closed here.
-            System.Threading.Timer zamknij = new System.Threading.Timer(delegate
-            {
-                foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms)
-                    f.BeginInvoke(new System.Windows.Forms.MethodInvoker(f.Close));
-            }, null, 500, 500);
-            Assert.Empty(ListaCzynnosciRepertorium.CreatyByNrRep(b.Dane.NumerRepertorium + "-" + a.Dane.NumerRepertorium));
-            zamknij.Dispose();
+            InvoiceTests.Zamykaj(() => Assert.Empty(ListaCzynnosciRepertorium.CreatyByNrRep(b.Dane.NumerRepertorium + "-" + a.Dane.NumerRepertorium)));
             Assert.Empty(ListaCzynnosciRepertorium.CreatyByNrRep("0/1900-1/1900"));
         }
     }
