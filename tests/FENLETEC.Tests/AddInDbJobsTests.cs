@@ -199,6 +199,22 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
+        public void SettingsRefreshedFromAnEmptyRegisterTellThereAreNone()
+        {
+            UstawieniaForm form = new UstawieniaForm();
+            form.Show();
+            // An empty table of stored settings on the connection that the form's Load opened.
+            FENLETEC.DB.BD.SExNonQuery("CREATE TEMPORARY TABLE ustawienia_ini (id_ust_ini INT, tresc TEXT)");
+            Button odswiez = Znajdz<Button>(form, "LoadIniZDBBT");
+            ((TabControl)odswiez.Parent.Parent).SelectedTab = (TabPage)odswiez.Parent;
+            List<string> komunikaty = new List<string>();
+            Odpowiedz("OK", komunikaty);
+            odswiez.PerformClick();
+            FENLETEC.DB.BD.SExNonQuery("DROP TEMPORARY TABLE ustawienia_ini");
+            Assert.Equal(new[] { "Brak jest jakichkolwiek ustawień w bazie !!!" }, komunikaty);
+        }
+
+        [Fact]
         public void DeedIsSentToTheRegisterAndFoundByItsNumberAFailedSaveIsReportedAndTheCountersKept()
         {
             Db.Open();

@@ -61,6 +61,7 @@ namespace FENLETEC.Tests
             Assert.True(BD.CheckConnection(Db.Serwer, Db.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo));
             Assert.False(BD.CheckConnection(Db.Serwer, Db.Baza, BD.DomyslnyUzytkownik, "wrong"));
             Assert.False(BD.CheckConnection(DBType.MySQL, Db.Serwer, "no_such_db", BD.DomyslnyUzytkownik, BD.DomyslneHaslo));
+            Assert.True(BD.CheckConnection(DBType.MySQLNet, Db.Serwer, Db.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo));
         }
 
         [Fact]

@@ -125,11 +125,22 @@ namespace FENLETEC.Tests
                     Assert.Null(wybrana);
                     typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(l.List, new object[] { EventArgs.Empty });
                     Assert.True(edycja);
+
+                    // A copy issued after a later deed of the day is shown before that deed, with its count.
+                    CzynnoscRepertorium c = RegisterTests.ZapiszCzynnosc("Dzienna", dzien);
+                    new Zalacznik(plik).ZapiszDoBazy((int)c.Dane.IdCzynnosci);
+                    b.Wypisy.Add(new CzynnoscRepertorium());
+                    last = new OstatnieId();
+                    DataBaseEx.Query(b.Save(last));
+                    last.Save();
+                    new Zalacznik(plik).ZapiszDoBazy((int)b.Wypisy[1].Dane.IdCzynnosci);
+                    l.Groups = RepertoriumGroups.Create(dzien);
+                    Assert.Equal("1", l.List.Items[suma == 3 ? 3 : 4].SubItems[7].Text);
                 }
             }
             finally
             {
-                BD.SExNonQuery("DELETE FROM zalacznik WHERE id_czynnosci=" + a.Dane.IdCzynnosci);
+                BD.SExNonQuery("DELETE FROM zalacznik WHERE id_czynnosci>=" + a.Dane.IdCzynnosci);
             }
         }
     }

@@ -124,6 +124,10 @@ namespace FENLETEC.Tests
             lista.Add(new Uslugodawca());
             DataBaseEx.Query(lista.Save());
             Assert.Equal(ilu + 1, ListaUslugodawcow.Create().Count);
+            lista = ListaUslugodawcow.Create();
+            lista.Insert(0, new Uslugodawca());
+            DataBaseEx.Query(lista.Save());
+            Assert.Equal(ilu + 2, ListaUslugodawcow.Create().Count);
 
             UslugodawcaDaneDB db = new UslugodawcaDaneDB();
             db.Dane.Nazwisko = "Nowy";

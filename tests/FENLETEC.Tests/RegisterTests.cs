@@ -179,6 +179,7 @@ namespace FENLETEC.Tests
             Assert.Equal(2, ListaCzynnosciRepertorium.CreateFrom(new List<long> { a.Dane.IdCzynnosci, b.Dane.IdCzynnosci }).Count);
             Assert.Equal(2, ListaCzynnosciRepertorium.CreatyByNrRep(na + "-" + nb).Count);
             Assert.Equal(2, ListaCzynnosciRepertorium.CreatyByNrRep(na + ", " + nb).Count);
+            Assert.Equal(3, ListaCzynnosciRepertorium.CreatyByNrRep(na + ", " + na + "-" + nb).Count);
 
             ListaCzynnosciRepertorium l = ListaCzynnosciRepertorium.Create(false, dzien, dzien, false, a.Dane.NumerRepertorium, b.Dane.NumerRepertorium,
                 false, "Zieli", false, "An", false, "0101123");

@@ -603,8 +603,8 @@ namespace FENLETEC.DB
                     string polQuery = "server=" + serwer + ";user=" + user + ";database=" + dataBase + ";port=3306;password=" + pass
                         + ";Connection Timeout=1;";
 
-                    // Ping is called without calling Open first.
                     MySql.Data.MySqlClient.MySqlConnection polaczenie4SQLNET = new MySql.Data.MySqlClient.MySqlConnection(polQuery);
+                    polaczenie4SQLNET.Open();
 
                     if (polaczenie4SQLNET.Ping())
                     {

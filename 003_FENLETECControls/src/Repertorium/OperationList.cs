@@ -136,7 +136,7 @@ namespace FENLETEC.Controls.Repertorium
 			if (this.groups != null)
 			{
 				string q = "";
-				string idczynnosci = "";
+				Hashtable liczby = new Hashtable();
 				
 				// The inner join leaves out operations without attachments, so their count column
 				// stays empty.
@@ -150,13 +150,13 @@ namespace FENLETEC.Controls.Repertorium
 
 				MySQLDataReader mdr = DataBaseEx.Query(q);
 				
-				// If the query returns no rows, idczynnosci stays empty and no operation gets a
-				// count.
-				if (mdr.Read())
+				// Counts by id: the rows are visited deed by deed, each followed by its copies.
+				while (mdr.Read())
 				{
-					idczynnosci = mdr["id_czynnosci"].ToString();
+					liczby[mdr["id_czynnosci"].ToString()] = mdr["liczba_zalacznikow"].ToString();
 
 				}
+				mdr.Close();
 			
 				// one group of operations
 
@@ -242,17 +242,9 @@ namespace FENLETEC.Controls.Repertorium
 
 						// eighth column - number of attachments
 						sdokumenty = "";
-						// The reader moves forward only when its current id matches. Operations
-						// must therefore be visited in the same id order as the query returns
-						// them, or later counts are missed.
-						if (idczynnosci.Equals(operation.Data.IdCzynnosci.ToString()))
+						if (liczby.Contains(operation.Data.IdCzynnosci.ToString()))
 						{
-							sdokumenty = mdr["liczba_zalacznikow"].ToString();
-
-							if (mdr.Read())
-							{
-								idczynnosci = mdr["id_czynnosci"].ToString();
-							}
+							sdokumenty = (string)liczby[operation.Data.IdCzynnosci.ToString()];
 						}
 
 						item = new ListViewItem(new string[] {snumer, sakt, sratuszu, sopis, skwota, srazem, sfaktura, sdokumenty});
@@ -272,10 +264,6 @@ namespace FENLETEC.Controls.Repertorium
 					if (group.Count > 1  &&  RepertoriumConfiguration.Repertorium.SortujDodawanieCzynnosci)
 						this.list.Items.Add(summaryItem);
 				}
-
-				// The reader stays open for the whole loop because count rows are read in step
-				// with the operations.
-				mdr.Close();
 			}
 		}
 

@@ -1583,10 +1583,9 @@ namespace FENLETEC.Edytor.Tools
 
     private void LoadIniZDBBT_Click(object sender, EventArgs e)
     {
-      // MAX over an empty table gives NULL, which becomes an empty string, and Convert.ToInt32 of
-      // that throws. This method does not catch the exception, so the "no settings" branch is
-      // reached only for a maximum of zero or less.
-      int id_Ust_Ini = System.Convert.ToInt32(DataBaseEx.QueryDs("SELECT MAX(id_ust_ini) FROM `ustawienia_ini`").Tables[0].Rows[0][0].ToString());
+      // MAX over an empty table gives NULL, an empty string here, read as 0: no settings.
+      int id_Ust_Ini;
+      int.TryParse(DataBaseEx.QueryDs("SELECT MAX(id_ust_ini) FROM `ustawienia_ini`").Tables[0].Rows[0][0].ToString(), out id_Ust_Ini);
       if (id_Ust_Ini > 0)
       {
         UstawieniaIni uIni = new UstawieniaIni(id_Ust_Ini);

@@ -280,8 +280,8 @@ namespace FENLETEC.Classes.BasicData
                     {
                         string[] nrToNr = item.Split('-');
 
-                        string idToS = DB.BD.SExQueryS("SELECT id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + EscapeSql(nrToNr[0]) + "'");
-                        string idFromS = DB.BD.SExQueryS("SELECT id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + EscapeSql(nrToNr[1]) + "'");
+                        string idToS = DB.BD.SExQueryS("SELECT id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + EscapeSql(nrToNr[0].Trim()) + "'");
+                        string idFromS = DB.BD.SExQueryS("SELECT id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + EscapeSql(nrToNr[1].Trim()) + "'");
 
 
                         // idToS holds the first end and idFromS the second. If either number is

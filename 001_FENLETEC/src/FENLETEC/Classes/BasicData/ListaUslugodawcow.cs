@@ -98,8 +98,8 @@ namespace FENLETEC.Classes.BasicData
 				
 				if(uslugodawca.IdUslugodawcy != 0)
 				{
-					// The WHERE clause is opened only on index 0. Later ids are chained with AND.
-					if(i == 0)
+					// The first stored provider opens the WHERE clause; later ids are chained with AND.
+					if(Delete.IndexOf(" WHERE ") < 0)
 						Delete += " WHERE id_uslugodawcy<>'" + uslugodawca.IdUslugodawcy.ToString() + "'";
 					else
 						Delete += " AND id_uslugodawcy<>'" + uslugodawca.IdUslugodawcy.ToString() + "'";
