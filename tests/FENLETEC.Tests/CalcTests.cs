@@ -21,6 +21,9 @@ namespace FENLETEC.Tests
 
             Assert.Equal(812.55, CalcOplaty.FCalcSD(30000, 1, 9637), 6);
             Assert.Equal(8766.7, CalcOplaty.FCalcSD(50000, 3, 0), 6);
+            Assert.Equal(0, CalcOplaty.FCalcSD(5000, 1, 9637));
+            Assert.Equal(0, CalcOplaty.FCalcSD(5000, 3, 9637));
+            Assert.Equal(0, CalcOplaty.FCalcSD(9637, 1, 9637));
             Assert.Equal(123.45, CalcOplaty.FCalcKW(123.45));
         }
 

@@ -138,10 +138,8 @@ namespace FENLETEC.Classes
             decimal v = Convert.ToDecimal(val);
            
             v -= Convert.ToDecimal(kwWolna);
-            // A negative base is replaced with 0.03, not 0, so the tax comes out slightly above
-            // zero.
             if (v < 0)
-                v = (decimal)0.03;
+                v = (decimal)0;
             switch (grupa)
             {
                 case 1: 
