@@ -86,7 +86,7 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
-        public void FeeTemplatesAreSavedInsertedAndDeletedThroughBazaOplatForm()
+        public void FeeTemplatesAreSavedInsertedAsOneGroupAndDeletedThroughBazaOplatForm()
         {
             Otworz("fenletec_oplaty.txt", "AKT NOTARIALNY\nKoszty:\n");
             string nazwa = "Darowizna " + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -99,7 +99,7 @@ namespace FENLETEC.Tests
             Assert.Equal(new[] { "Nie zaznaczono opłat" }, komunikaty);
 
             app.Selection.SetRange(doc.Content.End - 1, doc.Content.End - 1);
-            Makra.AKT3KBInsertOplataNotarialna();
+            Makra.AKT3KBInsertGrupaOplat();
             int dlugosc = doc.Content.Text.Length;
             app.Selection.SetRange(0, doc.Content.End);
             GdyOtwarte<BazaOplatForm>(f =>
@@ -112,7 +112,7 @@ namespace FENLETEC.Tests
             string id = DataBaseEx.QueryDs("SELECT id_listy FROM lista WHERE nazwa_listy='" + nazwa + "'").Tables[0].Rows[0][0].ToString();
             Assert.Equal(1, Ile("SELECT COUNT(*) FROM oplata_dok_lista l JOIN oplata_dok d USING(id_oplaty) WHERE d.rodzaj='oplata_notarialna' AND l.id_listy=" + id));
             Assert.Equal(dlugosc, doc.Content.Text.Length);
-            Assert.Single(Connect.AKT3doc.Oplaty.Cast<object>());
+            Assert.Equal(7, Connect.AKT3doc.Oplaty.Count);
 
             // The stored group is inserted at the caret.
             app.Selection.SetRange(doc.Content.End - 1, doc.Content.End - 1);
@@ -124,8 +124,17 @@ namespace FENLETEC.Tests
             });
             Makra.AKT3KBDeleteOplataDB();
             Connect.AKT3doc.ReadAllElements();
-            Assert.Equal(2, Connect.AKT3doc.Oplaty.Count);
+            Assert.Equal(14, Connect.AKT3doc.Oplaty.Count);
             Assert.True(doc.Content.Text.Length > dlugosc);
+            // The stored group stays one group, and the register gets one fee row for each group.
+            Assert.Equal(2, Connect.AKT3doc.Oplaty.Cast<ElOplata>().Select(o => o.Gr).Distinct().Count());
+            GdyOtwarte<ZapiszDoRepertoriumForm>(f =>
+            {
+                Odpowiedz("OK", komunikaty);
+                Znajdz<Button>(f, "okButton").PerformClick();
+            });
+            Makra.AKT3KBRepertoriumSend();
+            Assert.Equal(2, Ile("SELECT COUNT(*) FROM oplata WHERE id_czynnosci=(SELECT MAX(id_czynnosci) FROM czynnosc)"));
 
             // Deleting the group asks first, then removes it with its fees.
             GdyOtwarte<BazaOplatForm>(f =>

@@ -547,9 +547,13 @@ namespace FENLETEC.Edytor.Doc
             DialogResult dr = bof.ShowDialog();
             if (dr == DialogResult.OK)
             {
+                int idGrupy = 0;
                 foreach (ElOplata e1 in bof.Eol)
                 {
+                    // The fees of the stored group share the first one's group, as in InsertGrupaOplat.
+                    e1.Gr = idGrupy;
                     Oplaty.Add(e1);
+                    idGrupy = e1.Gr;
                     // Fees picked from the database are all created at the current selection.
                     e1.Create(dokument.Application.Selection.Range);
                     e1.Zapisz();
