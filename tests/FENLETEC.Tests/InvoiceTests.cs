@@ -110,16 +110,24 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
-        public void CashDeskListsAddAndRefuseABadIndex()
+        public void CashDeskListsAddDocumentsHoldingWhatTheyWereGivenAndRefuseABadIndex()
         {
             Kasa kasa = new Kasa();
+            Klient klient = new Klient();
+            klient.Nazwisko = "Nowak";
             kasa.DodajKP(new Classes.BasicData.KasaPrzyjela());
-            kasa.DodajKP(DateTime.Today, 1, new Klient(), "", "", 10, "");
+            kasa.DodajKP(Dzien, 7, klient, "zaliczka", "", 10.5, "gotówka");
             kasa.DodajKW(new KasaWydala());
+            kasa.DodajKW(Dzien, 8, klient, "zwrot", "", 4, "reszta");
             kasa.UsunKP(0);
             Zamykaj(() => kasa.UsunKW(3));
-            Assert.Equal(new[] { 1, 1 }, new[] { kasa.KP.Count, kasa.KW.Count });
-            Assert.IsType<Classes.BasicData.KasaPrzyjela>(kasa.KP[0]);
+            Assert.Equal(new[] { 1, 2 }, new[] { kasa.KP.Count, kasa.KW.Count });
+            Classes.DataBase.KasaPrzyjela kp = ((Classes.BasicData.KasaPrzyjela)kasa.KP[0]).Dane;
+            Assert.Equal(new object[] { Dzien, 7, "zaliczka", 10.5, "gotówka", "Nowak" },
+                new object[] { kp.Data, kp.Numer, kp.Tytul, kp.Kwota, kp.Uwagi, ((Classes.BasicData.KasaPrzyjela)kasa.KP[0]).Klient.Nazwisko });
+            KasaWydala kw = (KasaWydala)kasa.KW[1];
+            Assert.Equal(new object[] { Dzien, 8, "zwrot", 4.0, "reszta", "Nowak" },
+                new object[] { kw.Data, kw.Numer, kw.Tytul, kw.Kwota, kw.Uwagi, kw.Klient.Nazwisko });
         }
 
         [Fact]

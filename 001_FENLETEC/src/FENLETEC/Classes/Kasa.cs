@@ -58,6 +58,12 @@ namespace FENLETEC.Classes
 		public int DodajKP(DateTime dataKP, int numerDokKP, Klient kontrahentKP, string zaCoKP, string numeryFakturKP, double ileKP, string uwagiKP)
 		{
 			KasaPrzyjela kp=new KasaPrzyjela();
+			kp.Dane.Data=dataKP;
+			kp.Dane.Numer=numerDokKP;
+			kp.Klient=new KlientKasa(kontrahentKP, false);
+			kp.Dane.Tytul=zaCoKP;
+			kp.Dane.Kwota=ileKP;
+			kp.Dane.Uwagi=uwagiKP;
 			return this.kp.Add(kp);;
 		}
 
@@ -69,6 +75,12 @@ namespace FENLETEC.Classes
 		public int DodajKW(DateTime dataKW, int numerDokKW, Klient kontrahentKW, string zaCoKW, string numeryFakturKW, double ileKW, string uwagiKW)
 		{
 			KasaWydala kw=new KasaWydala();
+			kw.Data=dataKW;
+			kw.Numer=numerDokKW;
+			kw.Klient=new KlientKasa(kontrahentKW, false);
+			kw.Tytul=zaCoKW;
+			kw.Kwota=ileKW;
+			kw.Uwagi=uwagiKW;
 			return this.kw.Add(kw);;
 		}
 
