@@ -194,6 +194,34 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
+        public void ChosenPaperSizeSourceAndMarginsGoToPrintAndPreview()
+        {
+            PrintDoc doc = new PrintDoc();
+            doc.Szablon = Bilans(5);
+            foreach (PaperSize p in doc.PrinterSettings.PaperSizes)
+                if (p.PaperName == "A5") doc.PrintSettings.PaperSize = p;
+            doc.PrintSettings.PaperSource = new PaperSource { SourceName = "Podajnik 2" };
+            doc.PrintSettings.Margins = new Margins(11, 22, 33, 44);
+            // An A5 page is 420 points wide, an A4 one 595.
+            Assert.InRange(Drukuj(doc)[0][2], 300, 420);
+
+            PrintDoc podglad = new PrintDoc { PrintSettings = doc.PrintSettings };
+            podglad.Szablon = Bilans(5);
+            PrintDocument d = null;
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += delegate
+            {
+                Form okno = Application.OpenForms[Application.OpenForms.Count - 1];
+                if (okno is PrintPreviewDialog) { t.Stop(); d = ((PrintPreviewDialog)okno).Document; }
+                okno.Close();
+            };
+            t.Start();
+            podglad.Preview();
+            Assert.Equal(new object[] { "A5", "Podajnik 2", new Margins(11, 22, 33, 44) },
+                new object[] { d.DefaultPageSettings.PaperSize.PaperName, d.DefaultPageSettings.PaperSource.SourceName, d.DefaultPageSettings.Margins });
+        }
+
+        [Fact]
         public void DesignerPaintsTheSampleTemplateAndEditsItInAPropertyGrid()
         {
             VisualDesignSquare v = new VisualDesignSquare();

@@ -329,6 +329,10 @@ namespace ELNEDOR.PrintLib
 			// Orientation must be set before Print, because page bounds are taken from
 			// DefaultPageSettings when each page is printed.
 			pDoc.DefaultPageSettings.Landscape = PrintSettings.Landscape;
+			if (PrintSettings.PrinterSelected != "") pDoc.PrinterSettings.PrinterName = PrintSettings.PrinterSelected;
+			pDoc.DefaultPageSettings.PaperSize = PrintSettings.PaperSize ?? pDoc.DefaultPageSettings.PaperSize;
+			pDoc.DefaultPageSettings.PaperSource = PrintSettings.PaperSource;
+			pDoc.DefaultPageSettings.Margins = PrintSettings.Margins ?? pDoc.DefaultPageSettings.Margins;
 			pDoc.Print();			
 		}
 
@@ -340,6 +344,10 @@ namespace ELNEDOR.PrintLib
 			System.Windows.Forms.PrintPreviewDialog pre = new System.Windows.Forms.PrintPreviewDialog();
 			pre.Document = pDoc;
 			pDoc.DefaultPageSettings.Landscape = PrintSettings.Landscape;
+			if (PrintSettings.PrinterSelected != "") pDoc.PrinterSettings.PrinterName = PrintSettings.PrinterSelected;
+			pDoc.DefaultPageSettings.PaperSize = PrintSettings.PaperSize ?? pDoc.DefaultPageSettings.PaperSize;
+			pDoc.DefaultPageSettings.PaperSource = PrintSettings.PaperSource;
+			pDoc.DefaultPageSettings.Margins = PrintSettings.Margins ?? pDoc.DefaultPageSettings.Margins;
 			pre.ShowDialog();
 		}
 
