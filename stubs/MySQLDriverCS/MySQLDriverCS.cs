@@ -67,6 +67,8 @@ namespace MySQLDriverCS
             inner = new MySqlCommand(sql, connection.Inner);
         }
 
+        public MySqlParameterCollection Parameters { get { return inner.Parameters; } }
+
         public int ExecuteNonQuery() { return inner.ExecuteNonQuery(); }
 
         public object ExecuteScalar() { return inner.ExecuteScalar(); }

@@ -76,8 +76,10 @@ namespace FENLETEC.Tests
         {
             OstatnieId last = new OstatnieId();
             ListaKlientow l = new ListaKlientow();
-            Klient k = Urzad("Spółka", 2);
+            const string nazwa = "Spółka O'Brien \\ Łódź";
+            Klient k = Urzad(nazwa, 2);
             k.Pesel = "123";
+            k.Opis = "Opis ' \\' \\ zażółć gęślą jaźń";
             l.Add(k);
             DataBaseEx.Query(l.Save(last));
             CzynnoscRepertorium c = new CzynnoscRepertorium();
@@ -86,8 +88,10 @@ namespace FENLETEC.Tests
             last.Save();
 
             Assert.True(ListaKlientow.Create().Contains(k));
-            Assert.Equal("Spółka", Klient.Create(k.IdKlienta).NazwaId);
-            Assert.Equal("Spółka", ListaKlientow.Create(c.Dane.IdCzynnosci)[0].Nazwa);
+            Klient odczyt = Klient.Create(k.IdKlienta);
+            Assert.Equal(nazwa, odczyt.NazwaId);
+            Assert.Equal(k.Opis, odczyt.Opis);
+            Assert.Equal(nazwa, ListaKlientow.Create(c.Dane.IdCzynnosci)[0].Nazwa);
             Assert.Equal(0, CzynnoscRepertorium.Create(c.Dane.IdCzynnosci).Klienci[0].ToKlient().IdKlienta);
 
             Assert.Equal(1, RodzajeDokumentowTozsamosci.IndexOf("PA"));

@@ -282,20 +282,31 @@ namespace FENLETEC.DB
         /// </summary>
         /// <param name="kwerenda">Zapytanie w języku SQL</param>
         /// <returns>liczba wierszy, których dotyczyła kwerenda</returns>
-        public int ExNonQuery(string kwerenda)
+        public int ExNonQuery(string kwerenda, params object[] wartosci)
         {
 
             if (typBazy == DBType.MySQL)
             {
                 MySQLCommand addCom = new MySQLCommand(kwerenda, this.polaczenie);
+                Wiaz(addCom.Parameters, wartosci);
 
                 return addCom.ExecuteNonQuery();
             }
             else
             {
                 MySql.Data.MySqlClient.MySqlCommand addCom = new MySql.Data.MySqlClient.MySqlCommand(kwerenda, this.polaczenie2);
+                Wiaz(addCom.Parameters, wartosci);
                 return addCom.ExecuteNonQuery();
             }
+        }
+
+        /// <summary>
+        /// Wiąże wartości z parametrami @p0, @p1... kwerendy
+        /// </summary>
+        private static void Wiaz(MySql.Data.MySqlClient.MySqlParameterCollection parametry, object[] wartosci)
+        {
+            for (int i = 0; i < wartosci.Length; i++)
+                parametry.AddWithValue("@p" + i, wartosci[i]);
         }
 
         /// <summary>
@@ -307,9 +318,9 @@ namespace FENLETEC.DB
         {
 
             //w każdej kwerendzie używamy tylko un połączenia
-            foreach (string q in kwerendy)
+            for (int i = 0; i < kwerendy.Count; i++)
             {
-                this.ExNonQuery(q);
+                this.ExNonQuery(kwerendy[i], kwerendy.Wartosci(i));
             }
             return 0;
         }
@@ -436,9 +447,10 @@ namespace FENLETEC.DB
         /// </summary>
         /// <param name="kwerenda">Zapytanie w języku SQL</param>
         /// <returns>Obiekt MySQLDataReader umożliwiający dostęp po rekordzie</returns>
-        public MySQLDataReader ExQueryDR(string kwerenda)
+        public MySQLDataReader ExQueryDR(string kwerenda, params object[] wartosci)
         {
             MySQLCommand addCom = new MySQLCommand(kwerenda, this.polaczenie);
+            Wiaz(addCom.Parameters, wartosci);
 
             return addCom.ExecuteReaderEx(); ;
         }
@@ -467,7 +479,7 @@ namespace FENLETEC.DB
             int resutl = 0;
             for (int i = 0; i < kwerendy.Count; i++)
             {
-                resutl = BD.SBD.ExNonQuery(kwerendy[i]);
+                resutl = BD.SBD.ExNonQuery(kwerendy[i], kwerendy.Wartosci(i));
             }
 
             return resutl;
@@ -545,7 +557,7 @@ namespace FENLETEC.DB
             MySQLDataReader[] returnValue = new MySQLDataReader[kwerendy.Count];
             for (int i = 0; i < kwerendy.Count; i++)
             {
-                returnValue[i] = BD.SBD.ExQueryDR(kwerendy[i]);
+                returnValue[i] = BD.SBD.ExQueryDR(kwerendy[i], kwerendy.Wartosci(i));
             }
 
             return returnValue;

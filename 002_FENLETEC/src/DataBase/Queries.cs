@@ -10,6 +10,11 @@ namespace FENLETEC.DataBase
     /// </summary>
     public sealed class Queries:System.Collections.Generic.List<string>
     {
+        /// <summary>
+        /// Wartości parametrów @p0, @p1... zapytania o danym indeksie
+        /// </summary>
+        private Dictionary<int, object[]> wartosci = new Dictionary<int, object[]>();
+
         public Queries()
         {
         }
@@ -17,9 +22,9 @@ namespace FENLETEC.DataBase
         /// <summary>
         /// Zestaw zapytań do bazy danych
         /// </summary>
-        public Queries(string query)
+        public Queries(string query, params object[] wartosci)
         {
-            this.Add(query);
+            this.Add(query, wartosci);
         }
 
         /// <summary>
@@ -38,6 +43,7 @@ namespace FENLETEC.DataBase
             // Goes straight to List.AddRange, so this constructor does not apply the null check
             // that AddRange(Queries) does.
             base.AddRange(queries);
+            this.wartosci = new Dictionary<int, object[]>(queries.wartosci);
         }
 
 
@@ -56,7 +62,27 @@ namespace FENLETEC.DataBase
                 }
             }
 
+            foreach (KeyValuePair<int, object[]> w in queries.wartosci)
+                this.wartosci[this.Count + w.Key] = w.Value;
             base.AddRange(queries.ToArray());
+        }
+
+        /// <summary>
+        /// Dodaje zapytanie z wartościami jego parametrów @p0, @p1...
+        /// </summary>
+        public void Add(string query, params object[] wartosci)
+        {
+            this.wartosci[this.Count] = wartosci;
+            base.Add(query);
+        }
+
+        /// <summary>
+        /// Wartości parametrów zapytania o danym indeksie
+        /// </summary>
+        public object[] Wartosci(int index)
+        {
+            object[] w;
+            return this.wartosci.TryGetValue(index, out w) ? w : new object[0];
         }
 
       

@@ -80,13 +80,13 @@ namespace FENLETEC.Classes.BasicData
         /// </summary>
         public Queries Delete()
         {
-            string id = "'" + dane.IdCzynnosci.ToString() + "'";
-            return new Queries(new string[] {
-                "DELETE FROM Czynnosc WHERE id_czynnosci=" + id,
-                "DELETE FROM Oplata WHERE id_czynnosci=" + id,
-                "DELETE FROM Powiazanie_czynnosc_klient WHERE id_czynnosci=" + id,
-                "DELETE FROM Powiazanie_czynnosc_rodzaj WHERE id_czynnosci=" + id,
-                "DELETE FROM powiazanie_czynnosc_wypis WHERE id_czynnosci=" + id + " OR id_wypisu=" + id });
+            long id = dane.IdCzynnosci;
+            Queries queries = new Queries("DELETE FROM Czynnosc WHERE id_czynnosci=@p0", id);
+            queries.Add("DELETE FROM Oplata WHERE id_czynnosci=@p0", id);
+            queries.Add("DELETE FROM Powiazanie_czynnosc_klient WHERE id_czynnosci=@p0", id);
+            queries.Add("DELETE FROM Powiazanie_czynnosc_rodzaj WHERE id_czynnosci=@p0", id);
+            queries.Add("DELETE FROM powiazanie_czynnosc_wypis WHERE id_czynnosci=@p0 OR id_wypisu=@p0", id);
+            return queries;
         }
 
         #region Constructors
@@ -1088,7 +1088,7 @@ namespace FENLETEC.Classes.BasicData
 
                 // With grouping on, every copy shares the deed's own family number.
                 long rodzinaOplat = this.dane.RodzinaOplat;
-                queries.Add("DELETE FROM powiazanie_czynnosc_wypis WHERE id_czynnosci='" + this.dane.IdCzynnosci.ToString() + "'");
+                queries.Add("DELETE FROM powiazanie_czynnosc_wypis WHERE id_czynnosci=@p0", this.dane.IdCzynnosci);
 
                 foreach (CzynnoscRepertorium cr in this.wypisy)
                 {
@@ -1102,7 +1102,7 @@ namespace FENLETEC.Classes.BasicData
                     }
 
                     queries.AddRange(cr.Save(last, rodzinaOplat));
-                    queries.Add("INSERT INTO powiazanie_czynnosc_wypis (id_czynnosci, id_wypisu) VALUES ('" + this.dane.IdCzynnosci.ToString() + "','" + cr.Dane.IdCzynnosci.ToString() + "')");
+                    queries.Add("INSERT INTO powiazanie_czynnosc_wypis (id_czynnosci, id_wypisu) VALUES (@p0,@p1)", this.dane.IdCzynnosci, cr.Dane.IdCzynnosci);
                 }
                 
 

@@ -117,10 +117,15 @@ namespace FENLETEC.Classes.BasicData
 
         private const string NumerKolumnySql = "(CAST(SUBSTRING_INDEX(Czynnosc.numer_repertorium,'/',-1) AS UNSIGNED),CAST(Czynnosc.numer_repertorium AS UNSIGNED))";
 
-        private static string NumerSql(NumerRepertorium numer)
+        /// <summary>
+        /// Rok i numer jako parametry kolejne po wartosciach juz zebranych.
+        /// </summary>
+        private static string NumerSql(NumerRepertorium numer, List<object> wartosci)
         {
             string[] czesci = numer.ToString().Split('/');
-            return "(" + Convert.ToInt64(czesci[czesci.Length - 1]).ToString() + "," + Convert.ToInt64(czesci[0]).ToString() + ")";
+            wartosci.Add(Convert.ToInt64(czesci[czesci.Length - 1]));
+            wartosci.Add(Convert.ToInt64(czesci[0]));
+            return "(@p" + (wartosci.Count - 2) + ",@p" + (wartosci.Count - 1) + ")";
         }
 
         /// <summary>
@@ -354,9 +359,10 @@ namespace FENLETEC.Classes.BasicData
                         "AND Czynnosc.data<='" + Convertions.DateRToM(DateEnd) + "' ";
 
                 // Numbers "N/YYYY" are compared by year, then by N, so 9/2024 comes before 10/2024.
+                List<object> numery = new List<object>();
                 if (!AllNumbers)
-                    query += "AND " + NumerKolumnySql + ">=" + NumerSql(NumberStart) + " " +
-                        "AND " + NumerKolumnySql + "<=" + NumerSql(NumberEnd) + " ";
+                    query += "AND " + NumerKolumnySql + ">=" + NumerSql(NumberStart, numery) + " " +
+                        "AND " + NumerKolumnySql + "<=" + NumerSql(NumberEnd, numery) + " ";
 
                 if (!AllSurnames)
                     query += "AND Klient_archiwum.nazwisko LIKE '" + EscapeSql(SurnamePattern) + "%' ";
@@ -372,7 +378,7 @@ namespace FENLETEC.Classes.BasicData
                 // rows of one act, so the same act can appear more than once.
                 query += "ORDER BY Klient_archiwum.nazwisko, Klient_archiwum.imie, Klient_archiwum.nazwa";
 
-                return Create(DataBaseEx.Query(query), false, true, false);
+                return Create(DataBaseEx.Query(new FENLETEC.DataBase.Queries(query, numery.ToArray()))[0], false, true, false);
             }
             catch (Exception e)
             {

@@ -53,11 +53,11 @@ namespace FENLETEC.Classes.BasicData
         /// </summary>
         public FENLETEC.DataBase.Queries Save(OstatnieId last, long idCzynnosci)
         {
-            FENLETEC.DataBase.Queries q = new FENLETEC.DataBase.Queries("DELETE FROM Powiazanie_czynnosc_klient WHERE id_czynnosci='" + idCzynnosci.ToString() + "'");
+            FENLETEC.DataBase.Queries q = new FENLETEC.DataBase.Queries("DELETE FROM Powiazanie_czynnosc_klient WHERE id_czynnosci=@p0", idCzynnosci);
             foreach (KlientArchiwum klient in this.InnerList)
             {
                 q.AddRange(klient.Save(last));
-                q.Add("INSERT INTO Powiazanie_czynnosc_klient (id_czynnosci, id_klienta) VALUES ('" + idCzynnosci.ToString() + "','" + klient.IdKlienta.ToString() + "')");
+                q.Add("INSERT INTO Powiazanie_czynnosc_klient (id_czynnosci, id_klienta) VALUES (@p0,@p1)", idCzynnosci, klient.IdKlienta);
             }
             return q;
         }

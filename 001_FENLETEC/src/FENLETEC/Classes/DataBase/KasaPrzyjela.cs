@@ -29,10 +29,8 @@ namespace FENLETEC.Classes.DataBase
         {
             if (this.id == 0)
                 this.id = Convert.ToInt64(DataBaseEx.QueryStr("SELECT IFNULL(MAX(id_kp),0)+1 FROM Kasa_przyjela"));
-            return new Queries("REPLACE INTO Kasa_przyjela VALUES ('" + this.id.ToString() + "','" + this.numer.ToString() + "','" +
-                Convertions.DateRToM(this.data) + "','" + this.idKlienta.ToString() + "','" +
-                Convertions.StringToMysqlString(this.tytul) + "','" + Convertions.ToStringMySql(this.kwota) + "','" +
-                Convertions.StringToMysqlString(this.uwagi) + "')");
+            return new Queries("REPLACE INTO Kasa_przyjela VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6)",
+                this.id, this.numer, this.data.Date, this.idKlienta, this.tytul, this.kwota, this.uwagi);
         }
 
         /// <summary>
@@ -41,7 +39,7 @@ namespace FENLETEC.Classes.DataBase
         public static KasaPrzyjela Create(long id)
         {
             KasaPrzyjela k = new KasaPrzyjela();
-            MySQLDriverCS.MySQLDataReader r = DataBaseEx.Query("SELECT id_kp, numer, data, id_klienta, tytul, kwota, uwagi FROM Kasa_przyjela WHERE id_kp='" + id.ToString() + "'");
+            MySQLDriverCS.MySQLDataReader r = DataBaseEx.Query(new Queries("SELECT id_kp, numer, data, id_klienta, tytul, kwota, uwagi FROM Kasa_przyjela WHERE id_kp=@p0", id))[0];
             if (r.Read())
             {
                 k.id = Convert.ToInt64(r["id_kp"].ToString());

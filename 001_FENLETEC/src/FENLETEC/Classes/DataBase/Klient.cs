@@ -165,34 +165,12 @@ namespace FENLETEC.Classes.DataBase
 
         protected Queries Save(string tabela)
         {
-            return new Queries("REPLACE INTO " + tabela + " VALUES ('" + this.id.ToString() + "','" +
-                Convertions.StringToMysqlString(this.typ) + "','" +
-                Convertions.StringToMysqlString(this.imie) + "','" +
-                Convertions.StringToMysqlString(this.nazwisko) + "','" +
-                Convertions.StringToMysqlString(this.nazwa) + "','" +
-                Convertions.StringToMysqlString(this.ulica) + "','" +
-                Convertions.StringToMysqlString(this.numerDomu) + "','" +
-                Convertions.StringToMysqlString(this.numerLokalu) + "','" +
-                Convertions.StringToMysqlString(this.kodPocztowy) + "','" +
-                Convertions.StringToMysqlString(this.miejscowosc) + "','" +
-                Convertions.StringToMysqlString(this.kraj) + "','" +
-                Convertions.StringToMysqlString(this.obywatelstwo) + "','" +
-                Convertions.StringToMysqlString(this.mail) + "','" +
-                this.rodzaj.ToString() + "','" +
-                Convertions.StringToMysqlString(this.tel) + "','" +
-                Convertions.StringToMysqlString(this.fax) + "','" +
-                Convertions.StringToMysqlString(this.nip) + "','" +
-                Convertions.StringToMysqlString(this.pesel) + "','" +
-                Convertions.StringToMysqlString(this.regon) + "','" +
-                Convertions.StringToMysqlString(this.rodzajDokumentuTozsamosci) + "','" +
-                Convertions.StringToMysqlString(this.numerDokumentuTozsamosci) + "','" +
-                Convertions.StringToMysqlString(this.numerKonta) + "','" +
-                Convertions.StringToMysqlString(this.numerRejestruSadowego) + "','" +
-                Convertions.StringToMysqlString(this.numerSwift) + "','" +
-                Convertions.StringToMysqlString(this.opis) + "','" +
-                Convertions.StringToMysqlString(this.dodatkoweInformacje) + "','" +
-                Convertions.StringToMysqlString(this.komentarz) + "','" +
-                Convertions.StringToMysqlString(this.walidacja) + "')");
+            return new Queries("REPLACE INTO " + tabela + " VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8,@p9,@p10,@p11,@p12,@p13," +
+                "@p14,@p15,@p16,@p17,@p18,@p19,@p20,@p21,@p22,@p23,@p24,@p25,@p26,@p27)",
+                this.id, this.typ, this.imie, this.nazwisko, this.nazwa, this.ulica, this.numerDomu, this.numerLokalu,
+                this.kodPocztowy, this.miejscowosc, this.kraj, this.obywatelstwo, this.mail, this.rodzaj, this.tel, this.fax,
+                this.nip, this.pesel, this.regon, this.rodzajDokumentuTozsamosci, this.numerDokumentuTozsamosci, this.numerKonta,
+                this.numerRejestruSadowego, this.numerSwift, this.opis, this.dodatkoweInformacje, this.komentarz, this.walidacja);
         }
 
         public static Klient Create(MySQLDriverCS.MySQLDataReader reader)
@@ -233,7 +211,15 @@ namespace FENLETEC.Classes.DataBase
         /// </summary>
         public static Klient Create(long id)
         {
-            MySQLDriverCS.MySQLDataReader reader = DataBaseEx.Query("SELECT " + Kolumny + " FROM Klient WHERE id_klienta='" + id.ToString() + "'");
+            return Create("Klient", id);
+        }
+
+        /// <summary>
+        /// Klient o danym id z tabeli o kolumnach Klient albo null, gdy go nie ma.
+        /// </summary>
+        protected static Klient Create(string tabela, long id)
+        {
+            MySQLDriverCS.MySQLDataReader reader = DataBaseEx.Query(new Queries("SELECT " + Kolumny + " FROM " + tabela + " WHERE id_klienta=@p0", id))[0];
             Klient k = reader.Read() ? Create(reader) : null;
             reader.Close();
             return k;

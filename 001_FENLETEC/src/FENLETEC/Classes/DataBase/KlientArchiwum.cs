@@ -48,10 +48,8 @@ namespace FENLETEC.Classes.DataBase
         /// </summary>
         public static new KlientArchiwum Create(long id)
         {
-            MySQLDriverCS.MySQLDataReader reader = DataBaseEx.Query("SELECT " + Kolumny + " FROM Klient_archiwum WHERE id_klienta='" + id.ToString() + "'");
-            KlientArchiwum k = reader.Read() ? Create(reader) : null;
-            reader.Close();
-            return k;
+            Klient k = Create("Klient_archiwum", id);
+            return k == null ? null : new KlientArchiwum(k, true);
         }
     }
 }

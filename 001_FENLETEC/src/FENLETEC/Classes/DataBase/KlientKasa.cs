@@ -33,10 +33,8 @@ namespace FENLETEC.Classes.DataBase
         /// </summary>
         public static new KlientKasa Create(long id)
         {
-            MySQLDriverCS.MySQLDataReader reader = DataBaseEx.Query("SELECT " + Kolumny + " FROM Klient_kasy WHERE id_klienta='" + id.ToString() + "'");
-            KlientKasa k = reader.Read() ? new KlientKasa(Klient.Create(reader), true) : null;
-            reader.Close();
-            return k;
+            Klient k = Create("Klient_kasy", id);
+            return k == null ? null : new KlientKasa(k, true);
         }
     }
 }

@@ -53,8 +53,8 @@ namespace FENLETEC.Classes.DataBase
         /// </summary>
         public Queries Save(long idCzynnosci)
         {
-            return new Queries("INSERT INTO Powiazanie_czynnosc_rodzaj (id_czynnosci, id_rodzaju, czy_nadrzedny) VALUES ('" +
-                idCzynnosci.ToString() + "','" + this.id.ToString() + "','" + (this.czyNadrzedny ? "1" : "0") + "')");
+            return new Queries("INSERT INTO Powiazanie_czynnosc_rodzaj (id_czynnosci, id_rodzaju, czy_nadrzedny) VALUES (@p0,@p1,@p2)",
+                idCzynnosci, this.id, this.czyNadrzedny ? 1 : 0);
         }
 
         /// <summary>
