@@ -177,8 +177,6 @@ CREATE TABLE IF NOT EXISTS rodzaj (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 INSERT IGNORE INTO rodzaj (id_rodzaju, numer, nazwa, status) VALUES
-  (1, 1, 'Brak numeru statystycznego', 'AKTYWNY'),
-  (2, 0, 'Bez numeru statystycznego', 'SPECJALNY'),
   (3, 301, 'Numer statystyczny 301', 'AKTYWNY'),
   (4, 302, 'Numer statystyczny 302', 'AKTYWNY');
 

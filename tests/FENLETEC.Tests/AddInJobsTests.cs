@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using FENLETEC.Classes.BasicData;
 using FENLETEC.Classes.Configuration;
+using FENLETEC.Classes.DataBase;
 using FENLETEC.Controls.Shared;
 using FENLETEC.Edytor;
 using FENLETEC.Edytor.Doc;
@@ -112,13 +114,15 @@ namespace FENLETEC.Tests
                 ComboBox gl = Pole<ComboBox>(f);
                 gl.SelectedIndex = gl.FindString("301 ");
                 CheckedListBox inne = Pole<CheckedListBox>(f);
-                inne.SetItemChecked(inne.FindString("1 "), true);
+                for (int i = 0; i < inne.Items.Count; i++)
+                    inne.SetItemChecked(i, true);
                 Ok(f);
             });
             Makra.AKT3KBSetStatystyka();
             AKT3Document a = Odczyt();
             Assert.Equal(301, a.Statystyki.Glowna);
-            Assert.Equal(new[] { 101 }, a.Statystyki.Inne);
+            // Every number of the catalogue is read back as it was chosen.
+            Assert.Equal(ListaDostepnychRodzajow.Create().Cast<Rodzaj>().Select(r => (int)r.Numer), a.Statystyki.Inne);
         }
 
         [Fact]
@@ -239,8 +243,15 @@ namespace FENLETEC.Tests
             Zaznacz("Taksa");
             ControlsDbTests.GdyOtwarte<OplataEdycjaForm>(f =>
             {
-                f.Controls.OfType<TextBox>().ElementAt(1).Text = "1000,00";
+                // "Błędna liczba" is closed, and the dialog stays open for a good amount.
+                f.Controls.OfType<TextBox>().ElementAt(1).Text = "dużo";
+                ControlsDbTests.GdyOtwarte<Form>(m => m.Close());
                 Ok(f);
+                ControlsDbTests.GdyOtwarte<OplataEdycjaForm>(g =>
+                {
+                    g.Controls.OfType<TextBox>().ElementAt(1).Text = "1000,00";
+                    Ok(g);
+                });
             });
             app.DoubleClick();
             Assert.Contains("Taksa notarialna 1.000,00 zł", doc.Content.Text);

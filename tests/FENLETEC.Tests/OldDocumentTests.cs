@@ -37,12 +37,12 @@ namespace FENLETEC.Tests
             Assert.Equal("Podatek VAT 23%", op.Text);
         }
 
-        /// <summary>A line that cannot be read leaves the version at 0, which the import refuses.</summary>
+        /// <summary>A line that cannot be read (an amount with a comma) leaves the version at 0, which the import refuses.</summary>
         [Fact]
         public void ParseOldZlyPlikDajeWersjeZero()
         {
             string plik = Path.GetTempFileName();
-            File.WriteAllLines(plik, new[] { "wersja|5", "Tekst|center|0|AKT NOTARIALNY", "Oplata|oplata_vat|dużo|Podatek VAT" });
+            File.WriteAllLines(plik, new[] { "wersja|5", "Tekst|center|0|AKT NOTARIALNY", "Oplata|oplata_vat|12,50|Podatek VAT" });
             OldDocument od = new OldDocument();
             od.ParseOld(plik);
             File.Delete(plik);

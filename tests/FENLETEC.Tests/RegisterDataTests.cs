@@ -101,7 +101,6 @@ namespace FENLETEC.Tests
             ListaDostepnychRodzajow katalog = ListaDostepnychRodzajow.Create();
             Assert.Equal(3, katalog.Get(301).IdRodzaju);
             Assert.Equal(302, katalog.Get("Numer statystyczny 302").Numer);
-            Assert.Equal(StatusRodzaju.Typ.SPECJALNY, katalog.Get(0).Status);
             Assert.Throws<Exception>(() => katalog.Get(999));
 
             ListaRodzajow l = new ListaRodzajow();

@@ -81,7 +81,6 @@ namespace FENLETEC.Edytor.Oplaty
 			// 
 			// okButton
 			// 
-			this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.okButton.Location = new System.Drawing.Point(304, y + 4);
 			this.okButton.Name = "okButton";
 			this.okButton.Size = new System.Drawing.Size(75, 23);
@@ -130,7 +129,6 @@ namespace FENLETEC.Edytor.Oplaty
 				|| !int.TryParse(grupaTextBox.Text, out grupa))
 			{
 				MessageBox.Show("Błędna liczba");
-				this.DialogResult = DialogResult.None;
 				return;
 			}
 			oplata.Rodzaj = (RodzajOplaty)rodzajComboBox.SelectedItem;
@@ -140,6 +138,7 @@ namespace FENLETEC.Edytor.Oplaty
 			oplata.SubjectValue = wartosc;
 			oplata.TexGrupa = grupa;
 			oplata.Uwagi = uwagiTextBox.Text;
+			this.DialogResult = DialogResult.OK;
 		}
 	}
 }

@@ -118,7 +118,7 @@ namespace FENLETEC.Classes
                     return new AkapitParagraf { Wyrownanie = (WyrownanieAkapituType)Enum.Parse(typeof(WyrownanieAkapituType), p[1]), DoRep = int.Parse(p[2]) != 0, Text = p[3] };
                 case RodzajAkapituEnum.Oplata:
                     p = linia.Split(new char[] { '|' }, 4);
-                    return new AkapitOplata { Rodzaj = (RodzajOplatyType)Enum.Parse(typeof(RodzajOplatyType), p[1]), Kwota = decimal.Parse(p[2], CultureInfo.InvariantCulture), Text = p[3] };
+                    return new AkapitOplata { Rodzaj = (RodzajOplatyType)Enum.Parse(typeof(RodzajOplatyType), p[1]), Kwota = decimal.Parse(p[2], NumberStyles.Number & ~NumberStyles.AllowThousands, CultureInfo.InvariantCulture), Text = p[3] };
                 case RodzajAkapituEnum.Tekst:
                     p = linia.Split(new char[] { '|' }, 4);
                     return new AkapitText { Wyrownanie = (WyrownanieAkapituType)Enum.Parse(typeof(WyrownanieAkapituType), p[1]), Wciecie1Lini = int.Parse(p[2]), Text = p[3] };
