@@ -53,7 +53,7 @@ namespace ControlsDemo
             oplata.Enabled = c != null && c.Oplaty.Count > 0;
         }
 
-        /// <summary>The selected deed's first fee in PricesForm; a copy's payers are those of its deed.</summary>
+        /// <summary>The selected deed's first fee in PricesForm, on a duplicate that only OK keeps; a copy's payers are those of its deed.</summary>
         private void Oplata()
         {
             foreach (CzynnoscRepertoriumZWypisami grupa in lista.Groups)
@@ -62,8 +62,9 @@ namespace ControlsDemo
                         using (PricesForm f = new PricesForm())
                         {
                             f.Czynnosc = grupa;
-                            f.Oplata = wybrana.Oplaty[0];
-                            f.ShowDialog(this);
+                            f.Oplata = new FENLETEC.Classes.DataBase.Oplata(wybrana.Oplaty[0], true);
+                            if (f.ShowDialog(this) == DialogResult.OK)
+                                wybrana.Oplaty[0] = f.Oplata;
                             return;
                         }
         }

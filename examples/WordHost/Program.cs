@@ -55,6 +55,7 @@ namespace WordHost
         {
             Zaznacz();
             try { polecenie(); }
+            catch (TargetInvocationException ex) { MessageBox.Show(ex.InnerException.Message, "WordHost"); }
             catch (Exception ex) { MessageBox.Show(ex.Message, "WordHost"); }
             Pokaz();
         }
@@ -76,6 +77,7 @@ namespace WordHost
             Word.Document doc = app.ActiveDocument;
             string t = doc.Content.Text;
             tekst.Text = t.Replace("\r", "\r\n");
+            tekst.SelectionLength = 0; // under Mono, Select can come out empty while an old selection stands
             int start = app.Selection.Start, end = app.Selection.End;
             tekst.Select(start + Ile(t, start, '\r'), end - start + Ile(t, end, '\r') - Ile(t, start, '\r'));
 
@@ -113,7 +115,8 @@ namespace WordHost
 
         private void Zaznacz()
         {
-            int start = tekst.SelectionStart, end = start + tekst.SelectionLength;
+            // Mono's SelectionLength counts 2 more for each line break selected; the selected text is exact.
+            int start = tekst.SelectionStart, end = start + tekst.SelectedText.Length;
             app.Selection.SetRange(start - Ile(tekst.Text, start, '\n'), end - Ile(tekst.Text, end, '\n'));
         }
 
