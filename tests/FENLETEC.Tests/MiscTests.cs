@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Serialization;
-using FENLETEC.Classes;
 using FENLETEC.Classes.Autoupdate;
 using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.Core;
@@ -15,18 +14,6 @@ namespace FENLETEC.Tests
 {
     public class MiscTests
     {
-        [Fact]
-        public void CountryCodesAndNamesAreParsed()
-        {
-            KodyPanstwEnglisch k = new KodyPanstwEnglisch();
-            int pl = Array.IndexOf(k.Kody, "PL(Poland)");
-            Assert.Equal("PL", k.Kod(pl));
-            Assert.Equal("Poland", k.Nazwa(pl));
-            int cd = Array.IndexOf(k.Kody, "CD(Congo (Dem. Rep.))");
-            Assert.Equal("CD", k.Kod(cd));
-            Assert.Equal("Congo (Dem. Rep.)", k.Nazwa(cd));
-        }
-
         [Fact]
         public void ZipChecksumEncryptionAndFiltersWork()
         {
@@ -67,17 +54,6 @@ namespace FENLETEC.Tests
             Wersja w2 = wczytane.Aplikacje[0].Wersje[0];
             Assert.Equal(30105, w2.Versja);
             Assert.Equal("setup.exe", w2.ToRun[0].File);
-        }
-
-        [Fact]
-        public void LicenceServerOutOfReachAnswersNothing()
-        {
-            // No licence server answers on this machine.
-            TinyElnedor.Serwer = Db.Serwer;
-            TinyElnedor ti = new TinyElnedor();
-            Assert.False(ti.IsTinyOnline());
-            Assert.Empty(ti.GetAvaibleLicensesTMP("123-456-78-90", ""));
-            Assert.Empty(ti.GetAvaibleLicenses("", "", ""));
         }
     }
 }

@@ -9,7 +9,7 @@ namespace FENLETEC.Classes.Autoupdate
     public class TinyElnedor
     {
         /// <summary>
-        /// The licence server's host; a test points it at this machine.
+        /// The licence server's host: the PostgreSQL server (port 5432, database licencje) that the methods below ask.
         /// </summary>
         public static string Serwer = "erp.example";
 

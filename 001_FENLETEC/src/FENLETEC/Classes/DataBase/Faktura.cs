@@ -184,8 +184,7 @@ namespace FENLETEC.Classes.DataBase
         {
             if (insert)
             {
-                // The id column gets an empty value instead of this.id. Values are positional, so
-                // their order must follow the table's column order.
+                // The id column gets an empty value instead of this.id.
                 return new FENLETEC.DataBase.Queries(
                     "INSERT INTO Faktura (id_faktury, numer_faktury, id_uslugodawcy, id_klienta, data_czynnosci, data_faktury, znacznik_czasu, forma_zaplaty) VALUES(" +
                     "'" + "'," +
