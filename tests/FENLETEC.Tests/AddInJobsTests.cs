@@ -332,5 +332,20 @@ namespace FENLETEC.Tests
             Assert.Equal(doc.PageSetup.PageWidth - doc.PageSetup.LeftMargin - doc.PageSetup.RightMargin, t.Position);
             Assert.Equal(Word.WdTabLeader.wdTabLeaderDashes, t.Leader);
         }
+
+        [Fact]
+        public void AboutShowsTheAddInsNameAndVersion()
+        {
+            Otworz("AKT NOTARIALNY\n");
+            string opis = null;
+            ControlsDbTests.GdyOtwarte<About>(f =>
+            {
+                opis = ControlsDbTests.Znajdz<Label>(f, "opisLabel").Text;
+                Ok(f);
+            });
+            ((Office.CommandBarPopup)app.CommandBars["AKT3"].Controls["Parametry"]).Controls["O programie"].Execute();
+            Assert.StartsWith("FENLETEC Edytor", opis);
+            Assert.EndsWith("Wersja " + typeof(Connect).Assembly.GetName().Version, opis);
+        }
     }
 }

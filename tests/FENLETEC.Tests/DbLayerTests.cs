@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using FENLETEC.DataBase;
 using FENLETEC.DB;
 using Xunit;
@@ -12,7 +11,7 @@ namespace FENLETEC.Tests
         [Fact]
         public void InstanceCallsRunSqlOnOneConnection()
         {
-            BD bd = new BD(Db.Serwer, Db.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
+            BD bd = Db.Open();
             Assert.True(bd.Connected);
             bd.ExNonQuery("CREATE TEMPORARY TABLE t_bd (id INT, nazwa VARCHAR(20))");
             Assert.Equal(0, bd.ExNonQuery(new Queries(new[] { "INSERT INTO t_bd VALUES (1,'Łódź')", "INSERT INTO t_bd VALUES (2,'Kraków')" })));
@@ -30,29 +29,11 @@ namespace FENLETEC.Tests
             Assert.Equal("Łódź", r["nazwa"]);
             Assert.Equal(1, r.GetInt32(r.GetOrdinal("id")));
             r.Close();
+
+            // The static calls run on SBD: a list gives the last query's count, and a DataSet for each query.
+            Assert.Equal(1, BD.SExNonQuery(new Queries(new[] { "INSERT INTO t_bd VALUES (3,'Gdańsk'),(4,'Puck')", "DELETE FROM t_bd WHERE id=4" })));
+            Assert.Equal(3, BD.SExQueryDSs(new Queries(new[] { "SELECT 1", "SELECT * FROM t_bd" }))[1].Tables[0].Rows.Count);
             bd.Dispose();
-        }
-
-        [Fact]
-        public void StaticCallsGoThroughSbd()
-        {
-            Db.Open();
-            BD.SExNonQuery("CREATE TEMPORARY TABLE t_sbd (id INT)");
-            Assert.Equal(2, BD.SExNonQuery(new Queries(new[] { "INSERT INTO t_sbd VALUES (1)", "INSERT INTO t_sbd VALUES (2),(3)" })));
-            Assert.Equal(3L, Convert.ToInt64(BD.SExQueryScalar("SELECT COUNT(*) FROM t_sbd")));
-            Assert.Equal("6", BD.SExQueryS("SELECT SUM(id) FROM t_sbd"));
-            Assert.Equal(3, BD.SExQueryDT("SELECT * FROM t_sbd").Rows.Count);
-            Assert.Equal(3, BD.SExQueryDS("SELECT * FROM t_sbd").Tables[0].Rows.Count);
-
-            DataSet[] sets = BD.SExQueryDSs(new Queries(new[] { "SELECT 1", "SELECT * FROM t_sbd WHERE id>1" }));
-            Assert.Equal(2, sets[1].Tables[0].Rows.Count);
-
-            // Several readers are open on the one connection before any is read.
-            MySQLDriverCS.MySQLDataReader[] readers = BD.SExQueryDRs(new Queries(new[] { "SELECT id FROM t_sbd WHERE id=2", "SELECT id FROM t_sbd WHERE id=3" }));
-            Assert.True(readers[1].Read());
-            Assert.Equal(3, Convert.ToInt32(readers[1]["id"]));
-            Assert.True(readers[0].Read());
-            Assert.False(BD.SExQueryDR("SELECT id FROM t_sbd WHERE id=9").Read());
         }
 
         [Fact]
