@@ -270,9 +270,12 @@ namespace FENLETEC.Tests
             okno.Czynnosc = c;
             okno.Oplata = c.Oplaty[0];
             string vat = null;
+            object[] litera = null;
             GdyOtwarte<PricesForm>(f =>
             {
                 vat = Znajdz<ComboBox>(f, "stavkaVatCB").Text + " " + Znajdz<PriceTextBox>(f, "podatek").Text;
+                Znajdz<PriceTextBox>(f, "wynagrodzenie").Text = "1970.00x";
+                litera = new object[] { f.Visible, f.Oplata.WynagrodzenieNotariusza, f.Oplata.PodatekVAT };
                 Znajdz<PriceTextBox>(f, "wynagrodzenie").Text = "1000";
                 ComboBox stawki = Znajdz<ComboBox>(f, "stavkaVatCB");
                 stawki.SelectedIndex = stawki.FindStringExact("VAT 7%");
@@ -291,6 +294,7 @@ namespace FENLETEC.Tests
             });
             Assert.Equal(DialogResult.OK, okno.ShowDialog());
             Assert.Equal("VAT 23% " + 69d.ToString("0.00"), vat);
+            Assert.Equal(new object[] { true, 0d, 0d }, litera);
             Oplata o = okno.Oplata;
             Assert.Equal(new object[] { 1000d, 5, 7d, 70d, 2000d, true, urzad.IdKlienta, "Anna" },
                 new object[] { o.WynagrodzenieNotariusza, o.IdStawki, o.ProcentPodatku, o.PodatekVAT, o.PodatekOdCzynnosciCywilnoprawnych, o.PccOdSKapitlowej, o.PowiazanieKlientPCC, o.KlientPlatnikOS.Imie });

@@ -1121,14 +1121,15 @@ namespace FENLETEC.Controls.Repertorium
 		{
 			// VAT is recomputed from the fee and the current percentage before the fee is stored,
 			// for example 100 * (23 / 100) = 23. Setting podatek.Value raises podatek_TextChanged,
-			// which writes PodatekVAT before the total is broadcast.
-			this.podatek.Value = this.wynagrodzenie.Value * (this.oplata.ProcentPodatku / 100d);
+			// which writes PodatekVAT before the total is broadcast. A fee that cannot be read is 0, its VAT with it.
 			try
 			{
+				this.podatek.Value = this.wynagrodzenie.Value * (this.oplata.ProcentPodatku / 100d);
 				this.oplata.WynagrodzenieNotariusza = this.wynagrodzenie.Value;
 			}
 			catch
 			{
+				this.podatek.Value = 0d;
 				this.oplata.WynagrodzenieNotariusza = 0d;
 			}
 			NotifyOnSumaChange();
