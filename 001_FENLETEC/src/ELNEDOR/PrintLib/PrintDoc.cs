@@ -326,6 +326,15 @@ namespace ELNEDOR.PrintLib
 		/// </summary>
 		public void Print()
 		{
+			ApplyPrintSettings();
+			pDoc.Print();			
+		}
+
+		/// <summary>
+		/// Hands the chosen printer, orientation, paper size, paper source and margins to the document.
+		/// </summary>
+		private void ApplyPrintSettings()
+		{
 			// Orientation must be set before Print, because page bounds are taken from
 			// DefaultPageSettings when each page is printed.
 			pDoc.DefaultPageSettings.Landscape = PrintSettings.Landscape;
@@ -333,7 +342,6 @@ namespace ELNEDOR.PrintLib
 			pDoc.DefaultPageSettings.PaperSize = PrintSettings.PaperSize ?? pDoc.DefaultPageSettings.PaperSize;
 			pDoc.DefaultPageSettings.PaperSource = PrintSettings.PaperSource;
 			pDoc.DefaultPageSettings.Margins = PrintSettings.Margins ?? pDoc.DefaultPageSettings.Margins;
-			pDoc.Print();			
 		}
 
 		/// <summary>
@@ -343,11 +351,7 @@ namespace ELNEDOR.PrintLib
 		{
 			System.Windows.Forms.PrintPreviewDialog pre = new System.Windows.Forms.PrintPreviewDialog();
 			pre.Document = pDoc;
-			pDoc.DefaultPageSettings.Landscape = PrintSettings.Landscape;
-			if (PrintSettings.PrinterSelected != "") pDoc.PrinterSettings.PrinterName = PrintSettings.PrinterSelected;
-			pDoc.DefaultPageSettings.PaperSize = PrintSettings.PaperSize ?? pDoc.DefaultPageSettings.PaperSize;
-			pDoc.DefaultPageSettings.PaperSource = PrintSettings.PaperSource;
-			pDoc.DefaultPageSettings.Margins = PrintSettings.Margins ?? pDoc.DefaultPageSettings.Margins;
+			ApplyPrintSettings();
 			pre.ShowDialog();
 		}
 
