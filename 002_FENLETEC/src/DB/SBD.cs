@@ -539,10 +539,10 @@ namespace FENLETEC.DB
             return returnValue;
         }
 
-        public static MySQLDataReader SExQueryDR(string kwerenda)
+        public static MySQLDataReader SExQueryDR(string kwerenda, params object[] wartosci)
         {
             BD.SBD.polacz();
-            MySQLDataReader returnValue = BD.SBD.ExQueryDR(kwerenda);
+            MySQLDataReader returnValue = BD.SBD.ExQueryDR(kwerenda, wartosci);
 
             return returnValue;
         }

@@ -39,13 +39,13 @@ namespace FENLETEC.Classes
         public static RepertoriumOperations CreateGIIFOperations(bool bezKarty, DateTime dzien)
         {
             List<long> ids = new List<long>();
-            MySQLDriverCS.MySQLDataReader r = DataBaseEx.Query(new FENLETEC.DataBase.Queries("SELECT czynnosc.id_czynnosci FROM czynnosc " +
+            MySQLDriverCS.MySQLDataReader r = DataBaseEx.Query("SELECT czynnosc.id_czynnosci FROM czynnosc " +
                 "INNER JOIN oplata USING(id_czynnosci) INNER JOIN kurs_euro ON czynnosc.data = kurs_euro.data " +
                 "LEFT JOIN karta_transakcji ON czynnosc.id_czynnosci = karta_transakcji.id_czynnosci " +
                 "WHERE czynnosc.data=@p0 AND (czynnosc.status='DZISIEJSZY' OR czynnosc.status='ARCHIWUM')" +
                 (bezKarty ? " AND karta_transakcji.id_czynnosci IS NULL" : "") +
                 " GROUP BY czynnosc.id_czynnosci HAVING SUM(wartosc_przedmiotu) >= @p1*MAX(kurs_euro.wartosc) ORDER BY czynnosc.id_czynnosci",
-                dzien.Date, RepertoriumConfiguration.Repertorium.KartaTransakcji.WartoscPrzedmiotu))[0];
+                dzien.Date, RepertoriumConfiguration.Repertorium.KartaTransakcji.WartoscPrzedmiotu);
             while (r.Read())
                 ids.Add(Convert.ToInt64(r["id_czynnosci"].ToString()));
             r.Close();
@@ -69,8 +69,8 @@ namespace FENLETEC.Classes
         public static RepertoriumGroups Create(DateTime dzien)
         {
             RepertoriumGroups grupy = new RepertoriumGroups();
-            MySQLDriverCS.MySQLDataReader r = DataBaseEx.Query(new FENLETEC.DataBase.Queries("SELECT id_czynnosci FROM czynnosc WHERE data=@p0" +
-                " AND (status='DZISIEJSZY' OR status='ARCHIWUM') AND id_czynnosci NOT IN (SELECT id_wypisu FROM powiazanie_czynnosc_wypis) ORDER BY id_czynnosci", dzien.Date))[0];
+            MySQLDriverCS.MySQLDataReader r = DataBaseEx.Query("SELECT id_czynnosci FROM czynnosc WHERE data=@p0" +
+                " AND (status='DZISIEJSZY' OR status='ARCHIWUM') AND id_czynnosci NOT IN (SELECT id_wypisu FROM powiazanie_czynnosc_wypis) ORDER BY id_czynnosci", dzien.Date);
             while (r.Read())
             {
                 CzynnoscRepertoriumZWypisami c = CzynnoscRepertoriumZWypisami.Create(Convert.ToInt64(r["id_czynnosci"].ToString()));

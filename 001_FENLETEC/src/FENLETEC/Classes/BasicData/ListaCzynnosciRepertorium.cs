@@ -378,7 +378,7 @@ namespace FENLETEC.Classes.BasicData
                 // rows of one act, so the same act can appear more than once.
                 query += "ORDER BY Klient_archiwum.nazwisko, Klient_archiwum.imie, Klient_archiwum.nazwa";
 
-                return Create(DataBaseEx.Query(new FENLETEC.DataBase.Queries(query, numery.ToArray()))[0], false, true, false);
+                return Create(DataBaseEx.Query(query, numery.ToArray()), false, true, false);
             }
             catch (Exception e)
             {

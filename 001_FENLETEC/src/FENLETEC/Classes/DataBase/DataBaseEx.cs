@@ -40,11 +40,11 @@ namespace FENLETEC.Classes.DataBase
 			}
 		}
 
-		public static MySQLDriverCS.MySQLDataReader Query(string query)
+		public static MySQLDriverCS.MySQLDataReader Query(string query, params object[] wartosci)
 		{
 			try
 			{
-				return DB.BD.SExQueryDR(query);
+				return DB.BD.SExQueryDR(query, wartosci);
 			}
 			catch(Exception ex)
 			{

@@ -39,7 +39,7 @@ namespace FENLETEC.Classes.DataBase
         public static KasaPrzyjela Create(long id)
         {
             KasaPrzyjela k = new KasaPrzyjela();
-            MySQLDriverCS.MySQLDataReader r = DataBaseEx.Query(new Queries("SELECT id_kp, numer, data, id_klienta, tytul, kwota, uwagi FROM Kasa_przyjela WHERE id_kp=@p0", id))[0];
+            MySQLDriverCS.MySQLDataReader r = DataBaseEx.Query("SELECT id_kp, numer, data, id_klienta, tytul, kwota, uwagi FROM Kasa_przyjela WHERE id_kp=@p0", id);
             if (r.Read())
             {
                 k.id = Convert.ToInt64(r["id_kp"].ToString());

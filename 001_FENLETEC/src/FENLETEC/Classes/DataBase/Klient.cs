@@ -219,7 +219,7 @@ namespace FENLETEC.Classes.DataBase
         /// </summary>
         protected static Klient Create(string tabela, long id)
         {
-            MySQLDriverCS.MySQLDataReader reader = DataBaseEx.Query(new Queries("SELECT " + Kolumny + " FROM " + tabela + " WHERE id_klienta=@p0", id))[0];
+            MySQLDriverCS.MySQLDataReader reader = DataBaseEx.Query("SELECT " + Kolumny + " FROM " + tabela + " WHERE id_klienta=@p0", id);
             Klient k = reader.Read() ? Create(reader) : null;
             reader.Close();
             return k;
