@@ -176,7 +176,7 @@ namespace FENLETEC.Edytor
 				cbutton.Visible = true;
 				// OnAction in the "!<ProgId>" form routes clicks to this COM add-in, which lets
 				// the Click event reach the handlers again after a reload.
-				cbutton.OnAction = "!<FENLETEC.Edytor.Connect>";
+				cbutton.OnAction = "!<AKT3Edytor.Connect>";
 				button = (Office.CommandBarButton)cbutton;
 				button.Style = Office.MsoButtonStyle.msoButtonCaption;
 				if (beginGroup)
@@ -249,11 +249,6 @@ namespace FENLETEC.Edytor
 			// Type.Missing lets Delete use its default Temporary argument.
 			Object missing = Type.Missing;
 
-			// The custom menu bar is deleted first; the Delete calls on its child popups and
-			// buttons below then act on controls that may already be gone together with the bar.
-			akt3MenuBar.Delete();
-			akt3MenuBar = null;
-
 			//Now we need to remove the buttons from the standard toolbars	 
 			Office.CommandBar[] cb = new Office.CommandBar[3];
 			cb[0] = mWordApp.CommandBars["Text"];
@@ -262,19 +257,15 @@ namespace FENLETEC.Edytor
 
 			for (int i = 0; i < cb.Length; i++)
 			{
-				// Reset puts the built-in Text, Spelling and Lists toolbars back to Word's default
-				// layout, which removes any buttons added to them along with any user changes.
-				cb[i].Reset();
+				// Only the add-in's own buttons (those with its OnAction) are deleted; the user's
+				// changes to the built-in Text, Spelling and Lists toolbars stay.
+				for (int j = cb[i].Controls.Count; j > 0; j--)
+				{
+					if (cb[i].Controls[j].OnAction == "!<AKT3Edytor.Connect>")
+						cb[i].Controls[j].Delete(missing);
+				}
 			}
 
-			osobaMenuItem.Delete(missing);
-			parMenuItem.Delete(missing);
-			opMenuItem.Delete(missing);
-			parametryMenuItem.Delete(missing);
-			dataMenuItem.Delete(missing);
-			tytulAktuMenuItem.Delete(missing);
-
-	
 			notariuszMenuButton.Delete(missing);
 			statystykaMenuButton.Delete(missing);
 			tekstMenuButton.Delete(missing);
@@ -310,6 +301,18 @@ namespace FENLETEC.Edytor
 
 			mParametryButton.Delete(missing);
 			mKonfiguracjaIPButton.Delete(missing);
+
+			// The popups and the bar go last: a control deleted with its popup or bar is gone
+			// in Word, and Delete on it raises a COM error.
+			osobaMenuItem.Delete(missing);
+			parMenuItem.Delete(missing);
+			opMenuItem.Delete(missing);
+			parametryMenuItem.Delete(missing);
+			dataMenuItem.Delete(missing);
+			tytulAktuMenuItem.Delete(missing);
+
+			akt3MenuBar.Delete();
+			akt3MenuBar = null;
 
 
 			osobaMenuItem = null;
@@ -405,7 +408,7 @@ namespace FENLETEC.Edytor
 				button.Style = Office.MsoButtonStyle.msoButtonCaption;
 			}
 			button.Tag = caption + "_tag";
-			button.OnAction = "!<FENLETEC.Edytor.Connect>";
+			button.OnAction = "!<AKT3Edytor.Connect>";
 			button.Visible = true;
 			button.Click += clickHandler;
 			return button;
@@ -433,7 +436,7 @@ namespace FENLETEC.Edytor
 			}
 			cbutton.Tag = caption + "_tag";
 			cbutton.Visible = true;
-			cbutton.OnAction = "!<FENLETEC.Edytor.Connect>";
+			cbutton.OnAction = "!<AKT3Edytor.Connect>";
 			Office.CommandBarButton button = (Office.CommandBarButton)cbutton;
 			button.Click += clickHandler;
 			button.Style = Office.MsoButtonStyle.msoButtonCaption;
@@ -464,7 +467,7 @@ namespace FENLETEC.Edytor
             button.Tag = caption + "_tag";
             button.Style = Office.MsoButtonStyle.msoButtonCaption;
             button.Click += buttonClickHandler;
-            button.OnAction = "!<FENLETEC.Edytor.Connect>";
+            button.OnAction = "!<AKT3Edytor.Connect>";
             return button;
         }
 

@@ -69,7 +69,8 @@ namespace Microsoft.Office.Core
         public bool Visible { get; set; }
         public CommandBarControls Controls { get; private set; }
 
-        public void Delete() { pasy.Lista.Remove(this); }
+        /// <summary>Deletes the bar with all its controls.</summary>
+        public void Delete() { pasy.Lista.Remove(this); Controls.Usun(); }
 
         /// <summary>Back to the bar's built-in state, which in the stand-in has no controls.</summary>
         public void Reset() { Controls.Lista.Clear(); }
@@ -79,6 +80,8 @@ namespace Microsoft.Office.Core
     {
         internal readonly List<CommandBarControl> Lista = new List<CommandBarControl>();
         internal readonly CommandBarControl Wlasciciel;
+        /// <summary>Set when the bar or popup holding these controls is deleted.</summary>
+        internal bool Usuniete;
 
         internal CommandBarControls(CommandBarControl wlasciciel) { Wlasciciel = wlasciciel; }
 
@@ -104,6 +107,14 @@ namespace Microsoft.Office.Core
         public int Count { get { return Lista.Count; } }
 
         public IEnumerator GetEnumerator() { return Lista.ToArray().GetEnumerator(); }
+
+        internal void Usun()
+        {
+            Usuniete = true;
+            foreach (CommandBarControl c in Lista)
+                if (c is CommandBarPopup)
+                    ((CommandBarPopup)c).Controls.Usun();
+        }
     }
 
     public class CommandBarControl
@@ -117,8 +128,15 @@ namespace Microsoft.Office.Core
         public bool Enabled { get; set; } = true;
         public bool BeginGroup { get; set; }
 
-        /// <summary>Removes the control from its bar or popup; a control already gone stays gone.</summary>
-        public void Delete(object Temporary) { Rodzic.Lista.Remove(this); }
+        /// <summary>Removes the control (a popup with its controls) from its bar or popup; on a control
+        /// already deleted, itself or with its bar or popup, it throws, as in Office.</summary>
+        public void Delete(object Temporary)
+        {
+            if (Rodzic.Usuniete || !Rodzic.Lista.Remove(this))
+                throw new System.Runtime.InteropServices.COMException("The object has been deleted.");
+            if (this is CommandBarPopup)
+                ((CommandBarPopup)this).Controls.Usun();
+        }
 
         /// <summary>What a click does: a button raises Click while it and the popups above it are enabled.</summary>
         public virtual void Execute() { }

@@ -54,10 +54,17 @@ namespace FENLETEC.Tests
                 foreach (Word.Bookmark b in doc.Bookmarks)
                     Assert.Equal("UMOWA DAROWIZNY", b.Range.Text);
 
+                // Clicks reach the add-in through the ProgId it is registered under.
+                string progId = ((System.Runtime.InteropServices.ProgIdAttribute)Attribute.GetCustomAttribute(typeof(Connect), typeof(System.Runtime.InteropServices.ProgIdAttribute))).Value;
+                Assert.All(pasek.Controls.OfType<Office.CommandBarButton>(), c => Assert.Equal("!<" + progId + ">", c.OnAction));
+                // A button the user put on Word's Text toolbar outlives the add-in.
+                app.CommandBars["Text"].Controls.Add(Office.MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, false).Caption = "Moje";
+
                 connect.OnBeginShutdown(ref custom);
                 connect.OnDisconnection(Extensibility.ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
                 Assert.ThrowsAny<Exception>(() => app.CommandBars["AKT3"]);
                 Assert.Empty(app.KeyBindings);
+                Assert.Equal("Moje", app.CommandBars["Text"].Controls[1].Caption);
             }
             finally
             {
