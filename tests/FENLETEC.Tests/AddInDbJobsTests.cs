@@ -316,6 +316,16 @@ namespace FENLETEC.Tests
             // Codes below 47 are old ones, read as 100 more.
             Assert.Equal(112, a.Statystyki.Glowna);
             Assert.Equal(new[] { 101 }, a.Statystyki.Inne);
+
+            // The title is the text item directly followed by the first paragraph, not the one before it.
+            string plik = Path.Combine(Path.GetTempPath(), "fenletec_stary.akt");
+            File.WriteAllLines(plik, new[] { "wersja|5", "Tekst|center|0|AKT NOTARIALNY", "Tekst|center|0|UMOWA SPRZEDAŻY", "Paragraf|lewostronne|1|Jan sprzedaje Ewie samochód.", "Tekst|lewostronne|0|Akt odczytano." });
+            FENLETEC.Classes.OldDocument od = new FENLETEC.Classes.OldDocument();
+            od.ParseOld(plik);
+            Otworz("fenletec_stary2.txt", "");
+            Assert.True(Connect.AKT3doc.InsertOldAkt(od));
+            Connect.AKT3doc.ReadAllElements();
+            Assert.Equal("UMOWA SPRZEDAŻY", Connect.AKT3doc.Tytul.Text);
         }
     }
 }

@@ -1160,7 +1160,8 @@ namespace FENLETEC.Edytor.Doc
         /// <summary>
         /// Imports a parsed older-format deed into the document, building each paragraph, person,
         /// fee and title as it goes. It returns false for null input, versions below 5, no
-        /// document, or any exception. Text inserted before an exception stays in the document.
+        /// document, or any exception, which it reports in a message. Text inserted before an
+        /// exception stays in the document.
         /// </summary>
         public bool InsertOldAkt(FENLETEC.Classes.OldDocument oAkt)
         {
@@ -1183,8 +1184,7 @@ namespace FENLETEC.Edytor.Doc
             // moves it to the end of what it just inserted.
             int x = 0;
             // pozycja_w_akcie is counted up before the item is handled, so inside the loop it is
-            // one more than the current index. The [pozycja_w_akcie + 1] check below therefore
-            // looks two items ahead.
+            // one more than the current index: the index of the next item.
             int pozycja_w_akcie = 0;
             int naliczenieParagrafy = 0;
             try
@@ -1392,12 +1392,16 @@ namespace FENLETEC.Edytor.Doc
                                 Word.Paragraph nowyAkapit = dokument.Content.Paragraphs.Add(ref missing);
                                 nowyAkapit.Range.Text = aText.Text;
                                 // A text item counts as the title only if no paragraph has come
-                                // yet and a paragraph follows it in the item list. The title is
-                                // always forced bold and centred, which overrides the alignment
-                                // set just above.
+                                // yet and a paragraph follows it in the item list, passing over
+                                // the items kept but not imported (plain OldAkapitBase: Dane,
+                                // DodatkoweDane, Wnioskujący, InneDane). The title is always forced
+                                // bold and centred, which overrides the alignment set just above.
+                                int nastepny = pozycja_w_akcie;
+                                while (nastepny < oAkt.Akapity.Count && oAkt.Akapity[nastepny].GetType() == typeof(FENLETEC.Classes.OldAkapitBase))
+                                    nastepny++;
                                 if (naliczenieParagrafy == 0
-                                    && oAkt.Akapity.Count > pozycja_w_akcie + 1
-                                    && oAkt.Akapity[pozycja_w_akcie + 1].Typ == FENLETEC.Classes.RodzajAkapituEnum.Paragraf)
+                                    && oAkt.Akapity.Count > nastepny
+                                    && oAkt.Akapity[nastepny].Typ == FENLETEC.Classes.RodzajAkapituEnum.Paragraf)
                                 {
                                     nowyAkapit.Format.FirstLineIndent = 0;
                                     switch (aText.Wyrownanie)
@@ -1481,8 +1485,9 @@ namespace FENLETEC.Edytor.Doc
                 }
                 Statystyki.Zapisz();
             }
-            catch
+            catch (Exception e1)
             {
+                MessageBox.Show(@"Nie zaimportowano całego pliku!" + "\n\n" + @"Wystąpił błąd:" + "\n\n" + e1.Message, @"Błąd importu", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return false;
             }
             return true;
