@@ -102,13 +102,24 @@ namespace FENLETEC.Tests
             Makra.AKT3KBInsertGrupaOplat();
             int dlugosc = doc.Content.Text.Length;
             app.Selection.SetRange(0, doc.Content.End);
+            string przed = null, po = null;
             GdyOtwarte<BazaOplatForm>(f =>
             {
                 Znajdz<TextBox>(f, "nazwaTextBox").Text = nazwa;
                 Znajdz<Button>(f, "zapiszButton").PerformClick();
+                // Saving the reordered fees under the same name again, the overwrite refused: the edited list stays.
+                ListView lista = Znajdz<ListView>(f, "oplatyListView");
+                lista.Items[0].Selected = true;
+                Znajdz<Button>(f, "wDolButton").PerformClick();
+                przed = lista.Items[0].SubItems[2].Text;
+                Odpowiedz("No", komunikaty);
+                Znajdz<Button>(f, "zapiszButton").PerformClick();
+                po = lista.Items[0].SubItems[2].Text;
                 f.Close();
             });
             Makra.AKT3KBSendOplatyDB();
+            Assert.Equal(przed, po);
+            Assert.StartsWith("Lista o podanej nazwie już istnieje.", komunikaty[1]);
             string id = DataBaseEx.QueryDs("SELECT id_listy FROM lista WHERE nazwa_listy='" + nazwa + "'").Tables[0].Rows[0][0].ToString();
             Assert.Equal(1, Ile("SELECT COUNT(*) FROM oplata_dok_lista l JOIN oplata_dok d USING(id_oplaty) WHERE d.rodzaj='oplata_notarialna' AND l.id_listy=" + id));
             Assert.Equal(dlugosc, doc.Content.Text.Length);

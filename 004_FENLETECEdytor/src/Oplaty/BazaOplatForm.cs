@@ -218,7 +218,6 @@ namespace FENLETEC.Edytor.Oplaty {
 			// wstawButton
 			// 
 			this.wstawButton.BackColor = System.Drawing.SystemColors.Control;
-			this.wstawButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.wstawButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.wstawButton.Location = new System.Drawing.Point(496, 448);
 			this.wstawButton.Name = "wstawButton";
@@ -551,7 +550,7 @@ namespace FENLETEC.Edytor.Oplaty {
 				MessageBox.Show("Brak zdefiniowanych opłat", "Uwaga", System.Windows.Forms.MessageBoxButtons.OK);
 				return;
 			}
-			this.WstawGrupeDoBazy(nazwaTextBox.Text);
+			if(!this.WstawGrupeDoBazy(nazwaTextBox.Text)) return;
 			PobierzZBazyNazwyGrup();
 			oplatyListView.Items.Clear();
 			OdswiezOplatyListView();
