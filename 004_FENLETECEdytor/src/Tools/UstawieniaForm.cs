@@ -1655,7 +1655,7 @@ namespace FENLETEC.Edytor.Tools
           {
             // The search stops at the first row whose second column equals keyString. Because each
             // symbol appears in only one row, at most one Word key can match.
-            for (int i = 0; i < keysToBind.Length; i++)
+            for (int i = 0; i < keysToBind.Length / 2; i++)
             {
               if (keysToBind[i, 1] == keyString)
               {
@@ -1674,7 +1674,10 @@ namespace FENLETEC.Edytor.Tools
           }
         }
       }
-      catch { }
+      catch (Exception ex)
+      {
+        MessageBox.Show("Nie przypisano skrótu:\n\n" + ex.Message, "UWAGA");
+      }
     }
     private void deleteKeyBT_Click(object sender, EventArgs e)
     {
