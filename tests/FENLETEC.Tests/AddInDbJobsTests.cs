@@ -102,13 +102,24 @@ namespace FENLETEC.Tests
             Makra.AKT3KBInsertGrupaOplat();
             int dlugosc = doc.Content.Text.Length;
             app.Selection.SetRange(0, doc.Content.End);
+            string przed = null, po = null;
             GdyOtwarte<BazaOplatForm>(f =>
             {
                 Znajdz<TextBox>(f, "nazwaTextBox").Text = nazwa;
                 Znajdz<Button>(f, "zapiszButton").PerformClick();
+                // Saving the reordered fees under the same name again, the overwrite refused: the edited list stays.
+                ListView lista = Znajdz<ListView>(f, "oplatyListView");
+                lista.Items[0].Selected = true;
+                Znajdz<Button>(f, "wDolButton").PerformClick();
+                przed = lista.Items[0].SubItems[2].Text;
+                Odpowiedz("No", komunikaty);
+                Znajdz<Button>(f, "zapiszButton").PerformClick();
+                po = lista.Items[0].SubItems[2].Text;
                 f.Close();
             });
             Makra.AKT3KBSendOplatyDB();
+            Assert.Equal(przed, po);
+            Assert.StartsWith("Lista o podanej nazwie już istnieje.", komunikaty[1]);
             string id = DataBaseEx.QueryDs("SELECT id_listy FROM lista WHERE nazwa_listy='" + nazwa + "'").Tables[0].Rows[0][0].ToString();
             Assert.Equal(1, Ile("SELECT COUNT(*) FROM oplata_dok_lista l JOIN oplata_dok d USING(id_oplaty) WHERE d.rodzaj='oplata_notarialna' AND l.id_listy=" + id));
             Assert.Equal(dlugosc, doc.Content.Text.Length);
@@ -316,6 +327,16 @@ namespace FENLETEC.Tests
             // Codes below 47 are old ones, read as 100 more.
             Assert.Equal(112, a.Statystyki.Glowna);
             Assert.Equal(new[] { 101 }, a.Statystyki.Inne);
+
+            // The title is the text item directly followed by the first paragraph, not the one before it.
+            string plik = Path.Combine(Path.GetTempPath(), "fenletec_stary.akt");
+            File.WriteAllLines(plik, new[] { "wersja|5", "Tekst|center|0|AKT NOTARIALNY", "Tekst|center|0|UMOWA SPRZEDAŻY", "Paragraf|lewostronne|1|Jan sprzedaje Ewie samochód.", "Tekst|lewostronne|0|Akt odczytano." });
+            FENLETEC.Classes.OldDocument od = new FENLETEC.Classes.OldDocument();
+            od.ParseOld(plik);
+            Otworz("fenletec_stary2.txt", "");
+            Assert.True(Connect.AKT3doc.InsertOldAkt(od));
+            Connect.AKT3doc.ReadAllElements();
+            Assert.Equal("UMOWA SPRZEDAŻY", Connect.AKT3doc.Tytul.Text);
         }
     }
 }
