@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FENLETEC.Classes.BasicData;
 using FENLETEC.Classes.Configuration;
@@ -225,6 +226,9 @@ namespace FENLETEC.Tests
                 Assert.Equal("1", BD.SExQueryS("SELECT COUNT(*) FROM klient WHERE imie='Anna' AND nazwisko='" + nazwisko + "'"));
                 pasek.Items["usunKlientaTSButton"].PerformClick();
                 Assert.Equal("Ewa", c.Klienci.Cast<KlientArchiwum>().Single().Imie);
+                Assert.False(pasek.Items["edytujKlientaTSButton"].Enabled || pasek.Items["usunKlientaTSButton"].Enabled);
+                // A double-click on the list's empty area, with no row selected, opens nothing.
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(strony, new object[] { EventArgs.Empty });
 
                 RichTextBox tresc = Znajdz<RichTextBox>(od, "tresc");
                 tresc.Text = "AKT NOTARIALNY\nStrony: Ewa";
@@ -252,6 +256,21 @@ namespace FENLETEC.Tests
                 Assert.Equal(new object[] { "opis analizy", "uwagi", c.Dane.AnalizaUslugodawca, new DateTime(2024, 5, 6) },
                     new object[] { c.Dane.AnalizaOpis, c.Dane.AnalizaUwagi, ((UslugodawcaDaneLite)analityk.SelectedItem).IdUslugodawcy, c.Dane.AnalizaData.Date });
                 Assert.NotEqual(0, c.Dane.AnalizaUslugodawca);
+            }
+        }
+
+        [Fact]
+        public void OperationDetailsWithNoDeedTakesAnalysisAndTitleClicks()
+        {
+            RegisterTests.Notariusz("Analityk" + DateTime.Now.Ticks);
+            OperationDetails od = new OperationDetails();
+            using (ControlsTests.Okno(od))
+            {
+                Znajdz<TextBox>(od, "analizaOpisTB").Text = "opis analizy";
+                Znajdz<TextBox>(od, "analizaUwagiTB").Text = "uwagi";
+                Znajdz<DateTimePicker>(od, "analizaDataDTP").Value = new DateTime(2024, 5, 6);
+                Znajdz<Button>(od, "BTtytulDoTresci").PerformClick();
+                Assert.Equal("", Znajdz<RichTextBox>(od, "tresc").Text);
             }
         }
 

@@ -82,7 +82,8 @@ namespace FENLETEC.Controls.Repertorium
 
 				#endregion
 
-				if (uslugodawcaList.Count > 0)
+				// The "brak" entry alone means that no office data was read.
+				if (uslugodawcaList.Count > 1)
 				{
 					// This runs from the constructor, before any deed is assigned, so the index is
 					// set only when a deed already exists.
@@ -109,10 +110,10 @@ namespace FENLETEC.Controls.Repertorium
 
 		private void FromCzynnosc()
 		{
-			// The handler is called with null arguments only to recompute the button states. The
-			// list is still filled at this point.
-			SelectionEnabled(); //Wyłącza opcję edycji oraz usuwania stron
+			// The handler is called with null arguments only to recompute the button states, once
+			// the list is cleared.
 			strony.Items.Clear(); //wyczyszczenie list po stronach czynności
+			SelectionEnabled(); //Wyłącza opcję edycji oraz usuwania stron
 
 			if (czynnosc != null)
 			{
@@ -267,6 +268,9 @@ namespace FENLETEC.Controls.Repertorium
 		{
 			if (czynnosc == null)
 				throw new Exception("OperationView: Dane czynności notarialnej nie zostały zainicjowane. Zmienna 'czynnosc' ma wartość 'null'");
+
+			// A double-click on the list's empty area reaches this handler with no row selected.
+			if (strony.SelectedIndices.Count == 0) return;
 
 			KlientForm26 klientForm = new KlientForm26();
 
@@ -861,10 +865,11 @@ namespace FENLETEC.Controls.Repertorium
 
 		private void BTtytulDoTresci_Click(object sender, EventArgs e)
 		{
+			if (czynnosc == null) return;
 			// The 15-character header "AKT NOTARIALNY\n" is kept first and the title goes right
 			// after it. For "AKT NOTARIALNY\nSprzedaż..." the title is inserted at index 15; any
 			// other text gets the title as its first line.
-			if (czynnosc.Dane.Tresc.Length > 16 && czynnosc.Dane.Tresc.Substring(0, 15) == "AKT NOTARIALNY\n")
+			if (czynnosc.Dane.Tresc.Length >= 15 && czynnosc.Dane.Tresc.Substring(0, 15) == "AKT NOTARIALNY\n")
 			{
 				czynnosc.Dane.Tresc = czynnosc.Dane.Tresc.Insert(15, czynnosc.Dane.Tytul + "\n");
 			}
@@ -890,11 +895,13 @@ namespace FENLETEC.Controls.Repertorium
 
 		private void analizaOpisTB_TextChanged(object sender, EventArgs e)
 		{
+			if (czynnosc == null) return;
 			czynnosc.Dane.AnalizaOpis = analizaOpisTB.Text;
 		}
 
 		private void analizaUwagiTB_TextChanged(object sender, EventArgs e)
 		{
+			if (czynnosc == null) return;
 			czynnosc.Dane.AnalizaUwagi = analizaUwagiTB.Text;
 		}
 
@@ -910,6 +917,7 @@ namespace FENLETEC.Controls.Repertorium
 
 		private void analizaDataDTP_ValueChanged(object sender, EventArgs e)
 		{
+			if (czynnosc == null) return;
 			czynnosc.Dane.AnalizaData = analizaDataDTP.Value;
 		}
 	}
