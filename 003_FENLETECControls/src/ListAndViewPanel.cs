@@ -81,9 +81,7 @@ namespace FENLETEC.Controls
 		public ListAndViewPanel.ListType Type
 		{
 			get { return type; }
-			// The setter rebuilds the columns but not the rows; rows already shown keep the
-			// subitem layout of the old type until the next UpdateList.
-			set { SetColumnHeaders(value); }
+			set { SetColumnHeaders(value); UpdateList(); }
 		}
 
 		/// <summary>
@@ -243,18 +241,19 @@ namespace FENLETEC.Controls
 			{
 				if (DocumentsList.SelectedItems.Count == 1)
 				{
-					// Both the event and the preview update run only when someone handles
-					// OperationSelected; with no subscriber the preview text is never changed.
 					if (OperationSelected != null)
 					{
 						OperationSelected(this, new OperationSelectedEventArgs(operations[DocumentsList.SelectedItems[0].Text]));
-						DocumentsView.Text = operations[DocumentsList.SelectedItems[0].Text].Data.Tresc;
 					}
+					DocumentsView.Text = operations[DocumentsList.SelectedItems[0].Text].Data.Tresc;
 				}
-				else if (OperationSelected != null)
+				else
 				{
 					// Zero or several selected rows report a null operation to subscribers.
-					OperationSelected(this, new OperationSelectedEventArgs(null));
+					if (OperationSelected != null)
+					{
+						OperationSelected(this, new OperationSelectedEventArgs(null));
+					}
 					DocumentsView.Text = "";
 					if (DocumentsList.SelectedItems.Count > 1)
 					{
