@@ -389,6 +389,9 @@ namespace FENLETEC.Controls
                     inne_panel.ChangeTypIndex(9);
                 }
                 #endregion uwagi
+                // A row replaced by the picked panel has left its parent and is disposed here.
+                if (this.Parent == null)
+                    this.Dispose();
 			}
 			// Resets this row to "brak" so it is ready to choose another fee, whether it stays or
 			// was removed.

@@ -89,6 +89,8 @@ namespace FENLETEC.Controls.Repertorium
 				// Czynnosc must be assigned before this setter, or the loop over czynnosc.Klienci
 				// fails.
 				this.oplata = value;
+				// The office lists are read again for the links of this fee.
+				this.InitPowiazania();
 
 				selPlatnikOSComboBox.Items.Clear();
 				// Placeholder at index 0. The handler for this list treats index 0 as "no payer"
