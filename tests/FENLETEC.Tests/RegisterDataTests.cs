@@ -202,5 +202,23 @@ namespace FENLETEC.Tests
             Assert.Equal("brak", p.GetCellValue(5, 0));
             Assert.Equal(5, p.RowCount);
         }
+
+        [Fact]
+        public void PagedSourceKeepsItsWindowOnSmallPages()
+        {
+            PagedDataDBBase p = new PagedDataDBBase();
+            p.SQLSelectQuery = "SELECT id_stawki FROM podatek_stawki";
+            p.SQLSelectWherePart = "WHERE id_stawki BETWEEN 3 AND 7";
+            p.SQLSelectOrderPart = "ORDER BY id_stawki";
+            p.SQLCountQuery = "SELECT COUNT(*) FROM podatek_stawki";
+            p.PageSize = 2;
+            p.PageAddBorderSize = 0;
+            p.PageDelBorderSize = 1;
+            Assert.Equal("3", p.GetCellValue(0, 0));
+            // Asking for row 0 again keeps the one cached page.
+            Assert.Equal("3", p.GetCellValue(0, 0));
+            // The row just past the cached page is fetched, not read from the cache.
+            Assert.Equal("5", p.GetCellValue(2, 0));
+        }
     }
 }

@@ -98,7 +98,7 @@ namespace FENLETEC.Classes.BasicData.Bazowe
         {
             if (this.cache != null)
             {
-                if (row >= this.firstItem && row <= this.firstItem + this.cache.GetLength(0))
+                if (row >= this.firstItem && row < this.firstItem + this.cache.GetLength(0))
                 {
                     if (row < this.firstItem + this.PageAddBorderSize && row > this.PageAddBorderSize)
                     {
@@ -130,11 +130,11 @@ namespace FENLETEC.Classes.BasicData.Bazowe
                         Array.Copy(cachePart, 0, tmp, this.cache.GetLength(0), cachePart.GetLength(0));
                         this.cache = tmp;
                     }
-                    else if (row < this.firstItem + this.cache.GetLength(0) - this.PageDelBorderSize)
+                    else if (this.cache.GetLength(0) > this.PageSize && row < this.firstItem + this.cache.GetLength(0) - this.PageDelBorderSize)
                     {
                         string[][] tmp;
 
-                        tmp = new string[(this.cache.GetLength(0)/ this.PageSize - 1) * this.PageSize][];
+                        tmp = new string[((this.cache.GetLength(0) - 1) / this.PageSize) * this.PageSize][];
                         Array.Copy(this.cache, 0, tmp, 0, tmp.GetLength(0));
                         this.cache = tmp;
                     }
@@ -152,7 +152,7 @@ namespace FENLETEC.Classes.BasicData.Bazowe
                 this.firstItem = 0;
             }
             // The last check re-centres on a fixed 200-row block regardless of PageSize.
-            if (row < this.firstItem || row > this.firstItem + this.cache.GetLength(0))
+            if (row < this.firstItem || row >= this.firstItem + this.cache.GetLength(0))
             {
                 this.firstItem = (row / 200) * 200;
                 this.cache = this.getCachePart((row / 200) * 200);
