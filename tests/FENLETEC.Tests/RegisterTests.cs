@@ -149,6 +149,7 @@ namespace FENLETEC.Tests
         {
             CzynnoscRepertoriumZWypisami c = new CzynnoscRepertoriumZWypisami();
             c.Dane.Tresc = "Akt";
+            c.ZastepcaUslugodawcy = c.ReferentCzynnosci = Uslugodawca.Create(Notariusz("Zastępca"));
             CzynnoscRepertorium wypis = new CzynnoscRepertorium();
             wypis.Dane.Tresc = "Wypis";
             c.Wypisy.Add(wypis);
@@ -163,6 +164,15 @@ namespace FENLETEC.Tests
             foreach (CzynnoscRepertorium w in ListaCzynnosciRepertorium.CreatePowWyp(DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)))
                 jest |= w.Dane.IdCzynnosci == wypis.Dane.IdCzynnosci;
             Assert.True(jest);
+
+            // A clone keeps the substitute and the clerk.
+            CzynnoscRepertoriumZWypisami kopia = new CzynnoscRepertoriumZWypisami(r);
+            last = new OstatnieId();
+            DataBaseEx.Query(kopia.Save(last));
+            last.Save();
+            CzynnoscRepertorium k = CzynnoscRepertorium.Create(kopia.Dane.IdCzynnosci);
+            Assert.Equal(c.ZastepcaUslugodawcy.IdUslugodawcy, k.ZastepcaUslugodawcy.IdUslugodawcy);
+            Assert.Equal(c.ZastepcaUslugodawcy.IdUslugodawcy, k.ReferentCzynnosci.IdUslugodawcy);
         }
 
         [Fact]

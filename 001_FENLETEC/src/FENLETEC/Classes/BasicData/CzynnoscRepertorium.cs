@@ -1006,6 +1006,16 @@ namespace FENLETEC.Classes.BasicData
             else
             { this.uslugodawca = new Uslugodawca(); }
 
+            if (czynnosc.zastepcaUslugodawcy != null)
+            { this.zastepcaUslugodawcy = new Uslugodawca(czynnosc.zastepcaUslugodawcy); }
+            else
+            { this.zastepcaUslugodawcy = new Uslugodawca(); }
+
+            if (czynnosc.referentCzy != null)
+            { this.referentCzy = new Uslugodawca(czynnosc.referentCzy); }
+            else
+            { this.referentCzy = new Uslugodawca(); }
+
             this.oplaty = new ListaOplat(czynnosc.oplaty, same);
             this.klienci = new ListaKlientowArchiwum(czynnosc.klienci, same);
             this.rodzaje = new ListaRodzajow(czynnosc.rodzaje);
@@ -1056,7 +1066,7 @@ namespace FENLETEC.Classes.BasicData
         #endregion
 
         #region Print
-        public string ToString()
+        public override string ToString()
         {
             return base.ToString() + "\n\nWypisy danej czynności repertorium: " + wypisy.ToString();
         }
