@@ -187,6 +187,22 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
+        public void InvoiceLineItemIsLoadedByItsLink()
+        {
+            BD.SExNonQuery("INSERT INTO powiazanie_czynnosc_faktura (id_czynnosci, id_faktury, wynagrodzenie_netto, ilosc, id_stawki, procent_podatku, tytul_oplaty) VALUES (0, 0, 200, 2, 7, 23, 'Pozycja')");
+            int id = Convert.ToInt32(BD.SExQueryS("SELECT MAX(id_powiazania) FROM powiazanie_czynnosc_faktura"));
+            UslugaWPlatnosci u = new UslugaWPlatnosci();
+            u.LoadCzynnosc(id);
+            u.Przelicz();
+            Assert.Equal(100, u.CenaJednostkowa);
+            Assert.Equal(200, u.Netto);
+            Assert.Equal(46, u.KwotaVat);
+            // Saving it back keeps its rate.
+            BD.SExNonQuery(u.UpdateQuery());
+            Assert.Equal("7", BD.SExQueryS("SELECT id_stawki FROM powiazanie_czynnosc_faktura WHERE id_powiazania=" + id));
+        }
+
+        [Fact]
         public void PagedSourceServesRowsPageByPage()
         {
             PagedDataDBBase p = new PagedDataDBBase();

@@ -171,11 +171,12 @@ namespace FENLETEC.Classes.BasicData
             {
                 idPowiazania = Convert.ToInt32(dt.Rows[0]["id_powiazania"].ToString());
                 idCzynnosci = Convert.ToInt32(dt.Rows[0]["id_czynnosci"].ToString());
-                // Ilosc and the tax percent are parsed as integers here, so a fractional stored
-                // value throws FormatException.
-                ilosc = Convert.ToInt32(dt.Rows[0]["ilosc"].ToString());
+                ilosc = Convertions.DoubleMToR(dt.Rows[0]["ilosc"].ToString());
                 netto = Convertions.DoubleMToR(dt.Rows[0]["wynagrodzenie_netto"].ToString());
-                procentPodatku = Convert.ToInt32(dt.Rows[0]["procent_podatku"].ToString());
+                // The unit price is recovered from the stored net and quantity, as the list's Read does.
+                CenaJednostkowa = netto / ilosc;
+                idStawki = Convert.ToInt32(dt.Rows[0]["id_stawki"].ToString());
+                procentPodatku = Convertions.DoubleMToR(dt.Rows[0]["procent_podatku"].ToString());
                 tytulem = dt.Rows[0]["tytul_oplaty"].ToString();
                 numerCzynnosci = dt.Rows[0]["numer_repertorium"].ToString();
             }
@@ -195,7 +196,7 @@ namespace FENLETEC.Classes.BasicData
                 idPowiazania = -1;
                 idCzynnosci = Convert.ToInt32(dt.Rows[0]["id_czynnosci"].ToString());
                 IdStawki = Convert.ToInt32(dt.Rows[0]["id_stawki"].ToString());
-                ProcentPodatku = Convert.ToInt32(dt.Rows[0]["procent_podatku"].ToString());
+                ProcentPodatku = Convertions.DoubleMToR(dt.Rows[0]["procent_podatku"].ToString());
                 StawkaNazwaSkr = dt.Rows[0]["nazwa_skr"].ToString();
                 ilosc = 1;
                 // The column is read by its aggregate expression text, so the key must match the
