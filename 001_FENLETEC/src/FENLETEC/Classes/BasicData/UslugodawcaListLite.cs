@@ -30,11 +30,10 @@ namespace FENLETEC.Classes.BasicData
 				{
 					UslugodawcaDaneLite u=new UslugodawcaDaneLite();
 					u.IdUslugodawcy=Convert.ToInt64(r["id_uslugodawcy"].ToString());
-					// These are direct casts, so a NULL in any of the three text columns throws
-					// InvalidCastException instead of becoming an empty string.
-					u.Imie=(string)r["imie"];
-					u.Nazwisko=(string)r["nazwisko"];
-					u.Nazwa=(string)r["nazwa"];
+					// A NULL in any of the three text columns becomes an empty string.
+					u.Imie=r["imie"].ToString();
+					u.Nazwisko=r["nazwisko"].ToString();
+					u.Nazwa=r["nazwa"].ToString();
 					this.Add(u);
 				}
 			}
