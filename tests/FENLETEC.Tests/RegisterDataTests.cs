@@ -154,6 +154,13 @@ namespace FENLETEC.Tests
             lite.Read();
             Assert.Contains(lite, u => u.IdUslugodawcy == id);
 
+            // A save that stops midway leaves neither table locked.
+            odczyt.Dane.OsobaGiiF1 = null;
+            Assert.Throws<NullReferenceException>(() => odczyt.Save());
+            BD.SExNonQuery("SET SESSION lock_wait_timeout=2");
+            Assert.Equal(1, BD.SExNonQuery("UPDATE osoba_giif SET stanowisko='notariusz' WHERE id_uslugodawcy=" + id + " AND nazwisko='Drugi'"));
+            BD.SExNonQuery("SET SESSION lock_wait_timeout=DEFAULT");
+
             UslugodawcaDaneDB.Delete(id);
             Assert.Empty(ListaOsobGIIF.Create(id));
         }

@@ -42,38 +42,43 @@ namespace FENLETEC.Classes.BasicData
 		public void Read(long idUslugodawcy)
 		{
 			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,BD.DomyslnyUzytkownik,BD.DomyslneHaslo);
-			DataTable dt=bd.ExQueryDT(readQuery(idUslugodawcy));
-			// When no row matches, Dane keeps whatever values it already held, and the
-			// contact-person lookup below still runs.
-			if((dt!=null)&&dt.Rows.Count>0)
+			try
 			{
-				DataRow r=dt.Rows[0];
-				Read(r);
-			}
-			//wczytujemy osoby kontaktowe GIIF
-			dt=bd.ExQueryDT("SELECT id_osoby, id_uslugodawcy, imie, nazwisko, stanowisko, telefon, faks, telefon_komorkowy, email FROM osoba_giif WHERE id_uslugodawcy="+
-				idUslugodawcy.ToString()+" ORDER BY id_osoby;");
-			// Rows are ordered by id_osoby, so the lowest id becomes OsobaGiiF1 and the next one
-			// OsobaGiiF2. Any further rows are ignored. With no rows, both persons keep their
-			// previous values.
-			if((dt!=null)&&dt.Rows.Count>0)
-			{
-				DataRow r=dt.Rows[0];
-				// Ids go through ToString and Convert.ToInt64, so a NULL id gives an empty string
-				// and a FormatException.
-				Dane.OsobaGiiF1=new OsobaGIIF(Convert.ToInt64(r["id_osoby"].ToString()),Convert.ToInt64(r["id_uslugodawcy"].ToString()),
-					r["imie"].ToString(),r["nazwisko"].ToString(),r["stanowisko"].ToString(),r["telefon"].ToString(),r["faks"].ToString(),
-					r["telefon_komorkowy"].ToString(),r["email"].ToString());
-				if(dt.Rows.Count>1)
+				DataTable dt=bd.ExQueryDT(readQuery(idUslugodawcy));
+				// When no row matches, Dane keeps whatever values it already held, and the
+				// contact-person lookup below still runs.
+				if((dt!=null)&&dt.Rows.Count>0)
 				{
-					r=dt.Rows[1];
-					Dane.OsobaGiiF2=new OsobaGIIF(Convert.ToInt64(r["id_osoby"].ToString()),Convert.ToInt64(r["id_uslugodawcy"].ToString()),
+					DataRow r=dt.Rows[0];
+					Read(r);
+				}
+				//wczytujemy osoby kontaktowe GIIF
+				dt=bd.ExQueryDT("SELECT id_osoby, id_uslugodawcy, imie, nazwisko, stanowisko, telefon, faks, telefon_komorkowy, email FROM osoba_giif WHERE id_uslugodawcy="+
+					idUslugodawcy.ToString()+" ORDER BY id_osoby;");
+				// Rows are ordered by id_osoby, so the lowest id becomes OsobaGiiF1 and the next one
+				// OsobaGiiF2. Any further rows are ignored. With no rows, both persons keep their
+				// previous values.
+				if((dt!=null)&&dt.Rows.Count>0)
+				{
+					DataRow r=dt.Rows[0];
+					// Ids go through ToString and Convert.ToInt64, so a NULL id gives an empty string
+					// and a FormatException.
+					Dane.OsobaGiiF1=new OsobaGIIF(Convert.ToInt64(r["id_osoby"].ToString()),Convert.ToInt64(r["id_uslugodawcy"].ToString()),
 						r["imie"].ToString(),r["nazwisko"].ToString(),r["stanowisko"].ToString(),r["telefon"].ToString(),r["faks"].ToString(),
 						r["telefon_komorkowy"].ToString(),r["email"].ToString());
+					if(dt.Rows.Count>1)
+					{
+						r=dt.Rows[1];
+						Dane.OsobaGiiF2=new OsobaGIIF(Convert.ToInt64(r["id_osoby"].ToString()),Convert.ToInt64(r["id_uslugodawcy"].ToString()),
+							r["imie"].ToString(),r["nazwisko"].ToString(),r["stanowisko"].ToString(),r["telefon"].ToString(),r["faks"].ToString(),
+							r["telefon_komorkowy"].ToString(),r["email"].ToString());
+					}
 				}
 			}
-			// Dispose is reached only when no query above throws.
-			bd.Dispose();
+			finally
+			{
+				bd.Dispose();
+			}
 		}
 
 		/// <summary>
@@ -280,52 +285,55 @@ namespace FENLETEC.Classes.BasicData
 		{
 			int rez=-1;
 			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,BD.DomyslnyUzytkownik,BD.DomyslneHaslo);
-			// A positive id means the record already exists and is updated. Otherwise a new row is
-			// inserted and its id is read back.
-			if(Dane.IdUslugodawcy>0)
+			try
 			{
-				// LOCK TABLE keeps other sessions out of both tables between the statements below.
-				// Every table used before UNLOCK must be named in this lock, or MySQL refuses the
-				// statement.
-				bd.ExNonQuery("LOCK TABLE uslugodawca WRITE, osoba_giif WRITE;");
-				bd.ExNonQuery(UpdateQuery());
-				// OsobaGiiF1 must not be null here, or a NullReferenceException stops Save while
-				// the tables are still locked. Its DeleteQuery runs before the inserts, so the
-				// stored contact persons are rewritten on each save.
-				bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
-				bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
-				if(Dane.OsobaGiiF2!=null)
+				// A positive id means the record already exists and is updated. Otherwise a new row is
+				// inserted and its id is read back.
+				if(Dane.IdUslugodawcy>0)
 				{
-					bd.ExNonQuery(Dane.OsobaGiiF2.InsertQuery());
+					// LOCK TABLE keeps other sessions out of both tables between the statements below.
+					// Every table used before UNLOCK must be named in this lock, or MySQL refuses the
+					// statement.
+					bd.ExNonQuery("LOCK TABLE uslugodawca WRITE, osoba_giif WRITE;");
+					bd.ExNonQuery(UpdateQuery());
+					// OsobaGiiF1 must not be null here, or a NullReferenceException stops Save. Its
+					// DeleteQuery runs before the inserts, so the stored contact persons are
+					// rewritten on each save.
+					bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
+					bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
+					if(Dane.OsobaGiiF2!=null)
+					{
+						bd.ExNonQuery(Dane.OsobaGiiF2.InsertQuery());
+					}
+					rez=0;
 				}
-				// If any statement above throws, UNLOCK, Dispose and the return value are all
-				// skipped.
-				bd.ExNonQuery("UNLOCK TABLES;");
-				rez=0;
+				else
+				{
+					bd.ExNonQuery("LOCK TABLE uslugodawca WRITE, osoba_giif WRITE;");
+					bd.ExNonQuery(InsertQuery());
+					// The new id is taken as the largest id in the table, which relies on the write
+					// lock keeping other inserts out. The unboxing cast requires the scalar to arrive
+					// as a long, or it throws InvalidCastException.
+					Dane.IdUslugodawcy=(long)bd.ExQueryScalar("SELECT MAX(id_uslugodawcy) FROM uslugodawca;");
+					Dane.OsobaGiiF1.IdUslugodawcy=Dane.IdUslugodawcy;
+					if(Dane.OsobaGiiF2!=null)
+						Dane.OsobaGiiF2.IdUslugodawcy=Dane.IdUslugodawcy;
+					bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
+					bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
+					if(Dane.OsobaGiiF2!=null)
+					{
+						bd.ExNonQuery(Dane.OsobaGiiF2.InsertQuery());
+					}
+					// 1 tells the caller that a new row was inserted and Dane.IdUslugodawcy now holds
+					// its id.
+					rez=1;
+				}
 			}
-			else
+			finally
 			{
-				bd.ExNonQuery("LOCK TABLE uslugodawca WRITE, osoba_giif WRITE;");
-				bd.ExNonQuery(InsertQuery());
-				// The new id is taken as the largest id in the table, which relies on the write
-				// lock keeping other inserts out. The unboxing cast requires the scalar to arrive
-				// as a long, or it throws InvalidCastException.
-				Dane.IdUslugodawcy=(long)bd.ExQueryScalar("SELECT MAX(id_uslugodawcy) FROM uslugodawca;");
-				Dane.OsobaGiiF1.IdUslugodawcy=Dane.IdUslugodawcy;
-				if(Dane.OsobaGiiF2!=null)
-					Dane.OsobaGiiF2.IdUslugodawcy=Dane.IdUslugodawcy;
-				bd.ExNonQuery(Dane.OsobaGiiF1.DeleteQuery());
-				bd.ExNonQuery(Dane.OsobaGiiF1.InsertQuery());
-				if(Dane.OsobaGiiF2!=null)
-				{
-					bd.ExNonQuery(Dane.OsobaGiiF2.InsertQuery());
-				}
 				bd.ExNonQuery("UNLOCK TABLES;");
-				// 1 tells the caller that a new row was inserted and Dane.IdUslugodawcy now holds
-				// its id.
-				rez=1;
+				bd.Dispose();
 			}
-			bd.Dispose();
 			return rez;
 		}
 
@@ -337,8 +345,14 @@ namespace FENLETEC.Classes.BasicData
 			// Only the office row is deleted here. The method always returns 1, whether or not a
 			// row matched.
 			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,BD.DomyslnyUzytkownik,BD.DomyslneHaslo);
-			bd.ExNonQuery(DeleteQuery());
-			bd.Dispose();
+			try
+			{
+				bd.ExNonQuery(DeleteQuery());
+			}
+			finally
+			{
+				bd.Dispose();
+			}
 			return 1;
 		}
 
@@ -356,10 +370,16 @@ namespace FENLETEC.Classes.BasicData
 		public static void Delete(long idUslugodawcy)
 		{
 			BD bd=new BD(RepertoriumConfiguration.IP,RepertoriumConfiguration.Baza,BD.DomyslnyUzytkownik,BD.DomyslneHaslo);
-			bd.ExNonQuery(DeleteQuery(idUslugodawcy));
-			// The contact persons are matched by the same id and deleted after the office row.
-			bd.ExNonQuery("DELETE FROM osoba_giif WHERE id_uslugodawcy="+idUslugodawcy.ToString());
-			bd.Dispose();
+			try
+			{
+				bd.ExNonQuery(DeleteQuery(idUslugodawcy));
+				// The contact persons are matched by the same id and deleted after the office row.
+				bd.ExNonQuery("DELETE FROM osoba_giif WHERE id_uslugodawcy="+idUslugodawcy.ToString());
+			}
+			finally
+			{
+				bd.Dispose();
+			}
 		}
 	}
 }
