@@ -242,6 +242,12 @@ namespace FENLETEC.Tests
             Assert.Equal("3", p.GetCellValue(0, 0));
             // The row just past the cached page is fetched, not read from the cache.
             Assert.Equal("5", p.GetCellValue(2, 0));
+
+            // A row near the start of a later page puts the page before it in front.
+            p.PageAddBorderSize = 1;
+            p.PageDelBorderSize = 4;
+            Assert.Equal("5", p.GetCellValue(2, 0));
+            Assert.Equal("4", p.GetCellValue(1, 0));
         }
     }
 }

@@ -104,8 +104,8 @@ namespace FENLETEC.Classes.BasicData.Bazowe
                     {
                         string[][] tmp;
 
-                        tmp = new string[this.cache.GetLength(0) + 200][];
-                        Array.Copy(getCachePart(this.firstItem - this.PageSize), 0, tmp, 0, 200);
+                        tmp = new string[this.cache.GetLength(0) + this.PageSize][];
+                        Array.Copy(getCachePart(this.firstItem - this.PageSize), 0, tmp, 0, this.PageSize);
                         Array.Copy(this.cache, 0, tmp, this.PageSize, this.cache.GetLength(0));
                         this.cache = tmp;
                         this.firstItem -= this.PageSize;
