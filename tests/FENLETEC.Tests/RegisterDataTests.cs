@@ -207,6 +207,7 @@ namespace FENLETEC.Tests
             // Saving it back keeps its rate.
             BD.SExNonQuery(u.UpdateQuery());
             Assert.Equal("7", BD.SExQueryS("SELECT id_stawki FROM powiazanie_czynnosc_faktura WHERE id_powiazania=" + id));
+            BD.SExNonQuery(u.DeleteQuery());
         }
 
         [Fact]
