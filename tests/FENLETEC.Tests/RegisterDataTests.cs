@@ -154,6 +154,13 @@ namespace FENLETEC.Tests
             lite.Read();
             Assert.Contains(lite, u => u.IdUslugodawcy == id);
 
+            // A save that stops midway leaves neither table locked.
+            odczyt.Dane.OsobaGiiF1 = null;
+            Assert.Throws<NullReferenceException>(() => odczyt.Save());
+            BD.SExNonQuery("SET SESSION lock_wait_timeout=2");
+            Assert.Equal(1, BD.SExNonQuery("UPDATE osoba_giif SET stanowisko='notariusz' WHERE id_uslugodawcy=" + id + " AND nazwisko='Drugi'"));
+            BD.SExNonQuery("SET SESSION lock_wait_timeout=DEFAULT");
+
             UslugodawcaDaneDB.Delete(id);
             Assert.Empty(ListaOsobGIIF.Create(id));
         }
@@ -187,6 +194,23 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
+        public void InvoiceLineItemIsLoadedByItsLink()
+        {
+            BD.SExNonQuery("INSERT INTO powiazanie_czynnosc_faktura (id_czynnosci, id_faktury, wynagrodzenie_netto, ilosc, id_stawki, procent_podatku, tytul_oplaty) VALUES (0, 0, 200, 2, 7, 23, 'Pozycja')");
+            int id = Convert.ToInt32(BD.SExQueryS("SELECT MAX(id_powiazania) FROM powiazanie_czynnosc_faktura"));
+            UslugaWPlatnosci u = new UslugaWPlatnosci();
+            u.LoadCzynnosc(id);
+            u.Przelicz();
+            Assert.Equal(100, u.CenaJednostkowa);
+            Assert.Equal(200, u.Netto);
+            Assert.Equal(46, u.KwotaVat);
+            // Saving it back keeps its rate.
+            BD.SExNonQuery(u.UpdateQuery());
+            Assert.Equal("7", BD.SExQueryS("SELECT id_stawki FROM powiazanie_czynnosc_faktura WHERE id_powiazania=" + id));
+            BD.SExNonQuery(u.DeleteQuery());
+        }
+
+        [Fact]
         public void PagedSourceServesRowsPageByPage()
         {
             PagedDataDBBase p = new PagedDataDBBase();
@@ -201,6 +225,30 @@ namespace FENLETEC.Tests
             Assert.Equal("VAT 23%", p.GetCellValue(4, 1));
             Assert.Equal("brak", p.GetCellValue(5, 0));
             Assert.Equal(5, p.RowCount);
+        }
+
+        [Fact]
+        public void PagedSourceKeepsItsWindowOnSmallPages()
+        {
+            PagedDataDBBase p = new PagedDataDBBase();
+            p.SQLSelectQuery = "SELECT id_stawki FROM podatek_stawki";
+            p.SQLSelectWherePart = "WHERE id_stawki BETWEEN 3 AND 7";
+            p.SQLSelectOrderPart = "ORDER BY id_stawki";
+            p.SQLCountQuery = "SELECT COUNT(*) FROM podatek_stawki";
+            p.PageSize = 2;
+            p.PageAddBorderSize = 0;
+            p.PageDelBorderSize = 1;
+            Assert.Equal("3", p.GetCellValue(0, 0));
+            // Asking for row 0 again keeps the one cached page.
+            Assert.Equal("3", p.GetCellValue(0, 0));
+            // The row just past the cached page is fetched, not read from the cache.
+            Assert.Equal("5", p.GetCellValue(2, 0));
+
+            // A row near the start of a later page puts the page before it in front.
+            p.PageAddBorderSize = 1;
+            p.PageDelBorderSize = 4;
+            Assert.Equal("5", p.GetCellValue(2, 0));
+            Assert.Equal("4", p.GetCellValue(1, 0));
         }
     }
 }
