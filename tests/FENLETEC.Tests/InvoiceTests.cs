@@ -47,11 +47,17 @@ namespace FENLETEC.Tests
             DataBaseEx.Query(klient.Save(last));
             DataBaseEx.Query(f.Save(last));
             last.Save();
+            // Saved again after an edit, the invoice is updated under its number, not added anew.
+            f.Dane.FormaZaplaty = "przelew";
+            last = new OstatnieId();
+            DataBaseEx.Query(f.Save(last));
+            last.Save();
             Assert.Equal(numer, f.Dane.NumerFaktury);
 
             FakturaInfo info = new FakturaInfo(numer);
             Assert.Equal("Wystawca", info.Uslugodawca.Nazwisko);
-            Assert.Equal("Nabywca", Classes.BasicData.Faktura.Create(info.IdFaktury).Klient.Nazwisko);
+            Classes.BasicData.Faktura odczyt = Classes.BasicData.Faktura.Create(info.IdFaktury);
+            Assert.Equal(new[] { "Nabywca", "przelew" }, new[] { odczyt.Klient.Nazwisko, odczyt.Dane.FormaZaplaty });
 
             UslugaWPlatnosci u = new UslugaWPlatnosci(czynnosc.Dane.NumerRepertorium.ToString(), info);
             Assert.Equal(new double[] { 300, 69, 100, 20, 10 }, new double[] { u.Netto, u.KwotaVat, info.OplataSadowa, info.OplataPcc, info.OplataSkarbowa });

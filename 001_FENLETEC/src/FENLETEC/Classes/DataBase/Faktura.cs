@@ -127,8 +127,8 @@ namespace FENLETEC.Classes.DataBase
         }
 
         /// <summary>
-        /// Any exception from Equals gives false. That covers a null left operand, a null right
-        /// operand and a non-invoice, so even null == null is false here.
+        /// An exception from Equals, for a null operand, gives true only when both operands are
+        /// null, so null == null holds and a null invoice never equals a stored one.
         /// </summary>
         public static bool operator ==(Faktura a, Faktura b)
         {
@@ -138,7 +138,7 @@ namespace FENLETEC.Classes.DataBase
             }
             catch
             {
-                return false;
+                return (object)a == null && (object)b == null;
             }
         }
 
@@ -162,14 +162,16 @@ namespace FENLETEC.Classes.DataBase
         }
 
         /// <summary>
-        /// For a new invoice the number is built from the counter and the register year. For
-        /// example, counter 15 and year 2024 give "15/2024". The counter in last is advanced now,
-        /// before the returned query has run.
+        /// For a new invoice the next id is taken from the table and the number is built from the
+        /// counter and the register year. For example, counter 15 and year 2024 give "15/2024". The
+        /// counter in last is advanced now, before the returned query has run, so a second save
+        /// updates the same invoice.
         /// </summary>
         public FENLETEC.DataBase.Queries Save(OstatnieId last)
         {
             if (this.id == 0)
             {
+                this.id = Convert.ToInt64(DataBaseEx.QueryStr("SELECT IFNULL(MAX(id_faktury),0)+1 FROM Faktura"));
                 this.numer = last.NumerFaktury + "/" + last.DataRepertorium.Year.ToString();
                 last.UpdateNumerFaktury();
                 return Save(true);
@@ -184,10 +186,9 @@ namespace FENLETEC.Classes.DataBase
         {
             if (insert)
             {
-                // The id column gets an empty value instead of this.id.
                 return new FENLETEC.DataBase.Queries(
                     "INSERT INTO Faktura (id_faktury, numer_faktury, id_uslugodawcy, id_klienta, data_czynnosci, data_faktury, znacznik_czasu, forma_zaplaty) VALUES(" +
-                    "'" + "'," +
+                    "'" + this.id.ToString() + "'," +
                     "'" + Convertions.StringToMysqlString(this.numer) + "'," +
                     "'" + this.idUslugodawcy.ToString() + "'," +
                     "'" + this.idKlienta.ToString() + "'," +
