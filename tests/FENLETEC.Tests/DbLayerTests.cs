@@ -46,6 +46,18 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
+        public void NullActsAndInvoicesAreEqualToNullOnly()
+        {
+            Classes.DataBase.Czynnosc c = null;
+            Classes.DataBase.Faktura f = null;
+            Assert.True(c == null);
+            Assert.False(c != null);
+            Assert.True(f == null);
+            Assert.False(new Classes.DataBase.Czynnosc() == null);
+            Assert.True(new Classes.DataBase.Faktura() != f);
+        }
+
+        [Fact]
         public void AddRangeRefusesANullEntryAndKeepsTheList()
         {
             Queries q = new Queries("SELECT 1");

@@ -168,8 +168,8 @@ namespace FENLETEC.Classes.DataBase
         }
 
         /// <summary>
-        /// Any exception from Equals gives false, including when either operand is null. This means
-        /// two nulls are not ==.
+        /// An exception from Equals, for a null operand, gives true only when both operands are
+        /// null, so two nulls are == and a null act never equals a stored one.
         /// </summary>
         public static bool operator ==(Czynnosc a, Czynnosc b)
         {
@@ -179,7 +179,7 @@ namespace FENLETEC.Classes.DataBase
             }
             catch
             {
-                return false;
+                return (object)a == null && (object)b == null;
             }
         }
 
