@@ -1,4 +1,5 @@
 using System;
+using FENLETEC.Classes.DataBase;
 using FENLETEC.DataBase;
 using FENLETEC.DB;
 using Xunit;
@@ -55,6 +56,21 @@ namespace FENLETEC.Tests
             Assert.True(f == null);
             Assert.False(new Classes.DataBase.Czynnosc() == null);
             Assert.True(new Classes.DataBase.Faktura() != f);
+        }
+
+        [Fact]
+        public void LastManagerIdOfAnEmptyTableIsZero()
+        {
+            Db.Open();
+            BD.SExNonQuery("CREATE TEMPORARY TABLE zarzadca (id_zarzadcy BIGINT)");
+            try
+            {
+                Assert.Equal(0u, OstatnieId.LastIdZarzadcy());
+            }
+            finally
+            {
+                BD.SExNonQuery("DROP TEMPORARY TABLE zarzadca");
+            }
         }
 
         [Fact]

@@ -80,13 +80,12 @@ namespace FENLETEC.Classes.DataBase
             uint idZarzadcy = 0;
 
             string zapytanie = "";
-            zapytanie = "SELECT MAX(id_zarzadcy) FROM zarzadca";
+            zapytanie = "SELECT IFNULL(MAX(id_zarzadcy),0) AS id_zarzadcy FROM zarzadca";
             MySQLDataReader rdr = DataBaseEx.Query(zapytanie);
             rdr.Read();
 
-            // On an empty zarzadca table MAX returns NULL, which becomes an empty string and makes
-            // ToUInt32 throw.
-            idZarzadcy = System.Convert.ToUInt32(rdr["MAX(id_zarzadcy)"].ToString());
+            // On an empty zarzadca table MAX returns NULL, which IFNULL turns into 0.
+            idZarzadcy = System.Convert.ToUInt32(rdr["id_zarzadcy"].ToString());
 
             rdr.Close();
 
