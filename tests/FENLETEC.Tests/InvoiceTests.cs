@@ -103,16 +103,27 @@ namespace FENLETEC.Tests
             OstatnieId last = new OstatnieId();
             DataBaseEx.Query(kp.Save(last));
             last.Save();
-            BD.SExNonQuery("INSERT INTO powiazanie_kasa_faktura (id_kp, id_faktury, tytul_wplaty, wartosc) VALUES (" + kp.Dane.Id + ", 7, 'Za fakturę', 10)");
+            BD.SExNonQuery("INSERT INTO powiazanie_kasa_faktura (id_kp, id_faktury, tytul_wplaty, wartosc) VALUES (" + kp.Dane.Id + ", 7, 'Za fakturę', 10.5)");
 
             Classes.BasicData.KasaPrzyjela odczyt = Classes.BasicData.KasaPrzyjela.Create(kp.Dane.Id);
             Assert.Equal("Wpłacający", odczyt.Klient.Nazwisko);
             Assert.Equal(123.45, odczyt.Dane.Kwota);
             Assert.Single(odczyt.Wpisy);
-            last = new OstatnieId();
-            DataBaseEx.Query(odczyt.Save(last));
-            last.Save();
+            // Saved on a machine with a decimal comma, the amount of the link keeps its fraction.
+            System.Globalization.CultureInfo stara = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pl-PL");
+            try
+            {
+                last = new OstatnieId();
+                DataBaseEx.Query(odczyt.Save(last));
+                last.Save();
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = stara;
+            }
             Assert.Equal("1", BD.SExQueryS("SELECT COUNT(*) FROM powiazanie_kasa_faktura WHERE id_kp=" + kp.Dane.Id));
+            Assert.Equal(10.5, Convert.ToDouble(BD.SExQueryScalar("SELECT wartosc FROM powiazanie_kasa_faktura WHERE id_kp=" + kp.Dane.Id)));
         }
 
         [Fact]

@@ -112,7 +112,7 @@ namespace FENLETEC.Classes.BasicData
 				{
 					// The empty first value is for id_powiazania. The columns follow table order:
 					// link id, receipt id, invoice id, title, amount.
-					insert += "('','" + dane.Id.ToString() + "','" + wpis.idFaktury.ToString() + "','" + Escape(wpis.tytul) + "','" + wpis.wartosc.ToString() + "'), ";
+					insert += "('','" + dane.Id.ToString() + "','" + wpis.idFaktury.ToString() + "','" + Escape(wpis.tytul) + "','" + Convertions.ToStringMySql(wpis.wartosc) + "'), ";
 				}
 
 				// The trailing ", " is cut off. If the list is empty, no INSERT is added, so only
