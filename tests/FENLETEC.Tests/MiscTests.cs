@@ -34,6 +34,9 @@ namespace FENLETEC.Tests
             Assert.True(new NameAndSizeFilter(@"\.txt$", 5, 10).IsMatch(plik));
             Assert.False(new NameAndSizeFilter(@"\.txt$", 6, 10).IsMatch(plik));
             File.Delete(plik);
+            // A directory or a missing file is rejected, not read for its length.
+            Assert.False(new NameAndSizeFilter(@"\.txt$", 0, 10).IsMatch(Path.GetTempPath()));
+            Assert.False(new NameAndSizeFilter(@"\.txt$", 0, 10).IsMatch(plik));
         }
 
         [Fact]

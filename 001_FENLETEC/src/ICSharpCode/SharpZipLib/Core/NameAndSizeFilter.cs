@@ -31,14 +31,13 @@ namespace ICSharpCode.SharpZipLib.Core
         /// <returns>True if the filter matches, false otherwise.</returns>
         public override bool IsMatch(string fileName)
         {
-            // Reading Length throws if the path does not name an existing file, so directories and
-            // missing files are not simply rejected.
+            // The name is checked first, and directories and missing files, which have no length,
+            // are rejected before Length is read.
             FileInfo file = new FileInfo(fileName);
-            long length = file.Length;
             // Example: with MinSize 10 and MaxSize 100, files of 10 and 100 bytes match and 101
             // does not.
             return
-            (base.IsMatch(fileName) && MinSize <= length && MaxSize >= length);
+            (base.IsMatch(fileName) && file.Exists && MinSize <= file.Length && MaxSize >= file.Length);
         }
 
         /// <summary>
