@@ -181,6 +181,8 @@ namespace FENLETEC.Classes.Configuration.Repertorium
             // An empty string leaves the current array unchanged instead of clearing it.
             set
             {
+                // Leading non-digits are dropped, so every run counted below holds digits.
+                value = System.Text.RegularExpressions.Regex.Replace(value, "^[^0-9]+", "");
                 if (value.Length > 0)
                 {
                     // First pass counts digit runs so the array can be sized; it must split runs
@@ -197,9 +199,6 @@ namespace FENLETEC.Classes.Configuration.Repertorium
                         // digit of the next run.
                         i--;
                     }
-                    // Count includes a trailing zero-length run when the value starts with a
-                    // non-digit, since the loop counts before checking that any digit was
-                    // consumed.
                     aktyDoZaznaczenia = new int[licz];
                     string cyfry = "";
                     int x = 0;
@@ -210,9 +209,7 @@ namespace FENLETEC.Classes.Configuration.Repertorium
                             cyfry += value[i];
                             i++;
                         }
-                        // A run of zero digits makes Convert.ToInt16 fail on ""; values above
-                        // 32767 overflow Int16 even though the array holds int.
-                        aktyDoZaznaczenia[x] = Convert.ToInt16(cyfry);
+                        aktyDoZaznaczenia[x] = Convert.ToInt32(cyfry);
                         cyfry = "";
                         x++;
                         // Any non-digit, including a minus sign, acts only as a separator, so
