@@ -107,7 +107,7 @@ namespace FENLETEC.Classes.BasicData
                 else
                 {
                     list.Add(new Rodzaj(1, 1, "Stat test 1", StatusRodzaju.Typ.AKTYWNY, false));
-                    list.Add(new Rodzaj(1, 1, "Stat test 1", StatusRodzaju.Typ.AKTYWNY, false));
+                    list.Add(new Rodzaj(2, 2, "Stat test 2", StatusRodzaju.Typ.AKTYWNY, false));
                 }
 
                 return list;
