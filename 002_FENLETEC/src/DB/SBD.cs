@@ -578,6 +578,7 @@ namespace FENLETEC.DB
                 MySQLConnection polaczenie4SQL2 = new MySQLConnection(polQuery);
 
                 polaczenie4SQL2.Open();
+                polaczenie4SQL2.Close();
                 return true;
             }
             catch (MySQLException)
@@ -601,6 +602,7 @@ namespace FENLETEC.DB
                     MySQLConnection polaczenie4SQL2 = new MySQLConnection(polQuery);
 
                     polaczenie4SQL2.Open();
+                    polaczenie4SQL2.Close();
                     return true;
                 }
                 catch (MySQLException)
@@ -620,10 +622,12 @@ namespace FENLETEC.DB
 
                     if (polaczenie4SQLNET.Ping())
                     {
+                        polaczenie4SQLNET.Close();
                         return true;
                     }
                     else
                     {
+                        polaczenie4SQLNET.Close();
                         return false;
                     }
                         
