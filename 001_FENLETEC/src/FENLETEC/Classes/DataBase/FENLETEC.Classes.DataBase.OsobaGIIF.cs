@@ -159,24 +159,28 @@ namespace FENLETEC.Classes.DataBase
         }
         public static OsobaGIIF Create(long id)
         {
+            MySQLDataReader reader=null;
             try
             {
                 OsobaGIIF tmp;
-                MySQLDataReader reader=DataBaseEx.Query("SELECT id_osoby, id_uslugodawcy, imie, nazwisko, stanowisko, telefon, faks, telefon_komorkowy, email FROM Osoba_GIIF WHERE id_osoby='"+id.ToString()+"'");
+                reader=DataBaseEx.Query("SELECT id_osoby, id_uslugodawcy, imie, nazwisko, stanowisko, telefon, faks, telefon_komorkowy, email FROM Osoba_GIIF WHERE id_osoby='"+id.ToString()+"'");
                 if (reader.Read())
                     tmp=OsobaGIIF.Create(reader);
                 else
                 {
                     // Jezeli brak jest rekordu o danym id
-                    reader.Close();
                     throw (new Exception("OsobaGIIF: Błąd odczytu danych osoby o id równym '"+id.ToString()+"'"));
                 }
-                reader.Close();
                 return tmp;
             }
             catch (System.Exception Ex)
             {
                 throw (Ex);
+            }
+            finally
+            {
+                if (reader!=null)
+                    reader.Close();
             }
         }
     }

@@ -244,20 +244,25 @@ namespace FENLETEC.Classes.DataBase
         /// </summary>
         public static Faktura Create(long id)
         {
+            MySQLDriverCS.MySQLDataReader reader = null;
             try
             {
-                MySQLDriverCS.MySQLDataReader reader = DataBaseEx.Query(
+                reader = DataBaseEx.Query(
                     "SELECT id_faktury, numer_faktury, id_uslugodawcy, id_klienta, " +
                     "data_czynnosci, data_faktury, znacznik_czasu, forma_zaplaty " +
                     "FROM Faktura WHERE id_faktury='" + id.ToString() + "'");
                 reader.Read();
                 Faktura faktura = Create(reader);
-                reader.Close();
                 return faktura;
             }
             catch (Exception e)
             {
                 throw e;
+            }
+            finally
+            {
+                if (reader != null)
+                    reader.Close();
             }
         }
     }

@@ -132,11 +132,14 @@ namespace FENLETEC.Classes.DataBase
                     // Read, decides that the table is empty.
                     if (rdr["MIN(data)"] != DBNull.Value)
                     {
-                        return DateTime.Parse(rdr["MIN(data)"].ToString());
+                        DateTime min = DateTime.Parse(rdr["MIN(data)"].ToString());
+                        rdr.Close();
+                        return min;
 
                     }
                     
                 }
+                rdr.Close();
                 
             }
 
@@ -170,10 +173,13 @@ namespace FENLETEC.Classes.DataBase
                 {
                     if (rdr["MAX(data)"] != DBNull.Value)
                     {
-                        return DateTime.Parse(rdr["MAX(data)"].ToString());
+                        DateTime max = DateTime.Parse(rdr["MAX(data)"].ToString());
+                        rdr.Close();
+                        return max;
 
                     }   
                 }
+                rdr.Close();
             }
 
             catch (Exception err)
@@ -206,7 +212,9 @@ namespace FENLETEC.Classes.DataBase
 
                 if (rdr.Read())
                 {   
-                    return System.Convert.ToInt32(rdr["COUNT(data)"].ToString());
+                    int liczba = System.Convert.ToInt32(rdr["COUNT(data)"].ToString());
+                    rdr.Close();
+                    return liczba;
                 }
             }
 
@@ -284,6 +292,7 @@ namespace FENLETEC.Classes.DataBase
 
                 tabKursy.Rows.Add(nowyWiersz);
             }
+            rdr.Close();
 
             return tabKursy;
         }
