@@ -1,4 +1,5 @@
 using System;
+using FENLETEC.Classes.DataBase;
 using FENLETEC.DataBase;
 using FENLETEC.DB;
 using Xunit;
@@ -43,6 +44,33 @@ namespace FENLETEC.Tests
             Assert.False(BD.CheckConnection(Db.Serwer, Db.Baza, BD.DomyslnyUzytkownik, "wrong"));
             Assert.False(BD.CheckConnection(DBType.MySQL, Db.Serwer, "no_such_db", BD.DomyslnyUzytkownik, BD.DomyslneHaslo));
             Assert.True(BD.CheckConnection(DBType.MySQLNet, Db.Serwer, Db.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo));
+        }
+
+        [Fact]
+        public void NullActsAndInvoicesAreEqualToNullOnly()
+        {
+            Classes.DataBase.Czynnosc c = null;
+            Classes.DataBase.Faktura f = null;
+            Assert.True(c == null);
+            Assert.False(c != null);
+            Assert.True(f == null);
+            Assert.False(new Classes.DataBase.Czynnosc() == null);
+            Assert.True(new Classes.DataBase.Faktura() != f);
+        }
+
+        [Fact]
+        public void LastManagerIdOfAnEmptyTableIsZero()
+        {
+            Db.Open();
+            BD.SExNonQuery("CREATE TEMPORARY TABLE zarzadca (id_zarzadcy BIGINT)");
+            try
+            {
+                Assert.Equal(0u, OstatnieId.LastIdZarzadcy());
+            }
+            finally
+            {
+                BD.SExNonQuery("DROP TEMPORARY TABLE zarzadca");
+            }
         }
 
         [Fact]
