@@ -70,7 +70,28 @@ namespace FENLETEC.Tests
                 new long[] { again.IdCzynnosci, again.IdOplaty, again.IdKlienta, again.IdKlientaArchiwum, again.RodzinaOplat, again.NumerRepertorium });
             again.UpdateIdCzynnosci();
             again.Abort();
-            Assert.Equal(czynnosc + 1, new OstatnieId().IdCzynnosci);
+            Assert.Equal(czynnosc + 1, OstatnieId.CurrentData().IdCzynnosci);
+        }
+
+        [Fact]
+        public void AnotherSessionWaitsForTheNumbersInUse()
+        {
+            BD jedna = BD.SBD;
+            OstatnieId last = new OstatnieId();
+            long czynnosc = last.IdCzynnosci;
+            // A second program on its own connection asks for the numbers while the first holds them.
+            BD druga = Db.Open();
+            OstatnieId inny = null;
+            var watek = new System.Threading.Thread(() => inny = new OstatnieId());
+            watek.Start();
+            System.Threading.Thread.Sleep(3000);
+            BD.SBD = jedna;
+            last.UpdateIdCzynnosci();
+            last.Save();
+            watek.Join();
+            BD.SBD = druga;
+            inny.Abort();
+            Assert.Equal(czynnosc + 1, inny.IdCzynnosci);
         }
 
         [Fact]

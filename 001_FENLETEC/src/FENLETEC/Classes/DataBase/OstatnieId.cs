@@ -166,8 +166,8 @@ namespace FENLETEC.Classes.DataBase
             }
         }
         /// <summary>
-        /// Only an in-process flag toggled by LockTable and UnlockTable; nothing shown issues a
-        /// database lock.
+        /// Set by LockTable, which starts a transaction in which Load reads the row FOR UPDATE, so
+        /// another session's Load waits until UnlockTable commits it in Save or Abort.
         /// </summary>
         private bool locked;
 
@@ -223,8 +223,8 @@ namespace FENLETEC.Classes.DataBase
         }
 
         /// <summary>
-        /// The finalizer runs Abort, which only clears the flag, so an abandoned instance never
-        /// writes its counters back.
+        /// The finalizer runs Abort, which commits without writing the counters, so an abandoned
+        /// instance never writes its counters back.
         /// </summary>
         ~OstatnieId()
         {
@@ -394,7 +394,7 @@ namespace FENLETEC.Classes.DataBase
             try
             {
                 this.LockTable();
-                DataTable dt = DB.BD.SExQueryDT("SELECT id_czynnosci, id_oplaty, id_klienta, id_klienta_archiwum, id_klienta_kasy, id_xtb_klienta, id_zalacznika, numer_repertorium, numer_aktu, numer_faktury, id_karty, rodzina_oplat, data_repertorium FROM Ostatnie_id");
+                DataTable dt = DB.BD.SExQueryDT("SELECT id_czynnosci, id_oplaty, id_klienta, id_klienta_archiwum, id_klienta_kasy, id_xtb_klienta, id_zalacznika, numer_repertorium, numer_aktu, numer_faktury, id_karty, rodzina_oplat, data_repertorium FROM Ostatnie_id FOR UPDATE");
                 // Only the first row is read; with no rows the constructor values stay.
                 if (dt.Rows.Count > 0)
                 {
@@ -460,6 +460,7 @@ namespace FENLETEC.Classes.DataBase
             {
                 if (!this.locked)
                 {
+                    DB.BD.SExNonQuery("START TRANSACTION");
                     this.locked = true;
                 }
             }
@@ -476,6 +477,7 @@ namespace FENLETEC.Classes.DataBase
                 if (this.locked)
                 {
                     this.locked = false;
+                    DB.BD.SExNonQuery("COMMIT");
                 }
             }
             catch (Exception e)

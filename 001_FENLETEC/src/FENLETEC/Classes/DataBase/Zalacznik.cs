@@ -210,9 +210,8 @@ namespace FENLETEC.Classes.DataBase
 
             else // dodaje do bazy
             {
-                // New ids come from the ostatnie_id counter table, not from auto-increment. The
-                // Load, use, Update and Save sequence is not atomic, so two clients can read the
-                // same value.
+                // New ids come from the ostatnie_id counter table, not from auto-increment. Load
+                // holds the row until Save, so another client waits for the next value.
                 OstatnieId oi = new OstatnieId();
                 oi.Load();
 
