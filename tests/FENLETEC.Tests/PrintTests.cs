@@ -126,6 +126,25 @@ namespace FENLETEC.Tests
             Assert.Equal(new[] { 40f, 10f, 40f }, lewe.GetRange(0, 3).ToArray());
         }
 
+        [Fact]
+        public void ASecondRunOfTheSameDocumentPrintsTheSamePages()
+        {
+            PrintDoc doc = new PrintDoc();
+            doc.PrintSettings.PageBind = BindType.Left;
+            doc.PrintSettings.FirstEmpty = true;
+            doc.Szablon = Bilans(200);
+            List<int[]> pierwszy = Drukuj(doc);
+            Assert.Equal(pierwszy, Drukuj(doc));
+
+            DataTable a = new DataTable();
+            a.Columns.Add("x");
+            for (int r = 0; r < 200; r++) a.Rows.Add("A" + r);
+            PrintDoc ab = new PrintDoc { Szablon = new ABPagePS { PageA = Arkusz(""), PageB = Arkusz("") } };
+            ab.BindTable(a, "T");
+            ((ABPagePS)ab.Szablon).PageB.BindTab(a, "T");
+            Assert.Equal(Drukuj(ab).Count, Drukuj(ab).Count);
+        }
+
         static OnePagePS Arkusz(string stopka)
         {
             TableDataPS tab = new TableDataPS { Name = "T", WidthSizeType = SizeType.AutoSize, HeightSizeType = SizeType.AutoSize };

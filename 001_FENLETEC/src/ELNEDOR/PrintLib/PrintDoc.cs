@@ -32,6 +32,7 @@ namespace ELNEDOR.PrintLib
 
 		private int currPage;					// текущая формируемая страница
 		private bool hasMorePages;              // Есть ли еще страницы
+		private bool firstEmpty;                // пустая страница перед формой ещё не выведена в этом прогоне
 
 		public PrintSettings PrintSettings;
 
@@ -86,6 +87,32 @@ namespace ELNEDOR.PrintLib
 			pDoc = new System.Drawing.Printing.PrintDocument();
 			PrintSettings = new PrintSettings();
 			pDoc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.pDoc_PrintPage);
+			pDoc.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.pDoc_BeginPrint);
+			pDoc.EndPrint += new System.Drawing.Printing.PrintEventHandler(this.pDoc_EndPrint);
+		}
+
+		/// <summary>
+		/// Each run (preview or print) starts anew: page counter, cached layout and B sheet are reset,
+		/// and the pages are taken from a copy of the bound data, so a second run gets all of it again.
+		/// </summary>
+		private void pDoc_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
+		{
+			currPage = 0;
+			everyPagePS = null;
+			everyPageBPS = null;
+			psBTemp = null;
+			lastBoage = false;
+			firstEmpty = PrintSettings.FirstEmpty;
+			allDataPS = (PrintSquare)allDataPS.Clone();
+			if (allDataBPS != null) allDataBPS = (PrintSquare)allDataBPS.Clone();
+		}
+
+		/// <summary>
+		/// The bound data is taken back from the template, untouched by the run.
+		/// </summary>
+		private void pDoc_EndPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
+		{
+			Szablon = szablonPs;
 		}
 
 
@@ -94,12 +121,12 @@ namespace ELNEDOR.PrintLib
 		/// </summary>
 		private void pDoc_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
-			// The FirstEmpty setting emits one blank page before the form. Clearing the flag first
-			// makes this happen only once per run, and HasMorePages = true makes the print service
-			// call back for the real first page.
-			if (PrintSettings.FirstEmpty)
+			// The FirstEmpty setting emits one blank page before the form. Clearing the run's flag
+			// first makes this happen only once per run, and HasMorePages = true makes the print
+			// service call back for the real first page.
+			if (firstEmpty)
 			{
-				PrintSettings.FirstEmpty = false;
+				firstEmpty = false;
 				e.HasMorePages = true;
 				return;
 			}
@@ -180,10 +207,9 @@ namespace ELNEDOR.PrintLib
 				//Левая прошивка
 				if (PrintSettings.PageBind == BindType.Left)
 				{
-					// Page 1 keeps the base margins. Even pages move 30 from the left to the right
-					// margin, and odd pages after the first move 30 from the right to the left.
-					// For example, with a base left of L+30, an even page gets left L and right
-					// R+30.
+					// Odd pages keep the base margins, which already hold the binding on the left.
+					// Even pages move 30 from the left to the right margin. For example, with a
+					// base left of L+30, an even page gets left L and right R+30.
 					if (currPage == 0)
 					{
 						currPage = PrintSettings.FirstPageNumber;
@@ -196,11 +222,6 @@ namespace ELNEDOR.PrintLib
 					{
                         ((OnePagePS)result).PageMargins.Right += 30;
                         ((OnePagePS)result).PageMargins.Left -= 30;
-					}
-					else if (currPage % 2 == 1)
-					{
-                        ((OnePagePS)result).PageMargins.Left += 30;
-                        ((OnePagePS)result).PageMargins.Right -= 30;
 					}
 				}
 				// Получаем величину блока на странице

@@ -593,6 +593,16 @@ namespace ELNEDOR.PrintLib
         {
             Childrens.AddRange(ps);
         }        
+        /// <summary>
+        /// The copy gets its own margins, so binding shifts on one page touch neither the template
+        /// nor other pages.
+        /// </summary>
+        public override object Clone()
+        {
+            OnePagePS ps = (OnePagePS)base.Clone();
+            ps.pageMargins = (Margins)pageMargins.Clone();
+            return ps;
+        }
         public override void ResetSizes()
         {
             float hconstsuma = 0.0f;
