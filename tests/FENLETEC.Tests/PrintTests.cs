@@ -83,6 +83,21 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
+        public void APageLaysOutPercentChildrenInsideItsMarginsTheSameEachTime()
+        {
+            PrintSquare pol = new PrintSquare { WidthSizeType = SizeType.Percent, PercentWidth = 50, Height = 20 };
+            PrintSquare reszta = new PrintSquare { WidthSizeType = SizeType.AutoSize, Height = 20 };
+            OnePagePS strona = new OnePagePS("OnePagePS", new PrintSquare[] { pol, reszta }) { Size = new SizeF(850, 1100) };
+            for (int i = 0; i < 2; i++)
+            {
+                strona.ResetSizes();
+                strona.ResetPositions();
+                // 650 between the margins: half for the percent child, the rest for the AutoSize one.
+                Assert.Equal(new[] { 100f, 325f, 425f, 325f }, new[] { pol.Poz.X, pol.Width, reszta.Poz.X, reszta.Width });
+            }
+        }
+
+        [Fact]
         public void PrintDocPrintsTheSampleBalanceOnSeveralPages()
         {
             PrintDoc doc = new PrintDoc();

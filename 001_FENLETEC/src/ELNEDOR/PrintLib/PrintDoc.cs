@@ -180,7 +180,7 @@ namespace ELNEDOR.PrintLib
 				{
 					currPage = PrintSettings.FirstPageNumber;
 				}
-				// The empty page layout is built once and reused. Every page is a clone of it.
+				// The empty page layout is built once a run and reused. Every page is a clone of it.
 				if (everyPagePS == null)
 				{
 					everyPagePS = (OnePagePS)szablonPs.Clone();

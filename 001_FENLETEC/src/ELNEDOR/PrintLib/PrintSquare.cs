@@ -642,8 +642,8 @@ namespace ELNEDOR.PrintLib
             // If either axis is already full, no Percent child on either axis is resized.
             if (hconstsuma < Height && wconstsuma < Width)
             {
-                float hShouldBe = Height - hconstsuma;
-                float wShouldBe = Width - wconstsuma;
+                float hShouldBe = Height - PageMargins.Top - PageMargins.Bottom - hconstsuma;
+                float wShouldBe = Width - PageMargins.Left - PageMargins.Right - wconstsuma;
                 for (int i = 0; i < Childrens.Count; i++)
                 {
                     if (Childrens[i].HeightSizeType == SizeType.Percent)
@@ -655,8 +655,8 @@ namespace ELNEDOR.PrintLib
                         // number. For example, 70 then 40 turns the second into 30. The template
                         // value itself changes.
                         if (hpercentsuma > 100f) { Childrens[i].PercentHeight = (int)(100f - temp); hpercentsuma = 100f; }
-                        // Percent heights are taken from the height left after the Absolute
-                        // children, and are then added into hconstsuma so the AutoSize split below
+                        // Percent heights are taken from the height left inside the margins after
+                        // the Absolute children, and are then added into hconstsuma so the AutoSize split below
                         // sees them.
                         Childrens[i].Height = hShouldBe * Childrens[i].PercentHeight / 100.0f;
                         hconstsuma += Childrens[i].Height;
@@ -687,9 +687,8 @@ namespace ELNEDOR.PrintLib
                 float heights = 0.0f;
                 if (ChildrenArrange == ChildrenArrangeType.Horizontall)
                 {
-                    // On a page, AutoSize space is measured inside the margins. Here Width and
-                    // Height are taken as the full sheet, which holds only while ResetSizes runs
-                    // before ResetPositions shrinks Size.
+                    // On a page, AutoSize space is measured inside the margins. Width and Height
+                    // are the full sheet, which ResetPositions leaves as it is.
                     heights = Height - PageMargins.Top - PageMargins.Bottom;
                 }
                 else heights = (Height - PageMargins.Top - PageMargins.Bottom - hconstsuma) / autoHeight;
@@ -727,13 +726,10 @@ namespace ELNEDOR.PrintLib
         }
         public override void ResetPositions()
         {            
-            // The page box moves to the top-left margin and shrinks by the margins before its
-            // children are placed. Because Size is overwritten, each further call shrinks it
-            // again.
+            // The page box moves to the top-left margin before its children are placed. Size stays
+            // the full sheet, so a further layout of the same page gives the same result.
             Poz.X = PageMargins.Left;
             Poz.Y = PageMargins.Top;
-            // For example, an 850 by 1100 page with 100 on each margin becomes 650 by 900.
-            Size = new SizeF(Size.Width - PageMargins.Left - PageMargins.Right, Size.Height - PageMargins.Top - PageMargins.Bottom);
             base.ResetPositions();
         }
     }    

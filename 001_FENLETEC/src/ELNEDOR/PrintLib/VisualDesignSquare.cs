@@ -389,8 +389,8 @@ namespace ELNEDOR.PrintLib
             }
 
             // The root is re-fixed to the control's size on every paint, so the layout follows
-            // resizing. A copy is laid out and painted, because a page shrinks by its margins on
-            // every ResetPositions.
+            // resizing. A copy is laid out and painted, so the layout leaves the designed tree as
+            // it is.
             printSquare.HeightSizeType = SizeType.Absolute;
             printSquare.WidthSizeType = SizeType.Absolute;
             printSquare.Poz = new PointF(0, 0);
