@@ -374,6 +374,7 @@ namespace ELNEDOR.PrintLib
 			pre.Document = pDoc;
 			ApplyPrintSettings();
 			pre.ShowDialog();
+			pre.Dispose();
 		}
 
 		/// <summary>
@@ -384,6 +385,7 @@ namespace ELNEDOR.PrintLib
 			PrintSetupForm frm = new ELNEDOR.PrintLib.PrintSetupForm(
 				PrintSettings);
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 

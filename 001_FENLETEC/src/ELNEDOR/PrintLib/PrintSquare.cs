@@ -224,7 +224,7 @@ namespace ELNEDOR.PrintLib
             {
                 // Only leaf boxes draw text. A box that has children shows only its children and
                 // its own frame.
-                g.DrawString(Text, Font, new SolidBrush(FontKolor), new RectangleF(Poz.X, Poz.Y, Width, Height), TextFormat);
+                using (SolidBrush brush = new SolidBrush(FontKolor)) g.DrawString(Text, Font, brush, new RectangleF(Poz.X, Poz.Y, Width, Height), TextFormat);
             }
             else
             {
@@ -235,10 +235,10 @@ namespace ELNEDOR.PrintLib
             }
             // Frame lines are drawn after the content so they sit on top of it. A side with zero
             // width is skipped.
-            if (Frame.Top > 0) g.DrawLine(new Pen(FrameColor, (float)Frame.Top), Poz.X, Poz.Y, Poz.X + Width, Poz.Y);
-            if (Frame.Right > 0) g.DrawLine(new Pen(FrameColor, (float)Frame.Right), Poz.X + Width, Poz.Y, Poz.X + Width, Poz.Y + Height);
-            if (Frame.Bottom > 0) g.DrawLine(new Pen(FrameColor, (float)Frame.Bottom), Poz.X + Width, Poz.Y + Height, Poz.X, Poz.Y + Height);
-            if (Frame.Left > 0) g.DrawLine(new Pen(FrameColor, (float)Frame.Left), Poz.X, Poz.Y + Height, Poz.X, Poz.Y);
+            if (Frame.Top > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Top)) g.DrawLine(pen, Poz.X, Poz.Y, Poz.X + Width, Poz.Y);
+            if (Frame.Right > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Right)) g.DrawLine(pen, Poz.X + Width, Poz.Y, Poz.X + Width, Poz.Y + Height);
+            if (Frame.Bottom > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Bottom)) g.DrawLine(pen, Poz.X + Width, Poz.Y + Height, Poz.X, Poz.Y + Height);
+            if (Frame.Left > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Left)) g.DrawLine(pen, Poz.X, Poz.Y + Height, Poz.X, Poz.Y);
         }
         /// <summary>
         /// 1. remontaza dimensiunilor absolute ale copiilor
@@ -480,6 +480,7 @@ namespace ELNEDOR.PrintLib
             int chars;
             int lines;
             squareSize = g.MeasureString(k.Text, k.Font, StringSize, stringFormat, out chars, out lines);
+            stringFormat.Dispose();
             return squareSize.Height;
         }
         internal float getSquareHeightToFit(PrintSquare k, Graphics g, out int nLines)
@@ -491,6 +492,7 @@ namespace ELNEDOR.PrintLib
             int chars;
             nLines = 0;
             squareSize = g.MeasureString(k.Text, k.Font, StringSize, stringFormat, out chars, out nLines);
+            stringFormat.Dispose();
             return squareSize.Height;
         }
 

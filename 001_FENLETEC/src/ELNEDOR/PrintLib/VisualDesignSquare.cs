@@ -328,6 +328,7 @@ namespace ELNEDOR.PrintLib
             // Any previous layout is discarded; OnPaint lays out and paints a copy.
             printSquare.Childrens.Clear();
             printSquare.Childrens.Add(onePage);
+            fgBrush.Dispose();
             Invalidate();
         }
 
