@@ -83,6 +83,21 @@ namespace FENLETEC.Tests
         }
 
         [Fact]
+        public void APageLaysOutPercentChildrenInsideItsMarginsTheSameEachTime()
+        {
+            PrintSquare pol = new PrintSquare { WidthSizeType = SizeType.Percent, PercentWidth = 50, Height = 20 };
+            PrintSquare reszta = new PrintSquare { WidthSizeType = SizeType.AutoSize, Height = 20 };
+            OnePagePS strona = new OnePagePS("OnePagePS", new PrintSquare[] { pol, reszta }) { Size = new SizeF(850, 1100) };
+            for (int i = 0; i < 2; i++)
+            {
+                strona.ResetSizes();
+                strona.ResetPositions();
+                // 650 between the margins: half for the percent child, the rest for the AutoSize one.
+                Assert.Equal(new[] { 100f, 325f, 425f, 325f }, new[] { pol.Poz.X, pol.Width, reszta.Poz.X, reszta.Width });
+            }
+        }
+
+        [Fact]
         public void PrintDocPrintsTheSampleBalanceOnSeveralPages()
         {
             PrintDoc doc = new PrintDoc();
@@ -124,6 +139,25 @@ namespace FENLETEC.Tests
             Assert.Equal("Tutaj suma: ", strona.Childrens[1].Childrens[strona.Childrens[1].Childrens.Count - 1].Text);
             // Odd page numbers keep the binding on the left, even ones move it to the right.
             Assert.Equal(new[] { 40f, 10f, 40f }, lewe.GetRange(0, 3).ToArray());
+        }
+
+        [Fact]
+        public void ASecondRunOfTheSameDocumentPrintsTheSamePages()
+        {
+            PrintDoc doc = new PrintDoc();
+            doc.PrintSettings.PageBind = BindType.Left;
+            doc.PrintSettings.FirstEmpty = true;
+            doc.Szablon = Bilans(200);
+            List<int[]> pierwszy = Drukuj(doc);
+            Assert.Equal(pierwszy, Drukuj(doc));
+
+            DataTable a = new DataTable();
+            a.Columns.Add("x");
+            for (int r = 0; r < 200; r++) a.Rows.Add("A" + r);
+            PrintDoc ab = new PrintDoc { Szablon = new ABPagePS { PageA = Arkusz(""), PageB = Arkusz("") } };
+            ab.BindTable(a, "T");
+            ((ABPagePS)ab.Szablon).PageB.BindTab(a, "T");
+            Assert.Equal(Drukuj(ab).Count, Drukuj(ab).Count);
         }
 
         static OnePagePS Arkusz(string stopka)

@@ -224,7 +224,7 @@ namespace ELNEDOR.PrintLib
             {
                 // Only leaf boxes draw text. A box that has children shows only its children and
                 // its own frame.
-                g.DrawString(Text, Font, new SolidBrush(FontKolor), new RectangleF(Poz.X, Poz.Y, Width, Height), TextFormat);
+                using (SolidBrush brush = new SolidBrush(FontKolor)) g.DrawString(Text, Font, brush, new RectangleF(Poz.X, Poz.Y, Width, Height), TextFormat);
             }
             else
             {
@@ -235,10 +235,10 @@ namespace ELNEDOR.PrintLib
             }
             // Frame lines are drawn after the content so they sit on top of it. A side with zero
             // width is skipped.
-            if (Frame.Top > 0) g.DrawLine(new Pen(FrameColor, (float)Frame.Top), Poz.X, Poz.Y, Poz.X + Width, Poz.Y);
-            if (Frame.Right > 0) g.DrawLine(new Pen(FrameColor, (float)Frame.Right), Poz.X + Width, Poz.Y, Poz.X + Width, Poz.Y + Height);
-            if (Frame.Bottom > 0) g.DrawLine(new Pen(FrameColor, (float)Frame.Bottom), Poz.X + Width, Poz.Y + Height, Poz.X, Poz.Y + Height);
-            if (Frame.Left > 0) g.DrawLine(new Pen(FrameColor, (float)Frame.Left), Poz.X, Poz.Y + Height, Poz.X, Poz.Y);
+            if (Frame.Top > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Top)) g.DrawLine(pen, Poz.X, Poz.Y, Poz.X + Width, Poz.Y);
+            if (Frame.Right > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Right)) g.DrawLine(pen, Poz.X + Width, Poz.Y, Poz.X + Width, Poz.Y + Height);
+            if (Frame.Bottom > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Bottom)) g.DrawLine(pen, Poz.X + Width, Poz.Y + Height, Poz.X, Poz.Y + Height);
+            if (Frame.Left > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Left)) g.DrawLine(pen, Poz.X, Poz.Y + Height, Poz.X, Poz.Y);
         }
         /// <summary>
         /// 1. remontaza dimensiunilor absolute ale copiilor
@@ -480,6 +480,7 @@ namespace ELNEDOR.PrintLib
             int chars;
             int lines;
             squareSize = g.MeasureString(k.Text, k.Font, StringSize, stringFormat, out chars, out lines);
+            stringFormat.Dispose();
             return squareSize.Height;
         }
         internal float getSquareHeightToFit(PrintSquare k, Graphics g, out int nLines)
@@ -491,6 +492,7 @@ namespace ELNEDOR.PrintLib
             int chars;
             nLines = 0;
             squareSize = g.MeasureString(k.Text, k.Font, StringSize, stringFormat, out chars, out nLines);
+            stringFormat.Dispose();
             return squareSize.Height;
         }
 
@@ -593,6 +595,16 @@ namespace ELNEDOR.PrintLib
         {
             Childrens.AddRange(ps);
         }        
+        /// <summary>
+        /// The copy gets its own margins, so binding shifts on one page touch neither the template
+        /// nor other pages.
+        /// </summary>
+        public override object Clone()
+        {
+            OnePagePS ps = (OnePagePS)base.Clone();
+            ps.pageMargins = (Margins)pageMargins.Clone();
+            return ps;
+        }
         public override void ResetSizes()
         {
             float hconstsuma = 0.0f;
@@ -632,8 +644,8 @@ namespace ELNEDOR.PrintLib
             // If either axis is already full, no Percent child on either axis is resized.
             if (hconstsuma < Height && wconstsuma < Width)
             {
-                float hShouldBe = Height - hconstsuma;
-                float wShouldBe = Width - wconstsuma;
+                float hShouldBe = Height - PageMargins.Top - PageMargins.Bottom - hconstsuma;
+                float wShouldBe = Width - PageMargins.Left - PageMargins.Right - wconstsuma;
                 for (int i = 0; i < Childrens.Count; i++)
                 {
                     if (Childrens[i].HeightSizeType == SizeType.Percent)
@@ -645,8 +657,8 @@ namespace ELNEDOR.PrintLib
                         // number. For example, 70 then 40 turns the second into 30. The template
                         // value itself changes.
                         if (hpercentsuma > 100f) { Childrens[i].PercentHeight = (int)(100f - temp); hpercentsuma = 100f; }
-                        // Percent heights are taken from the height left after the Absolute
-                        // children, and are then added into hconstsuma so the AutoSize split below
+                        // Percent heights are taken from the height left inside the margins after
+                        // the Absolute children, and are then added into hconstsuma so the AutoSize split below
                         // sees them.
                         Childrens[i].Height = hShouldBe * Childrens[i].PercentHeight / 100.0f;
                         hconstsuma += Childrens[i].Height;
@@ -677,9 +689,8 @@ namespace ELNEDOR.PrintLib
                 float heights = 0.0f;
                 if (ChildrenArrange == ChildrenArrangeType.Horizontall)
                 {
-                    // On a page, AutoSize space is measured inside the margins. Here Width and
-                    // Height are taken as the full sheet, which holds only while ResetSizes runs
-                    // before ResetPositions shrinks Size.
+                    // On a page, AutoSize space is measured inside the margins. Width and Height
+                    // are the full sheet, which ResetPositions leaves as it is.
                     heights = Height - PageMargins.Top - PageMargins.Bottom;
                 }
                 else heights = (Height - PageMargins.Top - PageMargins.Bottom - hconstsuma) / autoHeight;
@@ -717,13 +728,10 @@ namespace ELNEDOR.PrintLib
         }
         public override void ResetPositions()
         {            
-            // The page box moves to the top-left margin and shrinks by the margins before its
-            // children are placed. Because Size is overwritten, each further call shrinks it
-            // again.
+            // The page box moves to the top-left margin before its children are placed. Size stays
+            // the full sheet, so a further layout of the same page gives the same result.
             Poz.X = PageMargins.Left;
             Poz.Y = PageMargins.Top;
-            // For example, an 850 by 1100 page with 100 on each margin becomes 650 by 900.
-            Size = new SizeF(Size.Width - PageMargins.Left - PageMargins.Right, Size.Height - PageMargins.Top - PageMargins.Bottom);
             base.ResetPositions();
         }
     }    

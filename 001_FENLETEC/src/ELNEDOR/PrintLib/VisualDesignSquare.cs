@@ -328,6 +328,7 @@ namespace ELNEDOR.PrintLib
             // Any previous layout is discarded; OnPaint lays out and paints a copy.
             printSquare.Childrens.Clear();
             printSquare.Childrens.Add(onePage);
+            fgBrush.Dispose();
             Invalidate();
         }
 
@@ -389,8 +390,8 @@ namespace ELNEDOR.PrintLib
             }
 
             // The root is re-fixed to the control's size on every paint, so the layout follows
-            // resizing. A copy is laid out and painted, because a page shrinks by its margins on
-            // every ResetPositions.
+            // resizing. A copy is laid out and painted, so the layout leaves the designed tree as
+            // it is.
             printSquare.HeightSizeType = SizeType.Absolute;
             printSquare.WidthSizeType = SizeType.Absolute;
             printSquare.Poz = new PointF(0, 0);
