@@ -210,17 +210,24 @@ namespace FENLETEC.Tests
             BD.SExNonQuery(u.DeleteQuery());
         }
 
-        [Fact]
-        public void PagedSourceServesRowsPageByPage()
+        /// <summary>The VAT rates 3 to 7 as a paged source.</summary>
+        static PagedDataDBBase Stawki(int pageSize, int addBorder, int delBorder)
         {
             PagedDataDBBase p = new PagedDataDBBase();
             p.SQLSelectQuery = "SELECT id_stawki, nazwa FROM podatek_stawki";
             p.SQLSelectWherePart = "WHERE id_stawki BETWEEN 3 AND 7";
             p.SQLSelectOrderPart = "ORDER BY id_stawki";
             p.SQLCountQuery = "SELECT COUNT(*) FROM podatek_stawki";
-            p.PageSize = 200;
-            p.PageAddBorderSize = 50;
-            p.PageDelBorderSize = 350;
+            p.PageSize = pageSize;
+            p.PageAddBorderSize = addBorder;
+            p.PageDelBorderSize = delBorder;
+            return p;
+        }
+
+        [Fact]
+        public void PagedSourceServesRowsPageByPage()
+        {
+            PagedDataDBBase p = Stawki(200, 50, 350);
             Assert.Equal("3", p.GetCellValue(0, 0));
             Assert.Equal("VAT 23%", p.GetCellValue(4, 1));
             Assert.Equal("brak", p.GetCellValue(5, 0));
@@ -230,14 +237,7 @@ namespace FENLETEC.Tests
         [Fact]
         public void PagedSourceKeepsItsWindowOnSmallPages()
         {
-            PagedDataDBBase p = new PagedDataDBBase();
-            p.SQLSelectQuery = "SELECT id_stawki FROM podatek_stawki";
-            p.SQLSelectWherePart = "WHERE id_stawki BETWEEN 3 AND 7";
-            p.SQLSelectOrderPart = "ORDER BY id_stawki";
-            p.SQLCountQuery = "SELECT COUNT(*) FROM podatek_stawki";
-            p.PageSize = 2;
-            p.PageAddBorderSize = 0;
-            p.PageDelBorderSize = 1;
+            PagedDataDBBase p = Stawki(2, 0, 1);
             Assert.Equal("3", p.GetCellValue(0, 0));
             // Asking for row 0 again keeps the one cached page.
             Assert.Equal("3", p.GetCellValue(0, 0));
