@@ -1,5 +1,5 @@
 // Replacement for the parts of SharpZipLib 0.8x that the fragments in
-// 001_FENLETEC/src/ICSharpCode use and that are not in this repository: IChecksum, Crc32,
+// FENLETEC/src/ICSharpCode use and that are not in this repository: IChecksum, Crc32,
 // IScanFilter, NameFilter and PkzipClassicCryptoBase. The SharpZipLib that NuGet serves names
 // and shapes them otherwise. Compiled into FENLETEC.dll; only the members the fragments call.
 using System;
