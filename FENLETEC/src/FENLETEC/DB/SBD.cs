@@ -155,15 +155,7 @@ namespace FENLETEC.DB
                                 return;
                             case ConnectionState.Connecting:
                                 return;
-                            case ConnectionState.Open | ConnectionState.Connecting:
-                                return;
                             case ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Open | ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Connecting | ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Open | ConnectionState.Connecting | ConnectionState.Executing:
                                 return;
                             case ConnectionState.Fetching:
                                 return;
@@ -214,15 +206,7 @@ namespace FENLETEC.DB
                                 return;
                             case ConnectionState.Connecting:
                                 return;
-                            case ConnectionState.Open | ConnectionState.Connecting:
-                                return;
                             case ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Open | ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Connecting | ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Open | ConnectionState.Connecting | ConnectionState.Executing:
                                 return;
                             case ConnectionState.Fetching:
                                 return;
