@@ -448,9 +448,7 @@ namespace FENLETEC.DB
         public static int SExNonQuery(string kwerenda)
         {
             BD.SBD.polacz();
-            int returnValue = BD.SBD.ExNonQuery(kwerenda);
-
-            return returnValue;
+            return BD.SBD.ExNonQuery(kwerenda);
         }
 
         /// <summary>
@@ -472,9 +470,7 @@ namespace FENLETEC.DB
         public static object SExQueryScalar(string kwerenda)
         {
             BD.SBD.polacz();
-            object returnValue = BD.SBD.ExQueryScalar(kwerenda);
-
-            return returnValue;
+            return BD.SBD.ExQueryScalar(kwerenda);
         }
 
         public static string SExQueryS(string kwerenda)
@@ -494,17 +490,13 @@ namespace FENLETEC.DB
         public static DataTable SExQueryDT(string kwerenda)
         {
             BD.SBD.polacz();
-            DataTable returnValue = BD.SBD.ExQueryDT(kwerenda);
-
-            return returnValue;
+            return BD.SBD.ExQueryDT(kwerenda);
         }
 
         public static DataSet SExQueryDS(string kwerenda)
         {
             BD.SBD.polacz();
-            DataSet returnValue = BD.SBD.ExQueryDS(kwerenda);
-
-            return returnValue;
+            return BD.SBD.ExQueryDS(kwerenda);
         }
 
         /// <summary>
@@ -526,9 +518,7 @@ namespace FENLETEC.DB
         public static MySQLDataReader SExQueryDR(string kwerenda, params object[] wartosci)
         {
             BD.SBD.polacz();
-            MySQLDataReader returnValue = BD.SBD.ExQueryDR(kwerenda, wartosci);
-
-            return returnValue;
+            return BD.SBD.ExQueryDR(kwerenda, wartosci);
         }
 
         /// <summary>
