@@ -458,13 +458,13 @@ namespace FENLETEC.DB
         public static int SExNonQuery(Queries kwerendy)
         {
             BD.SBD.polacz();
-            int resutl = 0;
+            int result = 0;
             for (int i = 0; i < kwerendy.Count; i++)
             {
-                resutl = BD.SBD.ExNonQuery(kwerendy[i], kwerendy.Wartosci(i));
+                result = BD.SBD.ExNonQuery(kwerendy[i], kwerendy.Wartosci(i));
             }
 
-            return resutl;
+            return result;
         }
 
         public static object SExQueryScalar(string kwerenda)
