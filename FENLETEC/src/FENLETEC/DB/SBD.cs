@@ -436,7 +436,7 @@ namespace FENLETEC.DB
             MySQLCommand addCom = new MySQLCommand(kwerenda, this.polaczenie);
             Wiaz(addCom.Parameters, wartosci);
 
-            return addCom.ExecuteReaderEx(); ;
+            return addCom.ExecuteReaderEx();
         }
         #endregion
 
