@@ -155,15 +155,7 @@ namespace FENLETEC.DB
                                 return;
                             case ConnectionState.Connecting:
                                 return;
-                            case ConnectionState.Open | ConnectionState.Connecting:
-                                return;
                             case ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Open | ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Connecting | ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Open | ConnectionState.Connecting | ConnectionState.Executing:
                                 return;
                             case ConnectionState.Fetching:
                                 return;
@@ -214,15 +206,7 @@ namespace FENLETEC.DB
                                 return;
                             case ConnectionState.Connecting:
                                 return;
-                            case ConnectionState.Open | ConnectionState.Connecting:
-                                return;
                             case ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Open | ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Connecting | ConnectionState.Executing:
-                                return;
-                            case ConnectionState.Open | ConnectionState.Connecting | ConnectionState.Executing:
                                 return;
                             case ConnectionState.Fetching:
                                 return;
@@ -452,7 +436,7 @@ namespace FENLETEC.DB
             MySQLCommand addCom = new MySQLCommand(kwerenda, this.polaczenie);
             Wiaz(addCom.Parameters, wartosci);
 
-            return addCom.ExecuteReaderEx(); ;
+            return addCom.ExecuteReaderEx();
         }
         #endregion
 
@@ -464,9 +448,7 @@ namespace FENLETEC.DB
         public static int SExNonQuery(string kwerenda)
         {
             BD.SBD.polacz();
-            int returnValue = BD.SBD.ExNonQuery(kwerenda);
-
-            return returnValue;
+            return BD.SBD.ExNonQuery(kwerenda);
         }
 
         /// <summary>
@@ -476,21 +458,19 @@ namespace FENLETEC.DB
         public static int SExNonQuery(Queries kwerendy)
         {
             BD.SBD.polacz();
-            int resutl = 0;
+            int result = 0;
             for (int i = 0; i < kwerendy.Count; i++)
             {
-                resutl = BD.SBD.ExNonQuery(kwerendy[i], kwerendy.Wartosci(i));
+                result = BD.SBD.ExNonQuery(kwerendy[i], kwerendy.Wartosci(i));
             }
 
-            return resutl;
+            return result;
         }
 
         public static object SExQueryScalar(string kwerenda)
         {
             BD.SBD.polacz();
-            object returnValue = BD.SBD.ExQueryScalar(kwerenda);
-
-            return returnValue;
+            return BD.SBD.ExQueryScalar(kwerenda);
         }
 
         public static string SExQueryS(string kwerenda)
@@ -510,17 +490,13 @@ namespace FENLETEC.DB
         public static DataTable SExQueryDT(string kwerenda)
         {
             BD.SBD.polacz();
-            DataTable returnValue = BD.SBD.ExQueryDT(kwerenda);
-
-            return returnValue;
+            return BD.SBD.ExQueryDT(kwerenda);
         }
 
         public static DataSet SExQueryDS(string kwerenda)
         {
             BD.SBD.polacz();
-            DataSet returnValue = BD.SBD.ExQueryDS(kwerenda);
-
-            return returnValue;
+            return BD.SBD.ExQueryDS(kwerenda);
         }
 
         /// <summary>
@@ -542,9 +518,7 @@ namespace FENLETEC.DB
         public static MySQLDataReader SExQueryDR(string kwerenda, params object[] wartosci)
         {
             BD.SBD.polacz();
-            MySQLDataReader returnValue = BD.SBD.ExQueryDR(kwerenda, wartosci);
-
-            return returnValue;
+            return BD.SBD.ExQueryDR(kwerenda, wartosci);
         }
 
         /// <summary>
