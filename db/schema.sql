@@ -1,4 +1,4 @@
--- ostatnie_id: DataBase/OstatnieId.cs and OstatnieId.2.cs (single row of counters)
+-- ostatnie_id: DataBase/OstatnieId.cs and OstatnieId.Nieruchomosci.cs (single row of counters)
 CREATE TABLE IF NOT EXISTS ostatnie_id (
   id_czynnosci BIGINT NOT NULL DEFAULT 1,
   id_oplaty BIGINT NOT NULL DEFAULT 1,
@@ -28,7 +28,7 @@ INSERT INTO ostatnie_id (id_czynnosci, id_oplaty, id_klienta, id_klienta_archiwu
 SELECT 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, CURDATE(), 1, 1, 1, 1, 1, 1, 1, 1, 1 FROM DUAL
 WHERE NOT EXISTS (SELECT 1 FROM ostatnie_id);
 
--- zarzadca: DataBase/OstatnieId.2.cs (LastIdZarzadcy)
+-- zarzadca: DataBase/OstatnieId.Nieruchomosci.cs (LastIdZarzadcy)
 CREATE TABLE IF NOT EXISTS zarzadca (
   id_zarzadcy BIGINT NOT NULL PRIMARY KEY
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
