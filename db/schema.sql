@@ -250,7 +250,7 @@ CREATE TABLE IF NOT EXISTS uslugodawca (
   ug06 TEXT
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- osoba_giif: DataBase/FENLETEC.Classes.DataBase.OsobaGIIF.cs (positional INSERT, 9 values), BasicData/ListaOsobGIIF.cs, UslugodawcaDaneDB.cs
+-- osoba_giif: DataBase/OsobaGIIF.cs (positional INSERT, 9 values), BasicData/ListaOsobGIIF.cs, UslugodawcaDaneDB.cs
 CREATE TABLE IF NOT EXISTS osoba_giif (
   id_osoby BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   id_uslugodawcy BIGINT NOT NULL DEFAULT 0,
