@@ -38,7 +38,7 @@ namespace FENLETEC.Classes.DataBase
             set { idOsobyZarzad = value; }
         }
 
-        public uint IdDzialk
+        public uint IdDzialki
         {
             get { return idDzialki; }
             set { idDzialki = value; }
