@@ -254,7 +254,7 @@ namespace FENLETEC.Classes.Configuration.Repertorium
 		public override ConfigurationBase ReadConfiguration(System.Xml.XmlTextReader reader)
 		{
 			// The current instance is never modified; callers must use the returned object.
-			KartaTransakcji parameters2 = new KartaTransakcji();
+			KartaTransakcji configuration = new KartaTransakcji();
 			while(reader.Read())
 			{
 				// Stops at the first end element, which assumes each setting is a single flat
@@ -263,9 +263,9 @@ namespace FENLETEC.Classes.Configuration.Repertorium
 				// Each element name is matched against the names given in the Configuration
 				// attributes above, so renaming one of those strings breaks reading of existing
 				// files.
-				SetParameter(reader.Name, reader, parameters2);
+				SetParameter(reader.Name, reader, configuration);
 			}
-			return parameters2;
+			return configuration;
 		}
 
 		#endregion
