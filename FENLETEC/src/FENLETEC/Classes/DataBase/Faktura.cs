@@ -252,8 +252,7 @@ namespace FENLETEC.Classes.DataBase
                     "data_czynnosci, data_faktury, znacznik_czasu, forma_zaplaty " +
                     "FROM Faktura WHERE id_faktury='" + id.ToString() + "'");
                 reader.Read();
-                Faktura faktura = Create(reader);
-                return faktura;
+                return Create(reader);
             }
             catch (Exception e)
             {
