@@ -389,10 +389,10 @@ namespace FENLETEC.Classes.Configuration.Repertorium
                 }
                 // SetParameter returns a name only for elements it did not assign itself, which
                 // are the nested groups handled below.
-                string repData = SetParameter(reader.Name, reader, tmp);
-                if (repData != null)
+                string grupa = SetParameter(reader.Name, reader, tmp);
+                if (grupa != null)
                 {
-                    switch (repData)
+                    switch (grupa)
                     {
                         case "Wypisy":
                             {
