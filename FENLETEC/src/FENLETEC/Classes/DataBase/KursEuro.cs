@@ -435,11 +435,11 @@ namespace FENLETEC.Classes.DataBase
                     dataMax = new DateTime(2005, 1, 1);
                 }
                 //stworzymy wpisy od daty najwienszej do daty 
-                DateTime dT = DateTime.Now;
+                DateTime dzis = DateTime.Now;
                 // Starts the day after the last entry so the existing maximum is not inserted
                 // again. Each day up to and including today gets a 0,0,0 row.
                 dataMax = dataMax.AddDays(1);
-                while (dataMax.Date <= dT.Date)
+                while (dataMax.Date <= dzis.Date)
                 {
                     // One INSERT per day. If it fails midway, the rows already inserted stay, and
                     // the next call continues from the new maximum.
