@@ -1,4 +1,4 @@
--- ostatnie_id: DataBase/OstatnieId.cs and OstatnieId.2.cs (single row of counters)
+-- ostatnie_id: DataBase/OstatnieId.cs and OstatnieId.Nieruchomosci.cs (single row of counters)
 CREATE TABLE IF NOT EXISTS ostatnie_id (
   id_czynnosci BIGINT NOT NULL DEFAULT 1,
   id_oplaty BIGINT NOT NULL DEFAULT 1,
@@ -28,7 +28,7 @@ INSERT INTO ostatnie_id (id_czynnosci, id_oplaty, id_klienta, id_klienta_archiwu
 SELECT 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, CURDATE(), 1, 1, 1, 1, 1, 1, 1, 1, 1 FROM DUAL
 WHERE NOT EXISTS (SELECT 1 FROM ostatnie_id);
 
--- zarzadca: DataBase/OstatnieId.2.cs (LastIdZarzadcy)
+-- zarzadca: DataBase/OstatnieId.Nieruchomosci.cs (LastIdZarzadcy)
 CREATE TABLE IF NOT EXISTS zarzadca (
   id_zarzadcy BIGINT NOT NULL PRIMARY KEY
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -250,7 +250,7 @@ CREATE TABLE IF NOT EXISTS uslugodawca (
   ug06 TEXT
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- osoba_giif: DataBase/FENLETEC.Classes.DataBase.OsobaGIIF.cs (positional INSERT, 9 values), BasicData/ListaOsobGIIF.cs, UslugodawcaDaneDB.cs
+-- osoba_giif: DataBase/OsobaGIIF.cs (positional INSERT, 9 values), BasicData/ListaOsobGIIF.cs, UslugodawcaDaneDB.cs
 CREATE TABLE IF NOT EXISTS osoba_giif (
   id_osoby BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   id_uslugodawcy BIGINT NOT NULL DEFAULT 0,
