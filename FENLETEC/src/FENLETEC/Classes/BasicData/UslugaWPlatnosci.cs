@@ -418,20 +418,20 @@ namespace FENLETEC.Classes.BasicData
         /// <summary>
         /// znajduje usługę w liście na podstawie numeru czynności
         /// </summary>
-        /// <param name="idCzunnosci">numer czynności</param>
+        /// <param name="idCzynnosci">numer czynności</param>
         /// <returns>indeks w liście</returns>
-        public int FindIndex(Int64 idCzunnosci)
+        public int FindIndex(Int64 idCzynnosci)
         {
             // Ids below 1 are never searched, so items built with the default id of 0 or the
             // marker -1 cannot be found.
-            if (idCzunnosci < 1)
+            if (idCzynnosci < 1)
             {
                 return -1;
             }
 
             for (int i = 0; i < Count; i++)
             {
-                if (this[i].idCzynnosci == idCzunnosci)
+                if (this[i].idCzynnosci == idCzynnosci)
                 {
                     return i;
                 }
@@ -457,9 +457,9 @@ namespace FENLETEC.Classes.BasicData
             else
             {
                 query = query + id_platnosci.ToString() + " AND id_powiazania NOT IN(";
-                foreach (UslugaWPlatnosci ustlugaWplatnosci in this)
+                foreach (UslugaWPlatnosci usluga in this)
                 {
-                    query = query + ustlugaWplatnosci.idPowiazania.ToString() + ", ";
+                    query = query + usluga.idPowiazania.ToString() + ", ";
                 }
 
                 // Cuts off the trailing ", " left after the last id before the list is closed.
