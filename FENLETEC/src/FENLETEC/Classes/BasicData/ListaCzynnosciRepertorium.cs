@@ -285,20 +285,19 @@ namespace FENLETEC.Classes.BasicData
                     {
                         string[] nrToNr = item.Split('-');
 
-                        string idToS = DB.BD.SExQueryS("SELECT id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + EscapeSql(nrToNr[0].Trim()) + "'");
-                        string idFromS = DB.BD.SExQueryS("SELECT id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + EscapeSql(nrToNr[1].Trim()) + "'");
+                        string idOdS = DB.BD.SExQueryS("SELECT id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + EscapeSql(nrToNr[0].Trim()) + "'");
+                        string idDoS = DB.BD.SExQueryS("SELECT id_czynnosci FROM czynnosc WHERE numer_repertorium LIKE '" + EscapeSql(nrToNr[1].Trim()) + "'");
 
 
-                        // idToS holds the first end and idFromS the second. If either number is
-                        // not found, the range is skipped with no message.
-                        if(idToS.Length > 0 && idFromS.Length > 0)
+                        // If either number is not found, the range is skipped with no message.
+                        if(idOdS.Length > 0 && idDoS.Length > 0)
                         {
                             // The range takes every id between the two acts inclusive, not the
                             // registry numbers in between, and leaves out OCZEKUJACY and SZABLON
                             // acts. Ids above Int32.MaxValue throw here.
-                            if (Convert.ToInt32(idToS) <= Convert.ToInt32(idFromS))
+                            if (Convert.ToInt32(idOdS) <= Convert.ToInt32(idDoS))
                             {
-                                DataTable repertoria = DB.BD.SExQueryDT("SELECT id_czynnosci FROM czynnosc WHERE id_czynnosci BETWEEN '" + idToS + "' AND '" + idFromS + "' AND status NOT IN('OCZEKUJACY','SZABLON') ORDER BY id_czynnosci");
+                                DataTable repertoria = DB.BD.SExQueryDT("SELECT id_czynnosci FROM czynnosc WHERE id_czynnosci BETWEEN '" + idOdS + "' AND '" + idDoS + "' AND status NOT IN('OCZEKUJACY','SZABLON') ORDER BY id_czynnosci");
 
                                 for (int i = 0; i < repertoria.Rows.Count; i++)
                                 {
