@@ -55,7 +55,7 @@ namespace FENLETEC.Classes.BasicData
             Dane.Nazwa = (string)r["nazwa"];
             // Only the exact value "Y" counts as active; anything else, including null, is
             // inactive.
-            Dane.Aktywna = ((r["aktywna"].ToString() == "Y" ? 1 : 0) != 0);
+            Dane.Aktywna = r["aktywna"].ToString() == "Y";
         }
         /// <summary>
         /// Reads data from database
@@ -78,7 +78,7 @@ namespace FENLETEC.Classes.BasicData
             // Ids of 0 or below have nothing stored to read.
             if (Dane.IdStawki > 0)
             {
-                Read((long)Dane.IdStawki);
+                Read(Dane.IdStawki);
             }
         }
         #endregion
@@ -118,7 +118,7 @@ namespace FENLETEC.Classes.BasicData
         }
         public string DeleteQuery()
         {
-            return DeleteQuery((long)Dane.IdStawki);
+            return DeleteQuery(Dane.IdStawki);
         }
         /// <summary>
         /// Saves information from object in database
