@@ -64,12 +64,12 @@ namespace FENLETEC.Classes.BasicData
         public void Read(long idStawki)
         {
             BD db = new BD(RepertoriumConfiguration.IP, RepertoriumConfiguration.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
-            DataTable tableSent = db.ExQueryDT(readQuery(idStawki));
+            DataTable table = db.ExQueryDT(readQuery(idStawki));
             db.Dispose();
             // No matching row leaves Dane as it was, with no error.
-            if (tableSent != null && tableSent.Rows.Count > 0)
+            if (table != null && table.Rows.Count > 0)
             {
-                Read(tableSent.Rows[0]);
+                Read(table.Rows[0]);
             }
         }
 
@@ -281,19 +281,19 @@ namespace FENLETEC.Classes.BasicData
                 query += "WHERE aktywna = 'Y' ";
             }
             query +=            "ORDER BY stawka, id_stawki LIMIT " + start.ToString() + ", " + count.ToString() + ";";
-            DataTable tableSent = BD.SExQueryDT(query);
-            int _num = 0;
-            if (tableSent != null && tableSent.Rows.Count > 0)
+            DataTable table = BD.SExQueryDT(query);
+            int _added = 0;
+            if (table != null && table.Rows.Count > 0)
             {
-                foreach (DataRow r in tableSent.Rows)
+                foreach (DataRow r in table.Rows)
                 {
-                    PodatekStawkiDaneDB ssd = new PodatekStawkiDaneDB();
-                    ssd.Read(r);
-                    this.Add(ssd);
-                    _num++;
+                    PodatekStawkiDaneDB stawka = new PodatekStawkiDaneDB();
+                    stawka.Read(r);
+                    this.Add(stawka);
+                    _added++;
                 }
             }
-            return _num;
+            return _added;
         }
 
         /// <summary>
@@ -308,19 +308,19 @@ namespace FENLETEC.Classes.BasicData
                 query += "WHERE aktywna = 'Y' OR id_stawki = " + stawkaNieaktywna.ToString() + " ";
             }
             query += "ORDER BY stawka, id_stawki LIMIT " + start.ToString() + ", " + count.ToString() + ";";
-            DataTable tableSent = BD.SExQueryDT(query);
-            int _num = 0;
-            if (tableSent != null && tableSent.Rows.Count > 0)
+            DataTable table = BD.SExQueryDT(query);
+            int _added = 0;
+            if (table != null && table.Rows.Count > 0)
             {
-                foreach (DataRow r in tableSent.Rows)
+                foreach (DataRow r in table.Rows)
                 {
-                    PodatekStawkiDaneDB ssd = new PodatekStawkiDaneDB();
-                    ssd.Read(r);
-                    this.Add(ssd);
-                    _num++;
+                    PodatekStawkiDaneDB stawka = new PodatekStawkiDaneDB();
+                    stawka.Read(r);
+                    this.Add(stawka);
+                    _added++;
                 }
             }
-            return _num;
+            return _added;
         }
         /// <summary>
         /// Deletes data from database.
