@@ -102,19 +102,19 @@ namespace FENLETEC.Classes.BasicData
         {
             try
             {
-                Faktura out_ = new Faktura();
-                out_.dane = FENLETEC.Classes.DataBase.Faktura.Create(id);
+                Faktura faktura = new Faktura();
+                faktura.dane = FENLETEC.Classes.DataBase.Faktura.Create(id);
                 // An id of 0 means no linked record, so the empty default object from the
                 // constructor is kept.
-                if (out_.dane.IdUslugodawcy != 0)
+                if (faktura.dane.IdUslugodawcy != 0)
                 {
-                    out_.uslugodawca = Uslugodawca.Create(out_.dane.IdUslugodawcy);
+                    faktura.uslugodawca = Uslugodawca.Create(faktura.dane.IdUslugodawcy);
                 }
-                if (out_.dane.IdKlienta != 0)
+                if (faktura.dane.IdKlienta != 0)
                 {
-                    out_.klient = Klient.Create(out_.dane.IdKlienta);
+                    faktura.klient = Klient.Create(faktura.dane.IdKlienta);
                 }
-                return out_;
+                return faktura;
             }
             catch (Exception e)
             {

@@ -46,12 +46,12 @@ namespace FENLETEC.Classes.BasicData
 
         public Queries Save()
         {
-            Queries out_ = new Queries();
+            Queries queries = new Queries();
             foreach (OsobaGIIF osoba in this.List)
             {
-                out_.AddRange(osoba.Save());
+                queries.AddRange(osoba.Save());
             }
-            return out_;
+            return queries;
         }
 
         /// <summary>
@@ -60,14 +60,14 @@ namespace FENLETEC.Classes.BasicData
         /// </summary>
         public static ListaOsobGIIF Create(Int64 idUslugodawcy)
         {
-            ListaOsobGIIF out_ = new ListaOsobGIIF();
+            ListaOsobGIIF lista = new ListaOsobGIIF();
             MySQLDataReader reader = DataBaseEx.Query("SELECT id_osoby, id_uslugodawcy, imie, nazwisko, stanowisko, telefon, faks, telefon_komorkowy, email FROM Osoba_GIIF WHERE id_uslugodawcy='"+idUslugodawcy.ToString()+"'");
             while (reader.Read())
             {
-                out_.Add(OsobaGIIF.Create(reader));
+                lista.Add(OsobaGIIF.Create(reader));
             }
             reader.Close();
-            return out_;
+            return lista;
         }
     }
 }
