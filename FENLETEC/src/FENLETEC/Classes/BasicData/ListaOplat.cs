@@ -298,7 +298,7 @@ namespace FENLETEC.Classes.BasicData
                 // of the delete.
                 delete += "AND id_oplaty<>'" + oplata.IdOplaty.ToString() + "' ";
             }
-            ((List<string>)q).Add(delete);
+            q.Add(delete);
             return q;
         }
 
