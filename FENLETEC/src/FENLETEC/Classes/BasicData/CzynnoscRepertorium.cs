@@ -710,8 +710,7 @@ namespace FENLETEC.Classes.BasicData
                     // The readers are closed only after every block has consumed its own, because
                     // each Create call reads from an open reader. The loop runs to queries.Count,
                     // which covers exactly the readers that were requested.
-                    i = 0;
-                    for ( ; i < queries.Count; i++)
+                    for (i = 0; i < queries.Count; i++)
                     {
                         readers[i].Close();
                     }
