@@ -170,11 +170,10 @@ namespace FENLETEC.Classes.BasicData
 		/// </summary>
 		public string UpdateQuery()
 		{
-			string query;
 			// Every text value passes through Convertions.StringToMysqlString before it is placed
 			// between single quotes. The birth date is written as yyyy-MM-dd. The contact persons
 			// are not part of this statement; Save writes them separately.
-			query="UPDATE Uslugodawca SET imie='"+Convertions.StringToMysqlString(Dane.Imie)+"', nazwisko='"+Convertions.StringToMysqlString(Dane.Nazwisko)+
+			return "UPDATE Uslugodawca SET imie='"+Convertions.StringToMysqlString(Dane.Imie)+"', nazwisko='"+Convertions.StringToMysqlString(Dane.Nazwisko)+
 			"', nazwa='"+Convertions.StringToMysqlString(Dane.Nazwa)+"', ulica='"+Convertions.StringToMysqlString(Dane.Ulica)+
 			"', numer_domu='"+Convertions.StringToMysqlString(Dane.NumerDomu)+"', numer_lokalu='"+Convertions.StringToMysqlString(Dane.NumerLokalu)+
 			"', kod_pocztowy='"+Convertions.StringToMysqlString(Dane.KodPocztowy)+"', poczta='"+Convertions.StringToMysqlString(Dane.Poczta)+
@@ -199,7 +198,6 @@ namespace FENLETEC.Classes.BasicData
 			"', ug02='"+Convertions.StringToMysqlString(Dane.UG02)+"', ug03='"+Convertions.StringToMysqlString(Dane.UG03)+
 			"', ug04='"+Convertions.StringToMysqlString(Dane.UG04)+"', ug05='"+Convertions.StringToMysqlString(Dane.UG05)+
 			"', ug06='"+Convertions.StringToMysqlString(Dane.UG06)+"' WHERE id_uslugodawcy='"+Dane.IdUslugodawcy.ToString()+"'";
-			return query;
 		}
 
 		/// <summary>
@@ -207,13 +205,12 @@ namespace FENLETEC.Classes.BasicData
 		/// </summary>
 		public string InsertQuery()
 		{
-			string query;
 			// VALUES has no column list, so the order here must match the exact column order of
 			// the uslugodawca table, and adding a column to the table breaks this statement. The
 			// leading '0' goes into id_uslugodawcy, which MySQL replaces with a new auto-increment
 			// value in its default mode. Unlike UpdateQuery, the birth date here goes through
 			// Convertions.DateRToM.
-			query="INSERT INTO uslugodawca VALUES ('0','"+
+			return "INSERT INTO uslugodawca VALUES ('0','"+
 				Convertions.StringToMysqlString(Dane.Imie)+"', '"+
 				Convertions.StringToMysqlString(Dane.Nazwisko)+"', '"+
 				Convertions.StringToMysqlString(Dane.Nazwa)+"', '"+
@@ -264,7 +261,6 @@ namespace FENLETEC.Classes.BasicData
 				Convertions.StringToMysqlString(Dane.UG05)+"', '"+
 				Convertions.StringToMysqlString(Dane.UG06)+
 				"')";
-			return query;
 		}
 
 		/// <summary>
