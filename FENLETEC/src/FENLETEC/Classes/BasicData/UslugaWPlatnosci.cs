@@ -503,15 +503,15 @@ namespace FENLETEC.Classes.BasicData
                     usluga_tmp.idPowiazania = Convert.ToInt64(dr["id_powiazania"].ToString());
                     usluga_tmp.idCzynnosci = Convert.ToInt64(dr["id_czynnosci"].ToString());
                     usluga_tmp.idFaktury = Convert.ToInt64(dr["id_faktury"].ToString());
-                    usluga_tmp.Netto = Convertions.DoubleMToR((dr["wynagrodzenie_netto"].ToString()));
+                    usluga_tmp.Netto = Convertions.DoubleMToR(dr["wynagrodzenie_netto"].ToString());
                     usluga_tmp.Ilosc = Convertions.DoubleMToR(dr["ilosc"].ToString());
                     // The unit price is recovered from the stored net and quantity, and then
                     // Przelicz recomputes the net from it. A zero quantity makes this a division
                     // by zero, which for doubles gives infinity or NaN rather than an exception.
                     usluga_tmp.CenaJednostkowa = usluga_tmp.Netto/usluga_tmp.Ilosc;
                     usluga_tmp.idStawki = Convert.ToInt32(dr["id_stawki"].ToString());
-                    usluga_tmp.ProcentPodatku = Convertions.DoubleMToR((dr["procent_podatku"].ToString()));
-                    usluga_tmp.Tytulem = (dr["tytul_oplaty"].ToString());
+                    usluga_tmp.ProcentPodatku = Convertions.DoubleMToR(dr["procent_podatku"].ToString());
+                    usluga_tmp.Tytulem = dr["tytul_oplaty"].ToString();
                     usluga_tmp.Przelicz();
                     Add(usluga_tmp);
                 }
