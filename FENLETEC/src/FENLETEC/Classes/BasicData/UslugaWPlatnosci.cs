@@ -418,20 +418,20 @@ namespace FENLETEC.Classes.BasicData
         /// <summary>
         /// znajduje usługę w liście na podstawie numeru czynności
         /// </summary>
-        /// <param name="idCzunnosci">numer czynności</param>
+        /// <param name="idCzynnosci">numer czynności</param>
         /// <returns>indeks w liście</returns>
-        public int FindIndex(Int64 idCzunnosci)
+        public int FindIndex(Int64 idCzynnosci)
         {
             // Ids below 1 are never searched, so items built with the default id of 0 or the
             // marker -1 cannot be found.
-            if (idCzunnosci < 1)
+            if (idCzynnosci < 1)
             {
                 return -1;
             }
 
             for (int i = 0; i < Count; i++)
             {
-                if (this[i].idCzynnosci == idCzunnosci)
+                if (this[i].idCzynnosci == idCzynnosci)
                 {
                     return i;
                 }
@@ -457,9 +457,9 @@ namespace FENLETEC.Classes.BasicData
             else
             {
                 query = query + id_platnosci.ToString() + " AND id_powiazania NOT IN(";
-                foreach (UslugaWPlatnosci ustlugaWplatnosci in this)
+                foreach (UslugaWPlatnosci usluga in this)
                 {
-                    query = query + ustlugaWplatnosci.idPowiazania.ToString() + ", ";
+                    query = query + usluga.idPowiazania.ToString() + ", ";
                 }
 
                 // Cuts off the trailing ", " left after the last id before the list is closed.
@@ -503,15 +503,15 @@ namespace FENLETEC.Classes.BasicData
                     usluga_tmp.idPowiazania = Convert.ToInt64(dr["id_powiazania"].ToString());
                     usluga_tmp.idCzynnosci = Convert.ToInt64(dr["id_czynnosci"].ToString());
                     usluga_tmp.idFaktury = Convert.ToInt64(dr["id_faktury"].ToString());
-                    usluga_tmp.Netto = Convertions.DoubleMToR((dr["wynagrodzenie_netto"].ToString()));
+                    usluga_tmp.Netto = Convertions.DoubleMToR(dr["wynagrodzenie_netto"].ToString());
                     usluga_tmp.Ilosc = Convertions.DoubleMToR(dr["ilosc"].ToString());
                     // The unit price is recovered from the stored net and quantity, and then
                     // Przelicz recomputes the net from it. A zero quantity makes this a division
                     // by zero, which for doubles gives infinity or NaN rather than an exception.
                     usluga_tmp.CenaJednostkowa = usluga_tmp.Netto/usluga_tmp.Ilosc;
                     usluga_tmp.idStawki = Convert.ToInt32(dr["id_stawki"].ToString());
-                    usluga_tmp.ProcentPodatku = Convertions.DoubleMToR((dr["procent_podatku"].ToString()));
-                    usluga_tmp.Tytulem = (dr["tytul_oplaty"].ToString());
+                    usluga_tmp.ProcentPodatku = Convertions.DoubleMToR(dr["procent_podatku"].ToString());
+                    usluga_tmp.Tytulem = dr["tytul_oplaty"].ToString();
                     usluga_tmp.Przelicz();
                     Add(usluga_tmp);
                 }
