@@ -12,7 +12,7 @@ namespace ICSharpCode.SharpZipLib.Checksums
 		{
 			get
 			{
-				return (long)((ulong)this.checksum);
+				return this.checksum;
 			}
 		}
 		public Adler32()
@@ -26,11 +26,11 @@ namespace ICSharpCode.SharpZipLib.Checksums
 		}
 		public void Update(int bval)
 		{
-			uint num = this.checksum & 65535u;
-			uint num2 = this.checksum >> 16;
-			num = ((uint)((int)num + (bval & 255)) % Adler32.BASE);
-			num2 = (num + num2) % Adler32.BASE;
-			this.checksum = (num2 << 16) + num;
+			uint s1 = this.checksum & 65535u;
+			uint s2 = this.checksum >> 16;
+			s1 = (s1 + (uint)(bval & 255)) % Adler32.BASE;
+			s2 = (s1 + s2) % Adler32.BASE;
+			this.checksum = (s2 << 16) + s1;
 		}
 		public void Update(byte[] buffer)
 		{
@@ -46,27 +46,27 @@ namespace ICSharpCode.SharpZipLib.Checksums
 			{
 				throw new ArgumentOutOfRangeException();
 			}
-			uint num = this.checksum & 65535u;
-			uint num2 = this.checksum >> 16;
+			uint s1 = this.checksum & 65535u;
+			uint s2 = this.checksum >> 16;
 			while (len > 0)
 			{
 				// Limiting a block to 3800 bytes keeps both uint sums from overflowing before the
 				// modulo.
-				int num3 = 3800;
-				if (num3 > len)
+				int n = 3800;
+				if (n > len)
 				{
-					num3 = len;
+					n = len;
 				}
-				len -= num3;
-				while (--num3 >= 0)
+				len -= n;
+				while (--n >= 0)
 				{
-					num += (uint)(buf[off++] & 255);
-					num2 += num;
+					s1 += (uint)(buf[off++] & 255);
+					s2 += s1;
 				}
-				num %= Adler32.BASE;
-				num2 %= Adler32.BASE;
+				s1 %= Adler32.BASE;
+				s2 %= Adler32.BASE;
 			}
-			this.checksum = (num2 << 16 | num);
+			this.checksum = (s2 << 16 | s1);
 		}
 	}
 }
