@@ -25,7 +25,7 @@ namespace ELNEDOR.PrintLib
 		private List<PrintSquare> autoYDOnPageBPS;
 
 		private PrintSquare psBTemp;					// Временный объект для извлечения страниц "B"
-		private bool lastBoage;                         // true, если достигли последней страницы формы
+		private bool lastBPage;                         // true, если достигли последней страницы формы
 
 		private System.Drawing.Printing.PrintDocument pDoc;	// Стандартный объект печати С#
 
@@ -101,7 +101,7 @@ namespace ELNEDOR.PrintLib
 			everyPagePS = null;
 			everyPageBPS = null;
 			psBTemp = null;
-			lastBoage = false;
+			lastBPage = false;
 			firstEmpty = PrintSettings.FirstEmpty;
 			allDataPS = (PrintSquare)allDataPS.Clone();
 			if (allDataBPS != null) allDataBPS = (PrintSquare)allDataBPS.Clone();
@@ -331,9 +331,9 @@ namespace ELNEDOR.PrintLib
                 currPage++;
 				// The wrapper holds A then B. PaintNextPage relies on this order and on there
 				// being exactly two children.
-				PrintSquare p_squ = new PrintSquare();
-                p_squ.Childrens.AddRange(new PrintSquare[] { result, result2 });
-                return p_squ;
+				PrintSquare pageAB = new PrintSquare();
+                pageAB.Childrens.AddRange(new PrintSquare[] { result, result2 });
+                return pageAB;
 			}
 			else
 			{
@@ -422,9 +422,9 @@ namespace ELNEDOR.PrintLib
 				// previous call is printed here, before any new data is generated.
 				psBTemp.Paint(g);
 				psBTemp = null;
-				// lastBoage is set only when the A sheet was the last one. Stopping here ends the
+				// lastBPage is set only when the A sheet was the last one. Stopping here ends the
 				// job right after its B sheet.
-				if (lastBoage == true)
+				if (lastBPage)
 				{
 					hasMorePages = false;
 				}
@@ -448,7 +448,7 @@ namespace ELNEDOR.PrintLib
                     // more page is requested and the stop is deferred.
                     if (hasMorePages == false)
                     {
-                        lastBoage = true;
+                        lastBPage = true;
                         hasMorePages = true;
                     }
                     return true;
