@@ -235,10 +235,10 @@ namespace ELNEDOR.PrintLib
             }
             // Frame lines are drawn after the content so they sit on top of it. A side with zero
             // width is skipped.
-            if (Frame.Top > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Top)) g.DrawLine(pen, Poz.X, Poz.Y, Poz.X + Width, Poz.Y);
-            if (Frame.Right > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Right)) g.DrawLine(pen, Poz.X + Width, Poz.Y, Poz.X + Width, Poz.Y + Height);
-            if (Frame.Bottom > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Bottom)) g.DrawLine(pen, Poz.X + Width, Poz.Y + Height, Poz.X, Poz.Y + Height);
-            if (Frame.Left > 0) using (Pen pen = new Pen(FrameColor, (float)Frame.Left)) g.DrawLine(pen, Poz.X, Poz.Y + Height, Poz.X, Poz.Y);
+            if (Frame.Top > 0) using (Pen pen = new Pen(FrameColor, Frame.Top)) g.DrawLine(pen, Poz.X, Poz.Y, Poz.X + Width, Poz.Y);
+            if (Frame.Right > 0) using (Pen pen = new Pen(FrameColor, Frame.Right)) g.DrawLine(pen, Poz.X + Width, Poz.Y, Poz.X + Width, Poz.Y + Height);
+            if (Frame.Bottom > 0) using (Pen pen = new Pen(FrameColor, Frame.Bottom)) g.DrawLine(pen, Poz.X + Width, Poz.Y + Height, Poz.X, Poz.Y + Height);
+            if (Frame.Left > 0) using (Pen pen = new Pen(FrameColor, Frame.Left)) g.DrawLine(pen, Poz.X, Poz.Y + Height, Poz.X, Poz.Y);
         }
         /// <summary>
         /// 1. remontaza dimensiunilor absolute ale copiilor
@@ -474,24 +474,22 @@ namespace ELNEDOR.PrintLib
             // A zero height lets MeasureString wrap to the box width with no height limit, so the
             // result is the height the text needs without being cut off.
             SizeF StringSize = new SizeF(k.Width, 0);
-            SizeF squareSize = new SizeF();
             System.Drawing.StringFormat stringFormat = new System.Drawing.StringFormat();
 
             int chars;
             int lines;
-            squareSize = g.MeasureString(k.Text, k.Font, StringSize, stringFormat, out chars, out lines);
+            SizeF squareSize = g.MeasureString(k.Text, k.Font, StringSize, stringFormat, out chars, out lines);
             stringFormat.Dispose();
             return squareSize.Height;
         }
         internal float getSquareHeightToFit(PrintSquare k, Graphics g, out int nLines)
         {
             SizeF StringSize = new SizeF(k.Width, 0);
-            SizeF squareSize = new SizeF();
             System.Drawing.StringFormat stringFormat = new System.Drawing.StringFormat();
 
             int chars;
             nLines = 0;
-            squareSize = g.MeasureString(k.Text, k.Font, StringSize, stringFormat, out chars, out nLines);
+            SizeF squareSize = g.MeasureString(k.Text, k.Font, StringSize, stringFormat, out chars, out nLines);
             stringFormat.Dispose();
             return squareSize.Height;
         }
@@ -501,8 +499,7 @@ namespace ELNEDOR.PrintLib
         {
             // MemberwiseClone shares Font, Parent and the reference fields. The format, frame and
             // child list are rebuilt so the copy can change them without touching the original.
-            PrintSquare ps = new PrintSquare();
-            ps = (PrintSquare)MemberwiseClone();
+            PrintSquare ps = (PrintSquare)MemberwiseClone();
             ps.textFormat = (StringFormat)textFormat.Clone();
             // A fresh list owned by the copy, filled with deep clones, so clones never share child
             // boxes.

@@ -51,8 +51,8 @@ namespace ELNEDOR.PrintLib
             Font font = PrintSquare.DefaultFont;
             SolidBrush fgBrush = new SolidBrush(Color.Black);
             Graphics gr = g;
-            float h = (float)gr.MeasureString("Ój", font).Height;
-            float wdat = (float)gr.MeasureString("0000-00-00", font).Width;
+            float h = gr.MeasureString("Ój", font).Height;
+            float wdat = gr.MeasureString("0000-00-00", font).Width;
 
             // Formats in order: centred, top-right for amounts, bottom-left, and middle-left.
             StringFormat sfR = new StringFormat();
@@ -395,7 +395,7 @@ namespace ELNEDOR.PrintLib
             printSquare.HeightSizeType = SizeType.Absolute;
             printSquare.WidthSizeType = SizeType.Absolute;
             printSquare.Poz = new PointF(0, 0);
-            printSquare.Size = new SizeF(this.Size.Width, ((float)this.Size.Height));
+            printSquare.Size = new SizeF(this.Size.Width, this.Size.Height);
             e.Graphics.Clear(Color.White);
             PrintSquare ps = (PrintSquare)printSquare.Clone();
             ps.ResetSizes();
