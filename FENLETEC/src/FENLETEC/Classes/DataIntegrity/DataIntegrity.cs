@@ -61,10 +61,10 @@ namespace FENLETEC.Classes.DataIntegrity
                     ListaCzynnosciRepertorium dailyOps = ListaCzynnosciRepertorium.CreateMsNot(appDateTime);
                     foreach (CzynnoscRepertorium op in dailyOps)
                     {
-                        // rs stays true, meaning no statistical number is assigned, unless an
+                        // bezNumeru stays true, meaning no statistical number is assigned, unless an
                         // active kind has Numer > 1 or a special kind has IdRodzaju 2. An
                         // operation with a null or empty Rodzaje list is always reported.
-                        bool rs = true;
+                        bool bezNumeru = true;
                         // This must run before Rodzaje is inspected.
                         op.ComplementRodzaje();
                         if (op.Rodzaje != null && op.Rodzaje.Count > 0)
@@ -74,11 +74,11 @@ namespace FENLETEC.Classes.DataIntegrity
                                     (rodzaj.Status == StatusRodzaju.Typ.SPECJALNY && rodzaj.IdRodzaju == 2)
                                    )
                                 {
-                                    rs = false;
+                                    bezNumeru = false;
                                     break;
                                 }
                         }
-                        if (rs)
+                        if (bezNumeru)
                         {
                             //pozycja nie posiada nadanego numeru statystycznego
                             if (statystyczne.Trim().Length == 0)
@@ -170,8 +170,7 @@ namespace FENLETEC.Classes.DataIntegrity
                         MySQLDataReader[] reader = DataBaseEx.Query(sql);
                         while (reader[4].Read())
                         {
-                            DateTime dt = new DateTime();
-                            dt = DateTime.Parse(reader[4]["data"].ToString());
+                            DateTime dt = DateTime.Parse(reader[4]["data"].ToString());
                             // Days left = operation date + Dni − now, truncated to whole days. For
                             // example, Dni 7, an operation on the 10th, and now the 12th give 5; a
                             // negative value means overdue.
@@ -183,7 +182,6 @@ namespace FENLETEC.Classes.DataIntegrity
                             message += "\n";
                         }
                         reader[4].Close();
-                        reader = null;
                     }
                     catch (Exception ex) { MessageBox.Show(ex.ToString()); }
                 }
