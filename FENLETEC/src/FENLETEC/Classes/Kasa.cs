@@ -64,7 +64,7 @@ namespace FENLETEC.Classes
 			kp.Dane.Tytul=zaCoKP;
 			kp.Dane.Kwota=ileKP;
 			kp.Dane.Uwagi=uwagiKP;
-			return this.kp.Add(kp);;
+			return this.kp.Add(kp);
 		}
 
 		public int DodajKW(KasaWydala kasaW)
@@ -81,7 +81,7 @@ namespace FENLETEC.Classes
 			kw.Tytul=zaCoKW;
 			kw.Kwota=ileKW;
 			kw.Uwagi=uwagiKW;
-			return this.kw.Add(kw);;
+			return this.kw.Add(kw);
 		}
 
 		/// <summary>
