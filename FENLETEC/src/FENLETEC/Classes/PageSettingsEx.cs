@@ -10,10 +10,10 @@ namespace FENLETEC.Classes
     /// </summary>
     public sealed class PageSettingsEx
     {
-        private int header;		//wysokoœæ nag³ówka z numeracj¹ strony
-        private int headerSpacing;	//odstêp pomiêdzy nag³ówkiem, a tekstem
-        private int foot;			//wy   wysokoœæ stopki z numeracj¹ strony
-        private int footSpacing;	//odstêp miêdzy t.	e ³stem, a stopk¹
+        private int header;		//wysokość nagłówka z numeracją strony
+        private int headerSpacing;	//odstęp pomiędzy nagłówkiem, a tekstem
+        private int foot;			//wysokość stopki z numeracją strony
+        private int footSpacing;	//odstęp między tekstem, a stopką
 
 
         public int HeaderHeight
