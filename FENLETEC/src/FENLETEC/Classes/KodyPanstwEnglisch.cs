@@ -16,7 +16,7 @@ namespace FENLETEC.Classes
             // ')'. Entries are in code order. Besides countries, the list carries QR and QV for
             // intra-Community trade categories, and X-prefixed codes for Ceuta, Kosovo, Melilla
             // and Serbia.
-            String[] kody1 = 
+            kody = new String[]
             { "AD(Andorra)", "AE(United Arab Emirates)", "AF(Afghanistan)", "AG(Antigua and Barbuda)", "AI(Anguilla)", "AL(Albania)", "AM(Armenia)",
             "AN(Netherlands Antilles)", "AO(Angola)", "AQ(Antarctica)", "AR(Argentina)", "AS(American Samoa)", "AT(Austria)", "AU(Australia)",
             "AW(Aruba)", "AZ(Azerbaijan)", "BA(Bosnia and Herzegovina)", "BB(Barbados)", "BD(Bangladesh)", "BE(Belgium)", "BF(Burkina Faso)",
@@ -52,10 +52,6 @@ namespace FENLETEC.Classes
             "VC(St Vincent and the Grenadines)", "VE(Venezuela)", "VG(Virgin Islands (British))", "VI(Virgin Islands (USA))", "VN(Viet - Nam)", 
             "VU(Vanuatu)", "WF(WalIis and Futuna Islands)", "WS(Samoa)", "XC(Ceuta)", "XK(Kosovo)", "XL(Melilla)", "XS(Serbia)", "YE(Yemen)", "YT(Mayotte)", 
             "ZA(South Africa)", "ZM(Zambia)", "ZW(Zimbabwe)" };
-
-            // The array reference is stored, not copied. Each constructor call builds a new array,
-            // so instances do not share one.
-            kody = kody1;
         }
     }
 }
