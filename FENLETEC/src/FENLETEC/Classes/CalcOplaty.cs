@@ -17,7 +17,7 @@ namespace FENLETEC.Classes
             decimal taksa;
             // zmiana z double na decimal
             decimal v = Convert.ToDecimal(val);
-            taksa = (decimal)0;
+            taksa = 0;
 
             //2. Taksa notarialna za zarejestrowanie ograniczonego prawa rzeczowego, ustanowienie hipoteki, dokonanie przeniesienia własności nieruchomości lub innego prawa majątkowego, zniesienie współwłasności wynosi odpowiednio:
             if (v >= 0 && v < 3000)//od 0 zł do 3.000,00 zł – 100,00 zł;  
@@ -77,7 +77,7 @@ namespace FENLETEC.Classes
             //zmiana z double na decimal
             decimal v = Convert.ToDecimal(val);
             decimal s = Convert.ToDecimal(stawka);
-            temp = s / (decimal)100 * v;
+            temp = s / 100 * v;
             temp = RoundUp(temp);
             return Convert.ToDouble(temp);
 
@@ -85,7 +85,7 @@ namespace FENLETEC.Classes
         //opłata sądowa
         public static double FCalcOplataSadowa(double val,int przez)
         {
-            decimal op = (decimal)0;
+            decimal op = 0;
 
             decimal v = Convert.ToDecimal(val);
 
@@ -134,12 +134,12 @@ namespace FENLETEC.Classes
         //podatek od spadków i darowizn
         public static double FCalcSD(double val, int grupa, double kwWolna)
         {
-            decimal stawka = (decimal)0;
+            decimal stawka = 0;
             decimal v = Convert.ToDecimal(val);
            
             v -= Convert.ToDecimal(kwWolna);
             if (v < 0)
-                v = (decimal)0;
+                v = 0;
             switch (grupa)
             {
                 case 1: 
