@@ -50,9 +50,8 @@ namespace ELNEDOR.PrintLib
             // reaches both above and below the baseline.
             Font font = PrintSquare.DefaultFont;
             SolidBrush fgBrush = new SolidBrush(Color.Black);
-            Graphics gr = g;
-            float h = gr.MeasureString("Ój", font).Height;
-            float wdat = gr.MeasureString("0000-00-00", font).Width;
+            float h = g.MeasureString("Ój", font).Height;
+            float wdat = g.MeasureString("0000-00-00", font).Width;
 
             // Formats in order: centred, top-right for amounts, bottom-left, and middle-left.
             StringFormat sfR = new StringFormat();
@@ -128,7 +127,7 @@ namespace ELNEDOR.PrintLib
             tmpSq6.Height = h * 5;
             // Fixed column widths are measured from the widest expected sample text, so they
             // follow the font.
-            tmpSq6.Width = gr.MeasureString("9999", font).Width;
+            tmpSq6.Width = g.MeasureString("9999", font).Width;
             tmpSq6.TextFormat = sfR;
             tmpSq5.Childrens.Add(tmpSq6);
 
@@ -138,7 +137,7 @@ namespace ELNEDOR.PrintLib
             // column order, and the number row below must follow the same order.
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
             tmpSq6.Text = "Numer repertorium";
-            tmpSq6.Width = gr.MeasureString("99999/2008", font).Width;
+            tmpSq6.Width = g.MeasureString("99999/2008", font).Width;
             tmpSq5.Childrens.Add(tmpSq6);
 
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
@@ -152,7 +151,7 @@ namespace ELNEDOR.PrintLib
             // The clone inherits AutoSize from the description cell, so it is switched back to
             // Absolute.
             tmpSq6.WidthSizeType = SizeType.Absolute;
-            tmpSq6.Width = gr.MeasureString("999999,99", font).Width;
+            tmpSq6.Width = g.MeasureString("999999,99", font).Width;
             tmpSq5.Childrens.Add(tmpSq6);
 
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
@@ -178,7 +177,7 @@ namespace ELNEDOR.PrintLib
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
             tmpSq6.Text = "Razem (4,5,6,9)";
             // The total column is one digit wider than the other amount columns.
-            tmpSq6.Width = gr.MeasureString("9999999,99", font).Width;
+            tmpSq6.Width = g.MeasureString("9999999,99", font).Width;
             tmpSq5.Childrens.Add(tmpSq6);
 
             PrintSquare tmpSq5_2 = new PrintSquare();
@@ -196,7 +195,7 @@ namespace ELNEDOR.PrintLib
             tmpSq6.Text = "1";
             tmpSq6.WidthSizeType = SizeType.Absolute;
             tmpSq6.HeightSizeType = SizeType.Absolute;
-            tmpSq6.Width = gr.MeasureString("9999", font).Width;
+            tmpSq6.Width = g.MeasureString("9999", font).Width;
             tmpSq6.Height = h;
             tmpSq6.Frame = frame2;
             tmpSq6.PrintPosition = PrintingPositionType.ConstPozition;
@@ -204,7 +203,7 @@ namespace ELNEDOR.PrintLib
 
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
             tmpSq6.Text = "2";
-            tmpSq6.Width = gr.MeasureString("99999/2008", font).Width;
+            tmpSq6.Width = g.MeasureString("99999/2008", font).Width;
             tmpSq5_2.Childrens.Add(tmpSq6);
 
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
@@ -215,7 +214,7 @@ namespace ELNEDOR.PrintLib
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
             tmpSq6.Text = "4";
             tmpSq6.WidthSizeType = SizeType.Absolute;
-            tmpSq6.Width = gr.MeasureString("999999,99", font).Width;
+            tmpSq6.Width = g.MeasureString("999999,99", font).Width;
             tmpSq5_2.Childrens.Add(tmpSq6);
 
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
@@ -240,7 +239,7 @@ namespace ELNEDOR.PrintLib
 
             tmpSq6 = (PrintSquare)tmpSq6.Clone();
             tmpSq6.Text = "10";
-            tmpSq6.Width = gr.MeasureString("9999999,99", font).Width;
+            tmpSq6.Width = g.MeasureString("9999999,99", font).Width;
             tmpSq5_2.Childrens.Add(tmpSq6);
 
             // Holds the data rows and the sum line and grows vertically with them.
