@@ -12,29 +12,29 @@ namespace ICSharpCode.SharpZipLib.Checksums
 		{
 			get
 			{
-				return this.checksum;
+				return checksum;
 			}
 		}
 		public Adler32()
 		{
-			this.Reset();
+			Reset();
 		}
 		public void Reset()
 		{
 			// The low sum starts at 1 and the high sum at 0, so empty input yields 1.
-			this.checksum = 1u;
+			checksum = 1u;
 		}
 		public void Update(int bval)
 		{
-			uint s1 = this.checksum & 65535u;
-			uint s2 = this.checksum >> 16;
-			s1 = (s1 + (uint)(bval & 255)) % Adler32.BASE;
-			s2 = (s1 + s2) % Adler32.BASE;
-			this.checksum = (s2 << 16) + s1;
+			uint s1 = checksum & 65535u;
+			uint s2 = checksum >> 16;
+			s1 = (s1 + (uint)(bval & 255)) % BASE;
+			s2 = (s1 + s2) % BASE;
+			checksum = (s2 << 16) + s1;
 		}
 		public void Update(byte[] buffer)
 		{
-			this.Update(buffer, 0, buffer.Length);
+			Update(buffer, 0, buffer.Length);
 		}
 		public void Update(byte[] buf, int off, int len)
 		{
@@ -46,8 +46,8 @@ namespace ICSharpCode.SharpZipLib.Checksums
 			{
 				throw new ArgumentOutOfRangeException();
 			}
-			uint s1 = this.checksum & 65535u;
-			uint s2 = this.checksum >> 16;
+			uint s1 = checksum & 65535u;
+			uint s2 = checksum >> 16;
 			while (len > 0)
 			{
 				// Limiting a block to 3800 bytes keeps both uint sums from overflowing before the
@@ -63,10 +63,10 @@ namespace ICSharpCode.SharpZipLib.Checksums
 					s1 += (uint)(buf[off++] & 255);
 					s2 += s1;
 				}
-				s1 %= Adler32.BASE;
-				s2 %= Adler32.BASE;
+				s1 %= BASE;
+				s2 %= BASE;
 			}
-			this.checksum = (s2 << 16 | s1);
+			checksum = (s2 << 16 | s1);
 		}
 	}
 }
