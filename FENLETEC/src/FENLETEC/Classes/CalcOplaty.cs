@@ -134,7 +134,7 @@ namespace FENLETEC.Classes
         //podatek od spadków i darowizn
         public static double FCalcSD(double val, int grupa, double kwWolna)
         {
-            decimal stawka = 0;
+            decimal podatek = 0;
             decimal v = Convert.ToDecimal(val);
            
             v -= Convert.ToDecimal(kwWolna);
@@ -144,29 +144,29 @@ namespace FENLETEC.Classes
             {
                 case 1: 
                     if (v <= 10278)
-                        stawka = (decimal)0.03 * v;
+                        podatek = (decimal)0.03 * v;
                     else if (v <= 20556)
-                        stawka = (decimal)308.3 + (decimal)0.05 * (v - 10278);
-                    else stawka = (decimal)822.2 + (decimal)0.07 * (v - 20556);
+                        podatek = (decimal)308.3 + (decimal)0.05 * (v - 10278);
+                    else podatek = (decimal)822.2 + (decimal)0.07 * (v - 20556);
                     break;
 
                 case 2:
                      if (v <= 10278)
-                        stawka = (decimal)0.07 * v;
+                        podatek = (decimal)0.07 * v;
                     else if (v <= 20556)
-                        stawka = (decimal)719.5 + (decimal)0.09 * (v - 10278);
-                    else stawka = (decimal)1644.5 + (decimal)0.12 * (v - 20556);
+                        podatek = (decimal)719.5 + (decimal)0.09 * (v - 10278);
+                    else podatek = (decimal)1644.5 + (decimal)0.12 * (v - 20556);
                      break;
 
                 case 3:
                     if (v <= 10278)
-                        stawka = (decimal)0.12 * v;
+                        podatek = (decimal)0.12 * v;
                     else if (v <= 20556)
-                        stawka = (decimal)1233.4 + (decimal)0.16 * (v - 10278);
-                    else stawka = (decimal)2877.9 + (decimal)0.20 * (v - 20556);
+                        podatek = (decimal)1233.4 + (decimal)0.16 * (v - 10278);
+                    else podatek = (decimal)2877.9 + (decimal)0.20 * (v - 20556);
                     break;
             }
-            return Convert.ToDouble(stawka);
+            return Convert.ToDouble(podatek);
         }
 
         #region Calc Fun
