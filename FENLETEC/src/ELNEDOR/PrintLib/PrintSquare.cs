@@ -517,24 +517,24 @@ namespace ELNEDOR.PrintLib
 
         internal List<PrintSquare> FindSquareOfType(SquareType t)
         {
-            List<PrintSquare> fac = new List<PrintSquare>();
+            List<PrintSquare> found = new List<PrintSquare>();
             if (SquareType == t)
             {
-                fac.Add(this);
+                found.Add(this);
                 // A matching AutoSizeY or TableData box is returned without looking inside it, so
                 // boxes of the same type nested within it are not collected.
-                if (t == SquareType.AutoSizeY || t == SquareType.TableData) return fac;
+                if (t == SquareType.AutoSizeY || t == SquareType.TableData) return found;
             }        
             
             foreach (PrintSquare ps in Childrens)
             {
-                List<PrintSquare> tempffac = ps.FindSquareOfType(t);
-                if (tempffac.Count > 0)
+                List<PrintSquare> childFound = ps.FindSquareOfType(t);
+                if (childFound.Count > 0)
                 {
-                    fac.AddRange(tempffac.ToArray());
+                    found.AddRange(childFound);
                 }
             }
-            return fac;
+            return found;
         }
 
         #region
