@@ -71,7 +71,7 @@ namespace FENLETEC.Classes
 			PrintData data=new PrintData();
 			int x1=x;
 			int i;
-			int t,l;
+			int znaki,linie;
 			SizeF size;
 			// The printed collection is created on the first call, with one entry per column.
 			// Later calls continue from where the previous page stopped.
@@ -95,17 +95,17 @@ namespace FENLETEC.Classes
 					if(!printed[i].IsWhole)
 					{
 						string napis=GetString(i,0,(int)printed[i].Characters);
-						// t is the number of characters that fit in the w-by-height box, and l is
+						// znaki is the number of characters that fit in the w-by-height box, and linie is
 						// the number of lines they take.
-						size=g.MeasureString(napis,GraphicObjects.Font,new SizeF(w,height),GetStringFormat(i),out t,out l);
-						int divlength=t;
+						size=g.MeasureString(napis,GraphicObjects.Font,new SizeF(w,height),GetStringFormat(i),out znaki,out linie);
+						int divlength=znaki;
 						bool toDelete=false;
 						// When only part of the text fits and it spans several lines, the cut is
 						// moved back to a word boundary. When it fits on a single line, divlength
 						// becomes -1, so this column is not marked whole on this pass.
-						if(napis.Length!=t)
+						if(napis.Length!=znaki)
 						{
-							if(l>1)
+							if(linie>1)
 							{
 								toDelete=true;
 							}
@@ -114,14 +114,14 @@ namespace FENLETEC.Classes
 								divlength=-1;
 							}
 						}
-						napis=napis.Remove(t,napis.Length-t);
+						napis=napis.Remove(znaki,napis.Length-znaki);
 						SizeF sz=g.MeasureString(napis,GraphicObjects.Font,w,GetStringFormat(i));
 						// Characters are removed until the cut falls right after a space, so no
 						// word is split. Removal stops at the start of the text or after a
 						// newline. For example, "abc def" cut to "abc de" ends up as "abc ".
-						while((sz.Height>size.Height&&l>1)||toDelete)
+						while((sz.Height>size.Height&&linie>1)||toDelete)
 						{
-							if(napis[t-1]==' ')
+							if(napis[znaki-1]==' ')
 							{
 								toDelete=false;
 							}
@@ -129,9 +129,9 @@ namespace FENLETEC.Classes
 							{
 								toDelete=true;
 							}
-							t--;
-							napis=napis.Remove(t,napis.Length-t);
-							if(t==0||napis[t-1]=='\n')
+							znaki--;
+							napis=napis.Remove(znaki,napis.Length-znaki);
+							if(znaki==0||napis[znaki-1]=='\n')
 							{
 								break;
 							}
@@ -156,10 +156,10 @@ namespace FENLETEC.Classes
 							g.DrawString(napis,GraphicObjects.Font,GraphicObjects.Brush,
 								new Rectangle(x1,y,w,size.ToSize().Height),GetStringFormat(i));
 						}
-						// t is the length after trimming, so the next page starts at the first
+						// znaki is the length after trimming, so the next page starts at the first
 						// character that was not printed.
-						printed[i].Characters+=t;
-						printed[i].Lines+=l;
+						printed[i].Characters+=znaki;
+						printed[i].Lines+=linie;
 					}
 
 					if(!strings[i].Skip)
@@ -189,13 +189,13 @@ namespace FENLETEC.Classes
 			}
 			SizeF sizet=new SizeF(0,0);
 			Size s;
-			int t,l;
+			int znaki,linie;
 			for(int i=0;i<widths.Count;i++)
 			{
 				string napis=GetString(i,0,(int)printed[i].Characters);
 				// Each column is measured at its own width, and the tallest remaining text sets
 				// the returned size.
-				SizeF size=g.MeasureString(napis,GraphicObjects.Font,new SizeF(widths[i],height),GetStringFormat(i),out t,out l);
+				SizeF size=g.MeasureString(napis,GraphicObjects.Font,new SizeF(widths[i],height),GetStringFormat(i),out znaki,out linie);
 				s=size.ToSize();
 				if(s.Height>sizet.ToSize().Height)
 				{
