@@ -17,7 +17,7 @@ namespace FENLETEC.Classes
             decimal taksa;
             // zmiana z double na decimal
             decimal v = Convert.ToDecimal(val);
-            taksa = (decimal)0;
+            taksa = 0;
 
             //2. Taksa notarialna za zarejestrowanie ograniczonego prawa rzeczowego, ustanowienie hipoteki, dokonanie przeniesienia własności nieruchomości lub innego prawa majątkowego, zniesienie współwłasności wynosi odpowiednio:
             if (v >= 0 && v < 3000)//od 0 zł do 3.000,00 zł – 100,00 zł;  
@@ -77,7 +77,7 @@ namespace FENLETEC.Classes
             //zmiana z double na decimal
             decimal v = Convert.ToDecimal(val);
             decimal s = Convert.ToDecimal(stawka);
-            temp = s / (decimal)100 * v;
+            temp = s / 100 * v;
             temp = RoundUp(temp);
             return Convert.ToDouble(temp);
 
@@ -85,7 +85,7 @@ namespace FENLETEC.Classes
         //opłata sądowa
         public static double FCalcOplataSadowa(double val,int przez)
         {
-            decimal op = (decimal)0;
+            decimal op = 0;
 
             decimal v = Convert.ToDecimal(val);
 
@@ -134,39 +134,39 @@ namespace FENLETEC.Classes
         //podatek od spadków i darowizn
         public static double FCalcSD(double val, int grupa, double kwWolna)
         {
-            decimal stawka = (decimal)0;
+            decimal podatek = 0;
             decimal v = Convert.ToDecimal(val);
            
             v -= Convert.ToDecimal(kwWolna);
             if (v < 0)
-                v = (decimal)0;
+                v = 0;
             switch (grupa)
             {
                 case 1: 
                     if (v <= 10278)
-                        stawka = (decimal)0.03 * v;
+                        podatek = (decimal)0.03 * v;
                     else if (v <= 20556)
-                        stawka = (decimal)308.3 + (decimal)0.05 * (v - 10278);
-                    else stawka = (decimal)822.2 + (decimal)0.07 * (v - 20556);
+                        podatek = (decimal)308.3 + (decimal)0.05 * (v - 10278);
+                    else podatek = (decimal)822.2 + (decimal)0.07 * (v - 20556);
                     break;
 
                 case 2:
                      if (v <= 10278)
-                        stawka = (decimal)0.07 * v;
+                        podatek = (decimal)0.07 * v;
                     else if (v <= 20556)
-                        stawka = (decimal)719.5 + (decimal)0.09 * (v - 10278);
-                    else stawka = (decimal)1644.5 + (decimal)0.12 * (v - 20556);
+                        podatek = (decimal)719.5 + (decimal)0.09 * (v - 10278);
+                    else podatek = (decimal)1644.5 + (decimal)0.12 * (v - 20556);
                      break;
 
                 case 3:
                     if (v <= 10278)
-                        stawka = (decimal)0.12 * v;
+                        podatek = (decimal)0.12 * v;
                     else if (v <= 20556)
-                        stawka = (decimal)1233.4 + (decimal)0.16 * (v - 10278);
-                    else stawka = (decimal)2877.9 + (decimal)0.20 * (v - 20556);
+                        podatek = (decimal)1233.4 + (decimal)0.16 * (v - 10278);
+                    else podatek = (decimal)2877.9 + (decimal)0.20 * (v - 20556);
                     break;
             }
-            return Convert.ToDouble(stawka);
+            return Convert.ToDouble(podatek);
         }
 
         #region Calc Fun
