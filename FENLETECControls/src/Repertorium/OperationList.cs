@@ -176,7 +176,7 @@ namespace FENLETEC.Controls.Repertorium
 
 				string snumer;
 				string sakt;
-				string sratuszu;
+				string sstrony;
 				string sopis;
 				string skwota;
 				string srazem;
@@ -206,7 +206,7 @@ namespace FENLETEC.Controls.Repertorium
 
 					foreach (RepertoriumOperationData o in group)
 					{
-						operation = (RepertoriumOperationData)o;
+						operation = o;
 
 						// first column - combination of "nr_rep" and "nazwa"
 						snumer = operation.Data.NumerRepertorium;
@@ -226,7 +226,7 @@ namespace FENLETEC.Controls.Repertorium
 							sakt = "";
 
 						// third column - strony
-						sratuszu = operation.Data.Strony.Replace("\n", " ").Replace("\r", "").Replace("\t", " ").Replace("--", "");
+						sstrony = operation.Data.Strony.Replace("\n", " ").Replace("\r", "").Replace("\t", " ").Replace("--", "");
 
 						// fourth column - sdescription
 						sopis = operation.Data.Tytul.Replace("\n", " ").Replace("\r", "").Replace("\t", " ").Replace("--", "");
@@ -247,7 +247,7 @@ namespace FENLETEC.Controls.Repertorium
 							sdokumenty = (string)liczby[operation.Data.IdCzynnosci.ToString()];
 						}
 
-						item = new ListViewItem(new string[] {snumer, sakt, sratuszu, sopis, skwota, srazem, sfaktura, sdokumenty});
+						item = new ListViewItem(new string[] {snumer, sakt, sstrony, sopis, skwota, srazem, sfaktura, sdokumenty});
 
 						// A non-empty act number, such as "15/" followed by the operation's year,
 						// is drawn in red. Sub-item colours apply only when
