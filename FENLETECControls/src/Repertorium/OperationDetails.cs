@@ -218,25 +218,25 @@ namespace FENLETEC.Controls.Repertorium
 			if (czynnosc == null)
 				throw new Exception("OperationView: Dane czynności notarialnej nie zostały zainicjowane. Zmienna 'czynnosc' ma wartość 'null'");
 
-			ListaKlientow strona = new ListaKlientow();
+			ListaKlientow zaznaczoneStrony = new ListaKlientow();
 
 			//Wczytanie tylko wskazanych przez użytkownika stron
 			foreach (int index in strony.SelectedIndices)
 			{
-				strona.Add(czynnosc.Klienci[index].ToKlient());
+				zaznaczoneStrony.Add(czynnosc.Klienci[index].ToKlient());
 			}
 
 			// With nothing selected, no ids are loaded and nothing is written.
-			if (strona.Count <= 0) return;
+			if (zaznaczoneStrony.Count <= 0) return;
 
 			OstatnieId ostatnieId = new OstatnieId();
 			try
 			{
-				// Ids are loaded before the query is built because strona.Save takes them from
+				// Ids are loaded before the query is built because zaznaczoneStrony.Save takes them from
 				// ostatnieId. They are stored only after the query succeeds.
 				ostatnieId.Load();
 
-				var queryString = strona.Save(ostatnieId);
+				var queryString = zaznaczoneStrony.Save(ostatnieId);
 
 				DataBaseEx.Query(queryString);
 
@@ -280,7 +280,7 @@ namespace FENLETEC.Controls.Repertorium
 
 			// The index is kept because FromCzynnosc rebuilds the list and loses the selection. It
 			// is selected again afterwards, whether the dialog was accepted or cancelled.
-			int test = strony.SelectedIndices[0];
+			int wybranyIndeks = strony.SelectedIndices[0];
 
 			if (klientForm.ShowDialog() == DialogResult.OK && klientForm.Klient != null)
 			{
@@ -288,7 +288,7 @@ namespace FENLETEC.Controls.Repertorium
 				FromCzynnosc();
 			}
 
-			strony.Items[test].Selected = true;
+			strony.Items[wybranyIndeks].Selected = true;
 			strony.Focus();
 		}
 
