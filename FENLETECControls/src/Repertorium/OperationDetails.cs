@@ -415,7 +415,7 @@ namespace FENLETEC.Controls.Repertorium
 			}
 			base.Dispose(disposing);
 		}
-		private TabControl tabControl1;
+		private TabControl czynnoscTabControl;
 		private TabPage krTrescCzynnosciTabPage;
 		private TabPage analizaTabPage;
 		private ToolStrip operationDetailsToolStrip;
@@ -423,10 +423,10 @@ namespace FENLETEC.Controls.Repertorium
 		private ToolStripButton edytujKlientaTSButton;
 		private ToolStripButton zapiszdoDBKlientaTSButton;
 		private ToolStripButton usunKlientaTSButton;
-		private Panel panel1;
+		private Panel analizaPanel;
 		private DateTimePicker analizaDataDTP;
-		private Label label2;
-		private Label label1;
+		private Label analizaDataLabel;
+		private Label analizaUslugodawcaLabel;
 		private TabControl analizaTabControl;
 		private TabPage opisTabPage;
 		private TabPage uwagiTabPage;
@@ -456,18 +456,18 @@ namespace FENLETEC.Controls.Repertorium
             this.nazwaColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.SideDescriptionColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.ContentPanel = new System.Windows.Forms.Panel();
-            this.tabControl1 = new System.Windows.Forms.TabControl();
+            this.czynnoscTabControl = new System.Windows.Forms.TabControl();
             this.krTrescCzynnosciTabPage = new System.Windows.Forms.TabPage();
             this.tresc = new System.Windows.Forms.RichTextBox();
             this.zaznaczOS = new System.Windows.Forms.Button();
             this.FontButton = new System.Windows.Forms.Button();
             this.BTtytulDoTresci = new System.Windows.Forms.Button();
             this.analizaTabPage = new System.Windows.Forms.TabPage();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.analizaPanel = new System.Windows.Forms.Panel();
             this.analizaUslugodawcaCB = new System.Windows.Forms.ComboBox();
             this.analizaDataDTP = new System.Windows.Forms.DateTimePicker();
-            this.label2 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.analizaDataLabel = new System.Windows.Forms.Label();
+            this.analizaUslugodawcaLabel = new System.Windows.Forms.Label();
             this.analizaTabControl = new System.Windows.Forms.TabControl();
             this.opisTabPage = new System.Windows.Forms.TabPage();
             this.analizaOpisTB = new System.Windows.Forms.TextBox();
@@ -479,10 +479,10 @@ namespace FENLETEC.Controls.Repertorium
             this.klienciGroupBox.SuspendLayout();
             this.operationDetailsToolStrip.SuspendLayout();
             this.ContentPanel.SuspendLayout();
-            this.tabControl1.SuspendLayout();
+            this.czynnoscTabControl.SuspendLayout();
             this.krTrescCzynnosciTabPage.SuspendLayout();
             this.analizaTabPage.SuspendLayout();
-            this.panel1.SuspendLayout();
+            this.analizaPanel.SuspendLayout();
             this.analizaTabControl.SuspendLayout();
             this.opisTabPage.SuspendLayout();
             this.uwagiTabPage.SuspendLayout();
@@ -633,24 +633,24 @@ namespace FENLETEC.Controls.Repertorium
             this.ContentPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.ContentPanel.Controls.Add(this.tabControl1);
+            this.ContentPanel.Controls.Add(this.czynnoscTabControl);
             this.ContentPanel.Location = new System.Drawing.Point(0, 175);
             this.ContentPanel.Name = "ContentPanel";
             this.ContentPanel.Size = new System.Drawing.Size(650, 289);
             this.ContentPanel.TabIndex = 0;
             // 
-            // tabControl1
+            // czynnoscTabControl
             // 
-            this.tabControl1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            this.czynnoscTabControl.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
                         | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.tabControl1.Controls.Add(this.krTrescCzynnosciTabPage);
-            this.tabControl1.Controls.Add(this.analizaTabPage);
-            this.tabControl1.Location = new System.Drawing.Point(4, 3);
-            this.tabControl1.Name = "tabControl1";
-            this.tabControl1.SelectedIndex = 0;
-            this.tabControl1.Size = new System.Drawing.Size(642, 282);
-            this.tabControl1.TabIndex = 7;
+            this.czynnoscTabControl.Controls.Add(this.krTrescCzynnosciTabPage);
+            this.czynnoscTabControl.Controls.Add(this.analizaTabPage);
+            this.czynnoscTabControl.Location = new System.Drawing.Point(4, 3);
+            this.czynnoscTabControl.Name = "czynnoscTabControl";
+            this.czynnoscTabControl.SelectedIndex = 0;
+            this.czynnoscTabControl.Size = new System.Drawing.Size(642, 282);
+            this.czynnoscTabControl.TabIndex = 7;
             // 
             // krTrescCzynnosciTabPage
             // 
@@ -714,7 +714,7 @@ namespace FENLETEC.Controls.Repertorium
             // analizaTabPage
             // 
             this.analizaTabPage.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(236)))), ((int)(((byte)(242)))), ((int)(((byte)(203)))));
-            this.analizaTabPage.Controls.Add(this.panel1);
+            this.analizaTabPage.Controls.Add(this.analizaPanel);
             this.analizaTabPage.Controls.Add(this.analizaTabControl);
             this.analizaTabPage.Location = new System.Drawing.Point(4, 22);
             this.analizaTabPage.Name = "analizaTabPage";
@@ -723,16 +723,16 @@ namespace FENLETEC.Controls.Repertorium
             this.analizaTabPage.TabIndex = 1;
             this.analizaTabPage.Text = "Analiza";
             // 
-            // panel1
+            // analizaPanel
             // 
-            this.panel1.Controls.Add(this.analizaUslugodawcaCB);
-            this.panel1.Controls.Add(this.analizaDataDTP);
-            this.panel1.Controls.Add(this.label2);
-            this.panel1.Controls.Add(this.label1);
-            this.panel1.Location = new System.Drawing.Point(94, 1);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(533, 22);
-            this.panel1.TabIndex = 1;
+            this.analizaPanel.Controls.Add(this.analizaUslugodawcaCB);
+            this.analizaPanel.Controls.Add(this.analizaDataDTP);
+            this.analizaPanel.Controls.Add(this.analizaDataLabel);
+            this.analizaPanel.Controls.Add(this.analizaUslugodawcaLabel);
+            this.analizaPanel.Location = new System.Drawing.Point(94, 1);
+            this.analizaPanel.Name = "analizaPanel";
+            this.analizaPanel.Size = new System.Drawing.Size(533, 22);
+            this.analizaPanel.TabIndex = 1;
             // 
             // analizaUslugodawcaCB
             // 
@@ -752,23 +752,23 @@ namespace FENLETEC.Controls.Repertorium
             this.analizaDataDTP.TabIndex = 2;
             this.analizaDataDTP.ValueChanged += new System.EventHandler(this.analizaDataDTP_ValueChanged);
             // 
-            // label2
+            // analizaDataLabel
             // 
-            this.label2.AutoSize = true;
-            this.label2.Location = new System.Drawing.Point(275, 5);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(38, 13);
-            this.label2.TabIndex = 1;
-            this.label2.Text = "w dniu";
+            this.analizaDataLabel.AutoSize = true;
+            this.analizaDataLabel.Location = new System.Drawing.Point(275, 5);
+            this.analizaDataLabel.Name = "analizaDataLabel";
+            this.analizaDataLabel.Size = new System.Drawing.Size(38, 13);
+            this.analizaDataLabel.TabIndex = 1;
+            this.analizaDataLabel.Text = "w dniu";
             // 
-            // label1
+            // analizaUslugodawcaLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(4, 5);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(92, 13);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "Analizę sporządził";
+            this.analizaUslugodawcaLabel.AutoSize = true;
+            this.analizaUslugodawcaLabel.Location = new System.Drawing.Point(4, 5);
+            this.analizaUslugodawcaLabel.Name = "analizaUslugodawcaLabel";
+            this.analizaUslugodawcaLabel.Size = new System.Drawing.Size(92, 13);
+            this.analizaUslugodawcaLabel.TabIndex = 0;
+            this.analizaUslugodawcaLabel.Text = "Analizę sporządził";
             // 
             // analizaTabControl
             // 
@@ -846,11 +846,11 @@ namespace FENLETEC.Controls.Repertorium
             this.operationDetailsToolStrip.ResumeLayout(false);
             this.operationDetailsToolStrip.PerformLayout();
             this.ContentPanel.ResumeLayout(false);
-            this.tabControl1.ResumeLayout(false);
+            this.czynnoscTabControl.ResumeLayout(false);
             this.krTrescCzynnosciTabPage.ResumeLayout(false);
             this.analizaTabPage.ResumeLayout(false);
-            this.panel1.ResumeLayout(false);
-            this.panel1.PerformLayout();
+            this.analizaPanel.ResumeLayout(false);
+            this.analizaPanel.PerformLayout();
             this.analizaTabControl.ResumeLayout(false);
             this.opisTabPage.ResumeLayout(false);
             this.opisTabPage.PerformLayout();
