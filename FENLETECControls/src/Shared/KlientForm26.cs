@@ -30,14 +30,14 @@ namespace FENLETEC.Controls.Shared
 			this.MaximizeBox = this.MinimizeBox = false;
 			this.ClientSize = new System.Drawing.Size(620, 440);
 
-			Label z = new Label();
-			z.Text = "Wstaw klient z bazy";
-			z.SetBounds(10, 12, 120, 20);
+			Label zBazyLabel = new Label();
+			zBazyLabel.Text = "Wstaw klient z bazy";
+			zBazyLabel.SetBounds(10, 12, 120, 20);
 			klienciComboBox = new ComboBox();
 			klienciComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			klienciComboBox.SetBounds(135, 10, 475, 21);
 			klienciComboBox.SelectedIndexChanged += new EventHandler(klienciComboBox_SelectedIndexChanged);
-			this.Controls.Add(z);
+			this.Controls.Add(zBazyLabel);
 			this.Controls.Add(klienciComboBox);
 
 			for (int i = 0; i < pola.Length; i++)
@@ -103,9 +103,9 @@ namespace FENLETEC.Controls.Shared
 			for (int i = 0; i < pola.Length; i++)
 			{
 				PropertyInfo p = typeof(Klient).GetProperty(pola[i]);
-				int rodzaj;
+				int liczba;
 				if (p.PropertyType == typeof(int))
-					p.SetValue(k, int.TryParse(pole[i].Text, out rodzaj) ? rodzaj : 0, null);
+					p.SetValue(k, int.TryParse(pole[i].Text, out liczba) ? liczba : 0, null);
 				else
 					p.SetValue(k, pole[i].Text, null);
 			}
