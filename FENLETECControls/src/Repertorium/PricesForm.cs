@@ -149,16 +149,16 @@ namespace FENLETEC.Controls.Repertorium
 			// This read runs while IdStawki still holds the default of the new Oplata.
 			lista.Read(0, 100, true, this.oplata.IdStawki);
 
-			List<FENLETEC.Classes.BasicData.PodatekStawkiDane > tmpIndexList =
+			List<FENLETEC.Classes.BasicData.PodatekStawkiDane > stawki =
 				new List<FENLETEC.Classes.BasicData.PodatekStawkiDane>();
 			foreach (FENLETEC.Classes.BasicData.PodatekStawkiDaneDB item in lista)
 			{
-				tmpIndexList.Add(item.Dane);
+				stawki.Add(item.Dane);
 			}
 			this.stavkaVatCB.DataSource = null;
 			this.stavkaVatCB.ValueMember = "IdStawki";
 			this.stavkaVatCB.DisplayMember = "Nazwa";
-			this.stavkaVatCB.DataSource = tmpIndexList;
+			this.stavkaVatCB.DataSource = stawki;
 
 			// The configured default rate is used only if the list contains it. A value of -1 or
 			// less means no default, and the selection is then left as the binding left it.
@@ -242,16 +242,16 @@ namespace FENLETEC.Controls.Repertorium
 
 			lista.Read(0, 100, true, oplata.IdStawki);
 
-			List<FENLETEC.Classes.BasicData.PodatekStawkiDane > tmpIndexList =
+			List<FENLETEC.Classes.BasicData.PodatekStawkiDane > stawki =
 				new List<FENLETEC.Classes.BasicData.PodatekStawkiDane>();
 			foreach (FENLETEC.Classes.BasicData.PodatekStawkiDaneDB item in lista)
 			{
-				tmpIndexList.Add(item.Dane);
+				stawki.Add(item.Dane);
 			}
 			this.stavkaVatCB.DataSource = null;
 			this.stavkaVatCB.ValueMember = "IdStawki";
 			this.stavkaVatCB.DisplayMember = "Nazwa";
-			this.stavkaVatCB.DataSource = tmpIndexList;
+			this.stavkaVatCB.DataSource = stawki;
 
 			// A missing rate (0 or less) falls back to the configured default rate. A stored rate
 			// is selected only if the list read for it contains that IdStawki, otherwise the
@@ -317,19 +317,19 @@ namespace FENLETEC.Controls.Repertorium
 				// The ids are numbers that are concatenated straight into the SQL. The extra OR
 				// clauses keep an already linked office or remembered court in the list even when
 				// its rodzaj is no longer 3 or 5, so LoadPowiazanieCB can still find it.
-				String safSql = "SELECT * FROM klient ";
-				safSql += "WHERE rodzaj = 3 ";
+				String sql = "SELECT * FROM klient ";
+				sql += "WHERE rodzaj = 3 ";
 				if (this.oplata.PowiazanieKlientOS > 0)
 				{
-					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientOS.ToString() + " ";
+					sql += "OR id_klienta = " + this.oplata.PowiazanieKlientOS.ToString() + " ";
 				}
 				if (RepertoriumConfiguration.Repertorium.Zestawienia.IdPamietanySad > 0)
 				{
-					safSql += "OR id_klienta = " + RepertoriumConfiguration.Repertorium.Zestawienia.IdPamietanySad.ToString() + " ";
+					sql += "OR id_klienta = " + RepertoriumConfiguration.Repertorium.Zestawienia.IdPamietanySad.ToString() + " ";
 				}
-				safSql += "ORDER BY nazwa";
+				sql += "ORDER BY nazwa";
 
-				ListaKlientow lKlientowOS = ListaKlientow.Create(DataBaseEx.Query(safSql));
+				ListaKlientow lKlientowOS = ListaKlientow.Create(DataBaseEx.Query(sql));
 				foreach (Klient usc in lKlientowOS)
 				{
 					SelUrzadOScomboBox.Items.Add(new NameObjectMap<Klient>(usc.NazwaId, usc));
@@ -337,23 +337,23 @@ namespace FENLETEC.Controls.Repertorium
 
 				// The PCC and SD lists share one query, so a link to either, or a UG link, adds
 				// that client to both lists.
-				safSql = "SELECT * FROM klient ";
-				safSql += "WHERE rodzaj = 5 ";
+				sql = "SELECT * FROM klient ";
+				sql += "WHERE rodzaj = 5 ";
 				if (this.oplata.PowiazanieKlientPCC > 0)
 				{
-					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientPCC.ToString() + " ";
+					sql += "OR id_klienta = " + this.oplata.PowiazanieKlientPCC.ToString() + " ";
 				}
 				if (this.oplata.PowiazanieKlientSD > 0)
 				{
-					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientSD.ToString() + " ";
+					sql += "OR id_klienta = " + this.oplata.PowiazanieKlientSD.ToString() + " ";
 				}
 				if (this.oplata.PowiazanieKlientUG > 0)
 				{
-					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientUG.ToString() + " ";
+					sql += "OR id_klienta = " + this.oplata.PowiazanieKlientUG.ToString() + " ";
 				}
-				safSql += "ORDER BY nazwa";
+				sql += "ORDER BY nazwa";
 
-				ListaKlientow lKlientow = ListaKlientow.Create(DataBaseEx.Query(safSql));
+				ListaKlientow lKlientow = ListaKlientow.Create(DataBaseEx.Query(sql));
 				foreach (Klient usc in lKlientow)
 				{
 					SelUrzadPCCcomboBox.Items.Add(new NameObjectMap<Klient>(usc.NazwaId, usc));
@@ -389,10 +389,10 @@ namespace FENLETEC.Controls.Repertorium
 			{
 				if (klient.Object.IdKlienta == IDKlienta)
 				{
-					int tmpIndex = KomboBox.Items.IndexOf(klient);
-					if (tmpIndex > -1)
+					int index = KomboBox.Items.IndexOf(klient);
+					if (index > -1)
 					{
-						KomboBox.SelectedIndex = tmpIndex;
+						KomboBox.SelectedIndex = index;
 					}
 					inDB = true;
 					break;
@@ -426,10 +426,10 @@ namespace FENLETEC.Controls.Repertorium
 			{
 				if (klient.Object.IdKlienta == IDKlienta)
 				{
-					int tmpIndex = KomboBox.Items.IndexOf(klient);
-					if (tmpIndex > -1)
+					int index = KomboBox.Items.IndexOf(klient);
+					if (index > -1)
 					{
-						KomboBox.SelectedIndex = tmpIndex;
+						KomboBox.SelectedIndex = index;
 					}
 					inDB = true;
 					break;
