@@ -121,17 +121,17 @@ namespace FENLETEC.Controls
 
 			if (e.Control)
 			{
-				switch (e.KeyValue)
+				switch (e.KeyCode)
 				{
-					case 87:
+					case Keys.W:
 						break;
-					case 88:
+					case Keys.X:
 						this.textBox.Cut();
 						break;
-					case 67:
+					case Keys.C:
 						this.textBox.Copy();
 						break;
-					case 86:
+					case Keys.V:
 						this.textBox.Paste();
 						break;
 				}
