@@ -52,7 +52,7 @@ namespace FENLETEC.Controls
 		private System.Windows.Forms.ColumnHeader TytulColumnHeader;
 		private System.Windows.Forms.ColumnHeader DateColumnHeader;
 		private System.Windows.Forms.ColumnHeader AuthorColumnHeader;
-		private System.Windows.Forms.ContextMenu contextMenu1;
+		private System.Windows.Forms.ContextMenu RemoveContextMenu;
 		private System.Windows.Forms.MenuItem RemoveMenuItem;
 
 		#endregion Controls
@@ -280,7 +280,7 @@ namespace FENLETEC.Controls
 
 					if (operation != null)
 					{
-						contextMenu1.Show(DocumentsList, new Point(e.X, e.Y));
+						RemoveContextMenu.Show(DocumentsList, new Point(e.X, e.Y));
 					}
 				}
 			}
@@ -346,7 +346,7 @@ namespace FENLETEC.Controls
 			this.DocumentsView = new System.Windows.Forms.RichTextBox();
 			this.ListViewSplitter = new System.Windows.Forms.Splitter();
 			this.DocumentsList = new System.Windows.Forms.ListView();
-			this.contextMenu1 = new System.Windows.Forms.ContextMenu();
+			this.RemoveContextMenu = new System.Windows.Forms.ContextMenu();
 			this.RemoveMenuItem = new System.Windows.Forms.MenuItem();
 			this.ListViewPanel.SuspendLayout();
 			this.SuspendLayout();
@@ -396,9 +396,9 @@ namespace FENLETEC.Controls
 			this.DocumentsList.MouseDown += new System.Windows.Forms.MouseEventHandler(this.DocumentsList_MouseDown);
 			this.DocumentsList.SelectedIndexChanged += new System.EventHandler(this.DocumentsList_SelectedIndexChanged);
 			// 
-			// contextMenu1
+			// RemoveContextMenu
 			// 
-			this.contextMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.RemoveContextMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																						 this.RemoveMenuItem});
 			// 
 			// RemoveMenuItem
