@@ -53,7 +53,7 @@ namespace FENLETEC.Controls.Repertorium
 		#region[ Properties ]
 
 		public System.Windows.Forms.RichTextBox RTBUwagi;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label UwagiLabel;
 		private	global::FENLETEC.Classes.BasicData.CzynnoscRepertoriumZWypisami czynnosc;
 		private System.Windows.Forms.Label LabelStawka;
 		public string Uwagi;
@@ -63,7 +63,7 @@ namespace FENLETEC.Controls.Repertorium
 		private System.Windows.Forms.ComboBox selPlatnikOSComboBox;
 		private System.Windows.Forms.Button platnikOSBT;
 		private System.Windows.Forms.Label platnikLabel;
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label PodatekLabel;
 		private System.Windows.Forms.ToolTip PricesToolTip;
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.GroupBox groupBox2;
@@ -487,7 +487,7 @@ namespace FENLETEC.Controls.Repertorium
 			this.RodzjOplatylabel = new System.Windows.Forms.Label();
 			this.Zestawienielabel = new System.Windows.Forms.Label();
 			this.RTBUwagi = new System.Windows.Forms.RichTextBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.UwagiLabel = new System.Windows.Forms.Label();
 			this.LabelStawka = new System.Windows.Forms.Label();
 			this.OS_powBT = new System.Windows.Forms.Button();
 			this.SD_powBT = new System.Windows.Forms.Button();
@@ -503,7 +503,7 @@ namespace FENLETEC.Controls.Repertorium
 			this.cywilny = new FENLETEC.Controls.Common.PriceTextBox();
 			this.spadek = new FENLETEC.Controls.Common.PriceTextBox();
 			this.wartosc = new FENLETEC.Controls.Common.PriceTextBox();
-			this.label3 = new System.Windows.Forms.Label();
+			this.PodatekLabel = new System.Windows.Forms.Label();
 			this.PricesToolTip = new System.Windows.Forms.ToolTip(this.components);
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
@@ -688,16 +688,16 @@ namespace FENLETEC.Controls.Repertorium
 			this.RTBUwagi.TabIndex = 22;
 			this.RTBUwagi.Text = "";
 			// 
-			// label1
+			// UwagiLabel
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.label1.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(128)), ((System.Byte)(0)));
-			this.label1.Location = new System.Drawing.Point(1, 240);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(46, 13);
-			this.label1.TabIndex = 36;
-			this.label1.Text = "Uwagi:";
+			this.UwagiLabel.AutoSize = true;
+			this.UwagiLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.UwagiLabel.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(128)), ((System.Byte)(0)));
+			this.UwagiLabel.Location = new System.Drawing.Point(1, 240);
+			this.UwagiLabel.Name = "UwagiLabel";
+			this.UwagiLabel.Size = new System.Drawing.Size(46, 13);
+			this.UwagiLabel.TabIndex = 36;
+			this.UwagiLabel.Text = "Uwagi:";
 			// 
 			// LabelStawka
 			// 
@@ -877,16 +877,16 @@ namespace FENLETEC.Controls.Repertorium
 			this.wartosc.Value = 0;
 			this.wartosc.TextChanged += new System.EventHandler(this.wartosc_TextChanged);
 			// 
-			// label3
+			// PodatekLabel
 			// 
-			this.label3.AutoSize = true;
-			this.label3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.label3.Location = new System.Drawing.Point(5, 13);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(28, 13);
-			this.label3.TabIndex = 50;
-			this.label3.Text = "VAT";
-			this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.PodatekLabel.AutoSize = true;
+			this.PodatekLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.PodatekLabel.Location = new System.Drawing.Point(5, 13);
+			this.PodatekLabel.Name = "PodatekLabel";
+			this.PodatekLabel.Size = new System.Drawing.Size(28, 13);
+			this.PodatekLabel.TabIndex = 50;
+			this.PodatekLabel.Text = "VAT";
+			this.PodatekLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// groupBox1
 			// 
@@ -946,7 +946,7 @@ namespace FENLETEC.Controls.Repertorium
 			// groupBox5
 			// 
 			this.groupBox5.Controls.Add(this.stavkaVatCB);
-			this.groupBox5.Controls.Add(this.label3);
+			this.groupBox5.Controls.Add(this.PodatekLabel);
 			this.groupBox5.Controls.Add(this.podatek);
 			this.groupBox5.Location = new System.Drawing.Point(4, 207);
 			this.groupBox5.Name = "groupBox5";
@@ -975,7 +975,7 @@ namespace FENLETEC.Controls.Repertorium
 			this.Controls.Add(this.WartoscLabel);
 			this.Controls.Add(this.LabelStawka);
 			this.Controls.Add(this.RTBUwagi);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.UwagiLabel);
 			this.Controls.Add(this.Zestawienielabel);
 			this.Controls.Add(this.RodzjOplatylabel);
 			this.Controls.Add(this.AnulujButton);
