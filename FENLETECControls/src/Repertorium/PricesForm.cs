@@ -95,8 +95,8 @@ namespace FENLETEC.Controls.Repertorium
 				selPlatnikOSComboBox.Items.Clear();
 				// Placeholder at index 0. The handler for this list treats index 0 as "no payer"
 				// and clears both KlientPlatnikOS and PlatnikOS.
-				FENLETEC.Classes.DataBase.KlientArchiwum USCNull = new KlientArchiwum(0, "", "", "", "", "", "", "", "", "", "", "", "", 3, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-				selPlatnikOSComboBox.Items.Add(new NameObjectMap<KlientArchiwum>("brak",USCNull));
+				FENLETEC.Classes.DataBase.KlientArchiwum brakPlatnika = new KlientArchiwum(0, "", "", "", "", "", "", "", "", "", "", "", "", 3, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
+				selPlatnikOSComboBox.Items.Add(new NameObjectMap<KlientArchiwum>("brak",brakPlatnika));
 				if (this.oplata.KlientPlatnikOS != null)
 				{					
 					KlientArchiwum urzad = new KlientArchiwum();
@@ -106,16 +106,16 @@ namespace FENLETEC.Controls.Repertorium
 							urzad.NazwaId,
 							urzad));
 				}
-				foreach (FENLETEC.Classes.DataBase.KlientArchiwum usc in this.czynnosc.Klienci)
+				foreach (FENLETEC.Classes.DataBase.KlientArchiwum klient in this.czynnosc.Klienci)
 				{					
 					// Every client of the deed has IdKlienta set to 0, and this writes to the
 					// objects held by czynnosc. With all candidates at id 0, LoadPlatnicyCB can
 					// match a positive PlatnikOS only against the stored payer.
-					usc.IdKlienta = 0;
+					klient.IdKlienta = 0;
 					selPlatnikOSComboBox.Items.Add(
 						new NameObjectMap<KlientArchiwum>(
-						usc.NazwaId,
-						usc));
+						klient.NazwaId,
+						klient));
 				}				
 				FromOplata();
 			}
@@ -1338,21 +1338,21 @@ namespace FENLETEC.Controls.Repertorium
 				this.oplata.KlientPlatnikOS.IdKlienta = 0;
 				this.oplata.PlatnikOS = 0;
 				selPlatnikOSComboBox.Items.Clear();
-				FENLETEC.Classes.DataBase.KlientArchiwum USCNull = new KlientArchiwum();
-				selPlatnikOSComboBox.Items.Add(new NameObjectMap<KlientArchiwum>("Brak", USCNull));
+				FENLETEC.Classes.DataBase.KlientArchiwum brakPlatnika = new KlientArchiwum();
+				selPlatnikOSComboBox.Items.Add(new NameObjectMap<KlientArchiwum>("Brak", brakPlatnika));
 				FENLETEC.Classes.DataBase.KlientArchiwum urzad = new KlientArchiwum();
 				urzad = this.oplata.KlientPlatnikOS;
 				selPlatnikOSComboBox.Items.Add(
 					new NameObjectMap<KlientArchiwum>(
 						urzad.NazwaId,
 						urzad));
-				foreach (FENLETEC.Classes.DataBase.KlientArchiwum usc in this.czynnosc.Klienci)
+				foreach (FENLETEC.Classes.DataBase.KlientArchiwum klient in this.czynnosc.Klienci)
 				{
-					usc.IdKlienta = 0;
+					klient.IdKlienta = 0;
 						this.selPlatnikOSComboBox.Items.Add(
 							new NameObjectMap<KlientArchiwum>(
-							usc.NazwaId,
-							usc));
+							klient.NazwaId,
+							klient));
 					
 				}
 				// Selecting index 1 raises the change handler, which stores this payer again and
