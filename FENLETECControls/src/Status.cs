@@ -18,7 +18,7 @@ namespace FENLETEC.Controls
 	}
 
 	/// <summary>
-	/// Summary description for StatusPicture.
+	/// Summary description for Status.
 	/// </summary>
 	public class Status : System.Windows.Forms.UserControl
 	{
