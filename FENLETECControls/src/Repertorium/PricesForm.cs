@@ -65,11 +65,11 @@ namespace FENLETEC.Controls.Repertorium
 		private System.Windows.Forms.Label platnikLabel;
 		private System.Windows.Forms.Label PodatekLabel;
 		private System.Windows.Forms.ToolTip PricesToolTip;
-		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.GroupBox groupBox2;
-		private System.Windows.Forms.GroupBox groupBox3;
-		private System.Windows.Forms.GroupBox groupBox4;
-		private System.Windows.Forms.GroupBox groupBox5;
+		private System.Windows.Forms.GroupBox SpadekGroupBox;
+		private System.Windows.Forms.GroupBox CywilnyGroupBox;
+		private System.Windows.Forms.GroupBox SadowaGroupBox;
+		private System.Windows.Forms.GroupBox WynagrodzenieGroupBox;
+		private System.Windows.Forms.GroupBox PodatekGroupBox;
 		public int IndeksGrupyOpłat;
 		private System.Windows.Forms.ComboBox stavkaVatCB;
 		private System.Windows.Forms.CheckBox spolKaptalowaCheckBox;
@@ -505,17 +505,17 @@ namespace FENLETEC.Controls.Repertorium
 			this.wartosc = new FENLETEC.Controls.Common.PriceTextBox();
 			this.PodatekLabel = new System.Windows.Forms.Label();
 			this.PricesToolTip = new System.Windows.Forms.ToolTip(this.components);
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.groupBox4 = new System.Windows.Forms.GroupBox();
-			this.groupBox5 = new System.Windows.Forms.GroupBox();
+			this.SpadekGroupBox = new System.Windows.Forms.GroupBox();
+			this.CywilnyGroupBox = new System.Windows.Forms.GroupBox();
+			this.SadowaGroupBox = new System.Windows.Forms.GroupBox();
+			this.WynagrodzenieGroupBox = new System.Windows.Forms.GroupBox();
+			this.PodatekGroupBox = new System.Windows.Forms.GroupBox();
 			this.stavkaVatCB = new System.Windows.Forms.ComboBox();
-			this.groupBox1.SuspendLayout();
-			this.groupBox2.SuspendLayout();
-			this.groupBox3.SuspendLayout();
-			this.groupBox4.SuspendLayout();
-			this.groupBox5.SuspendLayout();
+			this.SpadekGroupBox.SuspendLayout();
+			this.CywilnyGroupBox.SuspendLayout();
+			this.SadowaGroupBox.SuspendLayout();
+			this.WynagrodzenieGroupBox.SuspendLayout();
+			this.PodatekGroupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// spolKaptalowaCheckBox
@@ -888,71 +888,71 @@ namespace FENLETEC.Controls.Repertorium
 			this.PodatekLabel.Text = "VAT";
 			this.PodatekLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// groupBox1
+			// SpadekGroupBox
 			// 
-			this.groupBox1.Controls.Add(this.SelUrzadSDcomboBox);
-			this.groupBox1.Controls.Add(this.uwzglednijSDCheckBox);
-			this.groupBox1.Controls.Add(this.SpadekLabel);
-			this.groupBox1.Controls.Add(this.spadek);
-			this.groupBox1.Controls.Add(this.grupa);
-			this.groupBox1.Controls.Add(this.SD_powBT);
-			this.groupBox1.Location = new System.Drawing.Point(4, 53);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(784, 33);
-			this.groupBox1.TabIndex = 51;
-			this.groupBox1.TabStop = false;
+			this.SpadekGroupBox.Controls.Add(this.SelUrzadSDcomboBox);
+			this.SpadekGroupBox.Controls.Add(this.uwzglednijSDCheckBox);
+			this.SpadekGroupBox.Controls.Add(this.SpadekLabel);
+			this.SpadekGroupBox.Controls.Add(this.spadek);
+			this.SpadekGroupBox.Controls.Add(this.grupa);
+			this.SpadekGroupBox.Controls.Add(this.SD_powBT);
+			this.SpadekGroupBox.Location = new System.Drawing.Point(4, 53);
+			this.SpadekGroupBox.Name = "SpadekGroupBox";
+			this.SpadekGroupBox.Size = new System.Drawing.Size(784, 33);
+			this.SpadekGroupBox.TabIndex = 51;
+			this.SpadekGroupBox.TabStop = false;
 			// 
-			// groupBox2
+			// CywilnyGroupBox
 			// 
-			this.groupBox2.Controls.Add(this.SelUrzadPCCcomboBox);
-			this.groupBox2.Controls.Add(this.uwzglednijPCCCheckBox);
-			this.groupBox2.Controls.Add(this.CywilnyLabel);
-			this.groupBox2.Controls.Add(this.cywilny);
-			this.groupBox2.Controls.Add(this.stawka);
-			this.groupBox2.Controls.Add(this.PCC_powBT);
-			this.groupBox2.Controls.Add(this.spolKaptalowaCheckBox);
-			this.groupBox2.Location = new System.Drawing.Point(4, 79);
-			this.groupBox2.Name = "groupBox2";
-			this.groupBox2.Size = new System.Drawing.Size(784, 50);
-			this.groupBox2.TabIndex = 52;
-			this.groupBox2.TabStop = false;
+			this.CywilnyGroupBox.Controls.Add(this.SelUrzadPCCcomboBox);
+			this.CywilnyGroupBox.Controls.Add(this.uwzglednijPCCCheckBox);
+			this.CywilnyGroupBox.Controls.Add(this.CywilnyLabel);
+			this.CywilnyGroupBox.Controls.Add(this.cywilny);
+			this.CywilnyGroupBox.Controls.Add(this.stawka);
+			this.CywilnyGroupBox.Controls.Add(this.PCC_powBT);
+			this.CywilnyGroupBox.Controls.Add(this.spolKaptalowaCheckBox);
+			this.CywilnyGroupBox.Location = new System.Drawing.Point(4, 79);
+			this.CywilnyGroupBox.Name = "CywilnyGroupBox";
+			this.CywilnyGroupBox.Size = new System.Drawing.Size(784, 50);
+			this.CywilnyGroupBox.TabIndex = 52;
+			this.CywilnyGroupBox.TabStop = false;
 			// 
-			// groupBox3
+			// SadowaGroupBox
 			// 
-			this.groupBox3.Controls.Add(this.SelUrzadOScomboBox);
-			this.groupBox3.Controls.Add(this.SadowaLabel);
-			this.groupBox3.Controls.Add(this.uwzglednijOScheckBox);
-			this.groupBox3.Controls.Add(this.sadowa);
-			this.groupBox3.Controls.Add(this.OS_powBT);
-			this.groupBox3.Controls.Add(this.selPlatnikOSComboBox);
-			this.groupBox3.Controls.Add(this.platnikLabel);
-			this.groupBox3.Controls.Add(this.platnikOSBT);
-			this.groupBox3.Location = new System.Drawing.Point(4, 122);
-			this.groupBox3.Name = "groupBox3";
-			this.groupBox3.Size = new System.Drawing.Size(784, 56);
-			this.groupBox3.TabIndex = 53;
-			this.groupBox3.TabStop = false;
+			this.SadowaGroupBox.Controls.Add(this.SelUrzadOScomboBox);
+			this.SadowaGroupBox.Controls.Add(this.SadowaLabel);
+			this.SadowaGroupBox.Controls.Add(this.uwzglednijOScheckBox);
+			this.SadowaGroupBox.Controls.Add(this.sadowa);
+			this.SadowaGroupBox.Controls.Add(this.OS_powBT);
+			this.SadowaGroupBox.Controls.Add(this.selPlatnikOSComboBox);
+			this.SadowaGroupBox.Controls.Add(this.platnikLabel);
+			this.SadowaGroupBox.Controls.Add(this.platnikOSBT);
+			this.SadowaGroupBox.Location = new System.Drawing.Point(4, 122);
+			this.SadowaGroupBox.Name = "SadowaGroupBox";
+			this.SadowaGroupBox.Size = new System.Drawing.Size(784, 56);
+			this.SadowaGroupBox.TabIndex = 53;
+			this.SadowaGroupBox.TabStop = false;
 			// 
-			// groupBox4
+			// WynagrodzenieGroupBox
 			// 
-			this.groupBox4.Controls.Add(this.WynagrodzenieLabel);
-			this.groupBox4.Controls.Add(this.wynagrodzenie);
-			this.groupBox4.Location = new System.Drawing.Point(4, 171);
-			this.groupBox4.Name = "groupBox4";
-			this.groupBox4.Size = new System.Drawing.Size(784, 43);
-			this.groupBox4.TabIndex = 54;
-			this.groupBox4.TabStop = false;
+			this.WynagrodzenieGroupBox.Controls.Add(this.WynagrodzenieLabel);
+			this.WynagrodzenieGroupBox.Controls.Add(this.wynagrodzenie);
+			this.WynagrodzenieGroupBox.Location = new System.Drawing.Point(4, 171);
+			this.WynagrodzenieGroupBox.Name = "WynagrodzenieGroupBox";
+			this.WynagrodzenieGroupBox.Size = new System.Drawing.Size(784, 43);
+			this.WynagrodzenieGroupBox.TabIndex = 54;
+			this.WynagrodzenieGroupBox.TabStop = false;
 			// 
-			// groupBox5
+			// PodatekGroupBox
 			// 
-			this.groupBox5.Controls.Add(this.stavkaVatCB);
-			this.groupBox5.Controls.Add(this.PodatekLabel);
-			this.groupBox5.Controls.Add(this.podatek);
-			this.groupBox5.Location = new System.Drawing.Point(4, 207);
-			this.groupBox5.Name = "groupBox5";
-			this.groupBox5.Size = new System.Drawing.Size(784, 32);
-			this.groupBox5.TabIndex = 55;
-			this.groupBox5.TabStop = false;
+			this.PodatekGroupBox.Controls.Add(this.stavkaVatCB);
+			this.PodatekGroupBox.Controls.Add(this.PodatekLabel);
+			this.PodatekGroupBox.Controls.Add(this.podatek);
+			this.PodatekGroupBox.Location = new System.Drawing.Point(4, 207);
+			this.PodatekGroupBox.Name = "PodatekGroupBox";
+			this.PodatekGroupBox.Size = new System.Drawing.Size(784, 32);
+			this.PodatekGroupBox.TabIndex = 55;
+			this.PodatekGroupBox.TabStop = false;
 			// 
 			// stavkaVatCB
 			// 
@@ -969,9 +969,9 @@ namespace FENLETEC.Controls.Repertorium
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(236)), ((System.Byte)(242)), ((System.Byte)(203)));
 			this.ClientSize = new System.Drawing.Size(790, 476);
 			this.Controls.Add(this.wartosc);
-			this.Controls.Add(this.groupBox1);
-			this.Controls.Add(this.groupBox2);
-			this.Controls.Add(this.groupBox3);
+			this.Controls.Add(this.SpadekGroupBox);
+			this.Controls.Add(this.CywilnyGroupBox);
+			this.Controls.Add(this.SadowaGroupBox);
 			this.Controls.Add(this.WartoscLabel);
 			this.Controls.Add(this.LabelStawka);
 			this.Controls.Add(this.RTBUwagi);
@@ -980,8 +980,8 @@ namespace FENLETEC.Controls.Repertorium
 			this.Controls.Add(this.RodzjOplatylabel);
 			this.Controls.Add(this.AnulujButton);
 			this.Controls.Add(this.PotwierdzButton);
-			this.Controls.Add(this.groupBox4);
-			this.Controls.Add(this.groupBox5);
+			this.Controls.Add(this.WynagrodzenieGroupBox);
+			this.Controls.Add(this.PodatekGroupBox);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
@@ -990,16 +990,16 @@ namespace FENLETEC.Controls.Repertorium
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Opłaty";
-			this.groupBox1.ResumeLayout(false);
-			this.groupBox1.PerformLayout();
-			this.groupBox2.ResumeLayout(false);
-			this.groupBox2.PerformLayout();
-			this.groupBox3.ResumeLayout(false);
-			this.groupBox3.PerformLayout();
-			this.groupBox4.ResumeLayout(false);
-			this.groupBox4.PerformLayout();
-			this.groupBox5.ResumeLayout(false);
-			this.groupBox5.PerformLayout();
+			this.SpadekGroupBox.ResumeLayout(false);
+			this.SpadekGroupBox.PerformLayout();
+			this.CywilnyGroupBox.ResumeLayout(false);
+			this.CywilnyGroupBox.PerformLayout();
+			this.SadowaGroupBox.ResumeLayout(false);
+			this.SadowaGroupBox.PerformLayout();
+			this.WynagrodzenieGroupBox.ResumeLayout(false);
+			this.WynagrodzenieGroupBox.PerformLayout();
+			this.PodatekGroupBox.ResumeLayout(false);
+			this.PodatekGroupBox.PerformLayout();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
