@@ -53,7 +53,7 @@ namespace FENLETEC.Controls.Repertorium
 		#region[ Properties ]
 
 		public System.Windows.Forms.RichTextBox RTBUwagi;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label UwagiLabel;
 		private	global::FENLETEC.Classes.BasicData.CzynnoscRepertoriumZWypisami czynnosc;
 		private System.Windows.Forms.Label LabelStawka;
 		public string Uwagi;
@@ -63,13 +63,13 @@ namespace FENLETEC.Controls.Repertorium
 		private System.Windows.Forms.ComboBox selPlatnikOSComboBox;
 		private System.Windows.Forms.Button platnikOSBT;
 		private System.Windows.Forms.Label platnikLabel;
-		private System.Windows.Forms.Label label3;
+		private System.Windows.Forms.Label PodatekLabel;
 		private System.Windows.Forms.ToolTip PricesToolTip;
-		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.GroupBox groupBox2;
-		private System.Windows.Forms.GroupBox groupBox3;
-		private System.Windows.Forms.GroupBox groupBox4;
-		private System.Windows.Forms.GroupBox groupBox5;
+		private System.Windows.Forms.GroupBox SpadekGroupBox;
+		private System.Windows.Forms.GroupBox CywilnyGroupBox;
+		private System.Windows.Forms.GroupBox SadowaGroupBox;
+		private System.Windows.Forms.GroupBox WynagrodzenieGroupBox;
+		private System.Windows.Forms.GroupBox PodatekGroupBox;
 		public int IndeksGrupyOpłat;
 		private System.Windows.Forms.ComboBox stavkaVatCB;
 		private System.Windows.Forms.CheckBox spolKaptalowaCheckBox;
@@ -95,8 +95,8 @@ namespace FENLETEC.Controls.Repertorium
 				selPlatnikOSComboBox.Items.Clear();
 				// Placeholder at index 0. The handler for this list treats index 0 as "no payer"
 				// and clears both KlientPlatnikOS and PlatnikOS.
-				FENLETEC.Classes.DataBase.KlientArchiwum USCNull = new KlientArchiwum(0, "", "", "", "", "", "", "", "", "", "", "", "", 3, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
-				selPlatnikOSComboBox.Items.Add(new NameObjectMap<KlientArchiwum>("brak",USCNull));
+				FENLETEC.Classes.DataBase.KlientArchiwum brakPlatnika = new KlientArchiwum(0, "", "", "", "", "", "", "", "", "", "", "", "", 3, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
+				selPlatnikOSComboBox.Items.Add(new NameObjectMap<KlientArchiwum>("brak",brakPlatnika));
 				if (this.oplata.KlientPlatnikOS != null)
 				{					
 					KlientArchiwum urzad = new KlientArchiwum();
@@ -106,16 +106,16 @@ namespace FENLETEC.Controls.Repertorium
 							urzad.NazwaId,
 							urzad));
 				}
-				foreach (FENLETEC.Classes.DataBase.KlientArchiwum usc in this.czynnosc.Klienci)
+				foreach (FENLETEC.Classes.DataBase.KlientArchiwum klient in this.czynnosc.Klienci)
 				{					
 					// Every client of the deed has IdKlienta set to 0, and this writes to the
 					// objects held by czynnosc. With all candidates at id 0, LoadPlatnicyCB can
 					// match a positive PlatnikOS only against the stored payer.
-					usc.IdKlienta = 0;
+					klient.IdKlienta = 0;
 					selPlatnikOSComboBox.Items.Add(
 						new NameObjectMap<KlientArchiwum>(
-						usc.NazwaId,
-						usc));
+						klient.NazwaId,
+						klient));
 				}				
 				FromOplata();
 			}
@@ -149,16 +149,16 @@ namespace FENLETEC.Controls.Repertorium
 			// This read runs while IdStawki still holds the default of the new Oplata.
 			lista.Read(0, 100, true, this.oplata.IdStawki);
 
-			List<FENLETEC.Classes.BasicData.PodatekStawkiDane > tmpIndexList =
+			List<FENLETEC.Classes.BasicData.PodatekStawkiDane > stawki =
 				new List<FENLETEC.Classes.BasicData.PodatekStawkiDane>();
 			foreach (FENLETEC.Classes.BasicData.PodatekStawkiDaneDB item in lista)
 			{
-				tmpIndexList.Add(item.Dane);
+				stawki.Add(item.Dane);
 			}
 			this.stavkaVatCB.DataSource = null;
 			this.stavkaVatCB.ValueMember = "IdStawki";
 			this.stavkaVatCB.DisplayMember = "Nazwa";
-			this.stavkaVatCB.DataSource = tmpIndexList;
+			this.stavkaVatCB.DataSource = stawki;
 
 			// The configured default rate is used only if the list contains it. A value of -1 or
 			// less means no default, and the selection is then left as the binding left it.
@@ -242,16 +242,16 @@ namespace FENLETEC.Controls.Repertorium
 
 			lista.Read(0, 100, true, oplata.IdStawki);
 
-			List<FENLETEC.Classes.BasicData.PodatekStawkiDane > tmpIndexList =
+			List<FENLETEC.Classes.BasicData.PodatekStawkiDane > stawki =
 				new List<FENLETEC.Classes.BasicData.PodatekStawkiDane>();
 			foreach (FENLETEC.Classes.BasicData.PodatekStawkiDaneDB item in lista)
 			{
-				tmpIndexList.Add(item.Dane);
+				stawki.Add(item.Dane);
 			}
 			this.stavkaVatCB.DataSource = null;
 			this.stavkaVatCB.ValueMember = "IdStawki";
 			this.stavkaVatCB.DisplayMember = "Nazwa";
-			this.stavkaVatCB.DataSource = tmpIndexList;
+			this.stavkaVatCB.DataSource = stawki;
 
 			// A missing rate (0 or less) falls back to the configured default rate. A stored rate
 			// is selected only if the list read for it contains that IdStawki, otherwise the
@@ -317,19 +317,19 @@ namespace FENLETEC.Controls.Repertorium
 				// The ids are numbers that are concatenated straight into the SQL. The extra OR
 				// clauses keep an already linked office or remembered court in the list even when
 				// its rodzaj is no longer 3 or 5, so LoadPowiazanieCB can still find it.
-				String safSql = "SELECT * FROM klient ";
-				safSql += "WHERE rodzaj = 3 ";
+				String sql = "SELECT * FROM klient ";
+				sql += "WHERE rodzaj = 3 ";
 				if (this.oplata.PowiazanieKlientOS > 0)
 				{
-					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientOS.ToString() + " ";
+					sql += "OR id_klienta = " + this.oplata.PowiazanieKlientOS.ToString() + " ";
 				}
 				if (RepertoriumConfiguration.Repertorium.Zestawienia.IdPamietanySad > 0)
 				{
-					safSql += "OR id_klienta = " + RepertoriumConfiguration.Repertorium.Zestawienia.IdPamietanySad.ToString() + " ";
+					sql += "OR id_klienta = " + RepertoriumConfiguration.Repertorium.Zestawienia.IdPamietanySad.ToString() + " ";
 				}
-				safSql += "ORDER BY nazwa";
+				sql += "ORDER BY nazwa";
 
-				ListaKlientow lKlientowOS = ListaKlientow.Create(DataBaseEx.Query(safSql));
+				ListaKlientow lKlientowOS = ListaKlientow.Create(DataBaseEx.Query(sql));
 				foreach (Klient usc in lKlientowOS)
 				{
 					SelUrzadOScomboBox.Items.Add(new NameObjectMap<Klient>(usc.NazwaId, usc));
@@ -337,23 +337,23 @@ namespace FENLETEC.Controls.Repertorium
 
 				// The PCC and SD lists share one query, so a link to either, or a UG link, adds
 				// that client to both lists.
-				safSql = "SELECT * FROM klient ";
-				safSql += "WHERE rodzaj = 5 ";
+				sql = "SELECT * FROM klient ";
+				sql += "WHERE rodzaj = 5 ";
 				if (this.oplata.PowiazanieKlientPCC > 0)
 				{
-					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientPCC.ToString() + " ";
+					sql += "OR id_klienta = " + this.oplata.PowiazanieKlientPCC.ToString() + " ";
 				}
 				if (this.oplata.PowiazanieKlientSD > 0)
 				{
-					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientSD.ToString() + " ";
+					sql += "OR id_klienta = " + this.oplata.PowiazanieKlientSD.ToString() + " ";
 				}
 				if (this.oplata.PowiazanieKlientUG > 0)
 				{
-					safSql += "OR id_klienta = " + this.oplata.PowiazanieKlientUG.ToString() + " ";
+					sql += "OR id_klienta = " + this.oplata.PowiazanieKlientUG.ToString() + " ";
 				}
-				safSql += "ORDER BY nazwa";
+				sql += "ORDER BY nazwa";
 
-				ListaKlientow lKlientow = ListaKlientow.Create(DataBaseEx.Query(safSql));
+				ListaKlientow lKlientow = ListaKlientow.Create(DataBaseEx.Query(sql));
 				foreach (Klient usc in lKlientow)
 				{
 					SelUrzadPCCcomboBox.Items.Add(new NameObjectMap<Klient>(usc.NazwaId, usc));
@@ -389,10 +389,10 @@ namespace FENLETEC.Controls.Repertorium
 			{
 				if (klient.Object.IdKlienta == IDKlienta)
 				{
-					int tmpIndex = KomboBox.Items.IndexOf(klient);
-					if (tmpIndex > -1)
+					int index = KomboBox.Items.IndexOf(klient);
+					if (index > -1)
 					{
-						KomboBox.SelectedIndex = tmpIndex;
+						KomboBox.SelectedIndex = index;
 					}
 					inDB = true;
 					break;
@@ -426,10 +426,10 @@ namespace FENLETEC.Controls.Repertorium
 			{
 				if (klient.Object.IdKlienta == IDKlienta)
 				{
-					int tmpIndex = KomboBox.Items.IndexOf(klient);
-					if (tmpIndex > -1)
+					int index = KomboBox.Items.IndexOf(klient);
+					if (index > -1)
 					{
-						KomboBox.SelectedIndex = tmpIndex;
+						KomboBox.SelectedIndex = index;
 					}
 					inDB = true;
 					break;
@@ -487,7 +487,7 @@ namespace FENLETEC.Controls.Repertorium
 			this.RodzjOplatylabel = new System.Windows.Forms.Label();
 			this.Zestawienielabel = new System.Windows.Forms.Label();
 			this.RTBUwagi = new System.Windows.Forms.RichTextBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.UwagiLabel = new System.Windows.Forms.Label();
 			this.LabelStawka = new System.Windows.Forms.Label();
 			this.OS_powBT = new System.Windows.Forms.Button();
 			this.SD_powBT = new System.Windows.Forms.Button();
@@ -503,19 +503,19 @@ namespace FENLETEC.Controls.Repertorium
 			this.cywilny = new FENLETEC.Controls.Common.PriceTextBox();
 			this.spadek = new FENLETEC.Controls.Common.PriceTextBox();
 			this.wartosc = new FENLETEC.Controls.Common.PriceTextBox();
-			this.label3 = new System.Windows.Forms.Label();
+			this.PodatekLabel = new System.Windows.Forms.Label();
 			this.PricesToolTip = new System.Windows.Forms.ToolTip(this.components);
-			this.groupBox1 = new System.Windows.Forms.GroupBox();
-			this.groupBox2 = new System.Windows.Forms.GroupBox();
-			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.groupBox4 = new System.Windows.Forms.GroupBox();
-			this.groupBox5 = new System.Windows.Forms.GroupBox();
+			this.SpadekGroupBox = new System.Windows.Forms.GroupBox();
+			this.CywilnyGroupBox = new System.Windows.Forms.GroupBox();
+			this.SadowaGroupBox = new System.Windows.Forms.GroupBox();
+			this.WynagrodzenieGroupBox = new System.Windows.Forms.GroupBox();
+			this.PodatekGroupBox = new System.Windows.Forms.GroupBox();
 			this.stavkaVatCB = new System.Windows.Forms.ComboBox();
-			this.groupBox1.SuspendLayout();
-			this.groupBox2.SuspendLayout();
-			this.groupBox3.SuspendLayout();
-			this.groupBox4.SuspendLayout();
-			this.groupBox5.SuspendLayout();
+			this.SpadekGroupBox.SuspendLayout();
+			this.CywilnyGroupBox.SuspendLayout();
+			this.SadowaGroupBox.SuspendLayout();
+			this.WynagrodzenieGroupBox.SuspendLayout();
+			this.PodatekGroupBox.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// spolKaptalowaCheckBox
@@ -688,16 +688,16 @@ namespace FENLETEC.Controls.Repertorium
 			this.RTBUwagi.TabIndex = 22;
 			this.RTBUwagi.Text = "";
 			// 
-			// label1
+			// UwagiLabel
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.label1.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(128)), ((System.Byte)(0)));
-			this.label1.Location = new System.Drawing.Point(1, 240);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(46, 13);
-			this.label1.TabIndex = 36;
-			this.label1.Text = "Uwagi:";
+			this.UwagiLabel.AutoSize = true;
+			this.UwagiLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.UwagiLabel.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(128)), ((System.Byte)(0)));
+			this.UwagiLabel.Location = new System.Drawing.Point(1, 240);
+			this.UwagiLabel.Name = "UwagiLabel";
+			this.UwagiLabel.Size = new System.Drawing.Size(46, 13);
+			this.UwagiLabel.TabIndex = 36;
+			this.UwagiLabel.Text = "Uwagi:";
 			// 
 			// LabelStawka
 			// 
@@ -877,82 +877,82 @@ namespace FENLETEC.Controls.Repertorium
 			this.wartosc.Value = 0;
 			this.wartosc.TextChanged += new System.EventHandler(this.wartosc_TextChanged);
 			// 
-			// label3
+			// PodatekLabel
 			// 
-			this.label3.AutoSize = true;
-			this.label3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-			this.label3.Location = new System.Drawing.Point(5, 13);
-			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(28, 13);
-			this.label3.TabIndex = 50;
-			this.label3.Text = "VAT";
-			this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.PodatekLabel.AutoSize = true;
+			this.PodatekLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
+			this.PodatekLabel.Location = new System.Drawing.Point(5, 13);
+			this.PodatekLabel.Name = "PodatekLabel";
+			this.PodatekLabel.Size = new System.Drawing.Size(28, 13);
+			this.PodatekLabel.TabIndex = 50;
+			this.PodatekLabel.Text = "VAT";
+			this.PodatekLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// groupBox1
+			// SpadekGroupBox
 			// 
-			this.groupBox1.Controls.Add(this.SelUrzadSDcomboBox);
-			this.groupBox1.Controls.Add(this.uwzglednijSDCheckBox);
-			this.groupBox1.Controls.Add(this.SpadekLabel);
-			this.groupBox1.Controls.Add(this.spadek);
-			this.groupBox1.Controls.Add(this.grupa);
-			this.groupBox1.Controls.Add(this.SD_powBT);
-			this.groupBox1.Location = new System.Drawing.Point(4, 53);
-			this.groupBox1.Name = "groupBox1";
-			this.groupBox1.Size = new System.Drawing.Size(784, 33);
-			this.groupBox1.TabIndex = 51;
-			this.groupBox1.TabStop = false;
+			this.SpadekGroupBox.Controls.Add(this.SelUrzadSDcomboBox);
+			this.SpadekGroupBox.Controls.Add(this.uwzglednijSDCheckBox);
+			this.SpadekGroupBox.Controls.Add(this.SpadekLabel);
+			this.SpadekGroupBox.Controls.Add(this.spadek);
+			this.SpadekGroupBox.Controls.Add(this.grupa);
+			this.SpadekGroupBox.Controls.Add(this.SD_powBT);
+			this.SpadekGroupBox.Location = new System.Drawing.Point(4, 53);
+			this.SpadekGroupBox.Name = "SpadekGroupBox";
+			this.SpadekGroupBox.Size = new System.Drawing.Size(784, 33);
+			this.SpadekGroupBox.TabIndex = 51;
+			this.SpadekGroupBox.TabStop = false;
 			// 
-			// groupBox2
+			// CywilnyGroupBox
 			// 
-			this.groupBox2.Controls.Add(this.SelUrzadPCCcomboBox);
-			this.groupBox2.Controls.Add(this.uwzglednijPCCCheckBox);
-			this.groupBox2.Controls.Add(this.CywilnyLabel);
-			this.groupBox2.Controls.Add(this.cywilny);
-			this.groupBox2.Controls.Add(this.stawka);
-			this.groupBox2.Controls.Add(this.PCC_powBT);
-			this.groupBox2.Controls.Add(this.spolKaptalowaCheckBox);
-			this.groupBox2.Location = new System.Drawing.Point(4, 79);
-			this.groupBox2.Name = "groupBox2";
-			this.groupBox2.Size = new System.Drawing.Size(784, 50);
-			this.groupBox2.TabIndex = 52;
-			this.groupBox2.TabStop = false;
+			this.CywilnyGroupBox.Controls.Add(this.SelUrzadPCCcomboBox);
+			this.CywilnyGroupBox.Controls.Add(this.uwzglednijPCCCheckBox);
+			this.CywilnyGroupBox.Controls.Add(this.CywilnyLabel);
+			this.CywilnyGroupBox.Controls.Add(this.cywilny);
+			this.CywilnyGroupBox.Controls.Add(this.stawka);
+			this.CywilnyGroupBox.Controls.Add(this.PCC_powBT);
+			this.CywilnyGroupBox.Controls.Add(this.spolKaptalowaCheckBox);
+			this.CywilnyGroupBox.Location = new System.Drawing.Point(4, 79);
+			this.CywilnyGroupBox.Name = "CywilnyGroupBox";
+			this.CywilnyGroupBox.Size = new System.Drawing.Size(784, 50);
+			this.CywilnyGroupBox.TabIndex = 52;
+			this.CywilnyGroupBox.TabStop = false;
 			// 
-			// groupBox3
+			// SadowaGroupBox
 			// 
-			this.groupBox3.Controls.Add(this.SelUrzadOScomboBox);
-			this.groupBox3.Controls.Add(this.SadowaLabel);
-			this.groupBox3.Controls.Add(this.uwzglednijOScheckBox);
-			this.groupBox3.Controls.Add(this.sadowa);
-			this.groupBox3.Controls.Add(this.OS_powBT);
-			this.groupBox3.Controls.Add(this.selPlatnikOSComboBox);
-			this.groupBox3.Controls.Add(this.platnikLabel);
-			this.groupBox3.Controls.Add(this.platnikOSBT);
-			this.groupBox3.Location = new System.Drawing.Point(4, 122);
-			this.groupBox3.Name = "groupBox3";
-			this.groupBox3.Size = new System.Drawing.Size(784, 56);
-			this.groupBox3.TabIndex = 53;
-			this.groupBox3.TabStop = false;
+			this.SadowaGroupBox.Controls.Add(this.SelUrzadOScomboBox);
+			this.SadowaGroupBox.Controls.Add(this.SadowaLabel);
+			this.SadowaGroupBox.Controls.Add(this.uwzglednijOScheckBox);
+			this.SadowaGroupBox.Controls.Add(this.sadowa);
+			this.SadowaGroupBox.Controls.Add(this.OS_powBT);
+			this.SadowaGroupBox.Controls.Add(this.selPlatnikOSComboBox);
+			this.SadowaGroupBox.Controls.Add(this.platnikLabel);
+			this.SadowaGroupBox.Controls.Add(this.platnikOSBT);
+			this.SadowaGroupBox.Location = new System.Drawing.Point(4, 122);
+			this.SadowaGroupBox.Name = "SadowaGroupBox";
+			this.SadowaGroupBox.Size = new System.Drawing.Size(784, 56);
+			this.SadowaGroupBox.TabIndex = 53;
+			this.SadowaGroupBox.TabStop = false;
 			// 
-			// groupBox4
+			// WynagrodzenieGroupBox
 			// 
-			this.groupBox4.Controls.Add(this.WynagrodzenieLabel);
-			this.groupBox4.Controls.Add(this.wynagrodzenie);
-			this.groupBox4.Location = new System.Drawing.Point(4, 171);
-			this.groupBox4.Name = "groupBox4";
-			this.groupBox4.Size = new System.Drawing.Size(784, 43);
-			this.groupBox4.TabIndex = 54;
-			this.groupBox4.TabStop = false;
+			this.WynagrodzenieGroupBox.Controls.Add(this.WynagrodzenieLabel);
+			this.WynagrodzenieGroupBox.Controls.Add(this.wynagrodzenie);
+			this.WynagrodzenieGroupBox.Location = new System.Drawing.Point(4, 171);
+			this.WynagrodzenieGroupBox.Name = "WynagrodzenieGroupBox";
+			this.WynagrodzenieGroupBox.Size = new System.Drawing.Size(784, 43);
+			this.WynagrodzenieGroupBox.TabIndex = 54;
+			this.WynagrodzenieGroupBox.TabStop = false;
 			// 
-			// groupBox5
+			// PodatekGroupBox
 			// 
-			this.groupBox5.Controls.Add(this.stavkaVatCB);
-			this.groupBox5.Controls.Add(this.label3);
-			this.groupBox5.Controls.Add(this.podatek);
-			this.groupBox5.Location = new System.Drawing.Point(4, 207);
-			this.groupBox5.Name = "groupBox5";
-			this.groupBox5.Size = new System.Drawing.Size(784, 32);
-			this.groupBox5.TabIndex = 55;
-			this.groupBox5.TabStop = false;
+			this.PodatekGroupBox.Controls.Add(this.stavkaVatCB);
+			this.PodatekGroupBox.Controls.Add(this.PodatekLabel);
+			this.PodatekGroupBox.Controls.Add(this.podatek);
+			this.PodatekGroupBox.Location = new System.Drawing.Point(4, 207);
+			this.PodatekGroupBox.Name = "PodatekGroupBox";
+			this.PodatekGroupBox.Size = new System.Drawing.Size(784, 32);
+			this.PodatekGroupBox.TabIndex = 55;
+			this.PodatekGroupBox.TabStop = false;
 			// 
 			// stavkaVatCB
 			// 
@@ -969,19 +969,19 @@ namespace FENLETEC.Controls.Repertorium
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(236)), ((System.Byte)(242)), ((System.Byte)(203)));
 			this.ClientSize = new System.Drawing.Size(790, 476);
 			this.Controls.Add(this.wartosc);
-			this.Controls.Add(this.groupBox1);
-			this.Controls.Add(this.groupBox2);
-			this.Controls.Add(this.groupBox3);
+			this.Controls.Add(this.SpadekGroupBox);
+			this.Controls.Add(this.CywilnyGroupBox);
+			this.Controls.Add(this.SadowaGroupBox);
 			this.Controls.Add(this.WartoscLabel);
 			this.Controls.Add(this.LabelStawka);
 			this.Controls.Add(this.RTBUwagi);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.UwagiLabel);
 			this.Controls.Add(this.Zestawienielabel);
 			this.Controls.Add(this.RodzjOplatylabel);
 			this.Controls.Add(this.AnulujButton);
 			this.Controls.Add(this.PotwierdzButton);
-			this.Controls.Add(this.groupBox4);
-			this.Controls.Add(this.groupBox5);
+			this.Controls.Add(this.WynagrodzenieGroupBox);
+			this.Controls.Add(this.PodatekGroupBox);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
@@ -990,16 +990,16 @@ namespace FENLETEC.Controls.Repertorium
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Opłaty";
-			this.groupBox1.ResumeLayout(false);
-			this.groupBox1.PerformLayout();
-			this.groupBox2.ResumeLayout(false);
-			this.groupBox2.PerformLayout();
-			this.groupBox3.ResumeLayout(false);
-			this.groupBox3.PerformLayout();
-			this.groupBox4.ResumeLayout(false);
-			this.groupBox4.PerformLayout();
-			this.groupBox5.ResumeLayout(false);
-			this.groupBox5.PerformLayout();
+			this.SpadekGroupBox.ResumeLayout(false);
+			this.SpadekGroupBox.PerformLayout();
+			this.CywilnyGroupBox.ResumeLayout(false);
+			this.CywilnyGroupBox.PerformLayout();
+			this.SadowaGroupBox.ResumeLayout(false);
+			this.SadowaGroupBox.PerformLayout();
+			this.WynagrodzenieGroupBox.ResumeLayout(false);
+			this.WynagrodzenieGroupBox.PerformLayout();
+			this.PodatekGroupBox.ResumeLayout(false);
+			this.PodatekGroupBox.PerformLayout();
 			this.ResumeLayout(false);
 			this.PerformLayout();
 
@@ -1338,21 +1338,21 @@ namespace FENLETEC.Controls.Repertorium
 				this.oplata.KlientPlatnikOS.IdKlienta = 0;
 				this.oplata.PlatnikOS = 0;
 				selPlatnikOSComboBox.Items.Clear();
-				FENLETEC.Classes.DataBase.KlientArchiwum USCNull = new KlientArchiwum();
-				selPlatnikOSComboBox.Items.Add(new NameObjectMap<KlientArchiwum>("Brak", USCNull));
+				FENLETEC.Classes.DataBase.KlientArchiwum brakPlatnika = new KlientArchiwum();
+				selPlatnikOSComboBox.Items.Add(new NameObjectMap<KlientArchiwum>("Brak", brakPlatnika));
 				FENLETEC.Classes.DataBase.KlientArchiwum urzad = new KlientArchiwum();
 				urzad = this.oplata.KlientPlatnikOS;
 				selPlatnikOSComboBox.Items.Add(
 					new NameObjectMap<KlientArchiwum>(
 						urzad.NazwaId,
 						urzad));
-				foreach (FENLETEC.Classes.DataBase.KlientArchiwum usc in this.czynnosc.Klienci)
+				foreach (FENLETEC.Classes.DataBase.KlientArchiwum klient in this.czynnosc.Klienci)
 				{
-					usc.IdKlienta = 0;
+					klient.IdKlienta = 0;
 						this.selPlatnikOSComboBox.Items.Add(
 							new NameObjectMap<KlientArchiwum>(
-							usc.NazwaId,
-							usc));
+							klient.NazwaId,
+							klient));
 					
 				}
 				// Selecting index 1 raises the change handler, which stores this payer again and
