@@ -1374,12 +1374,12 @@ namespace FENLETEC.Edytor.Tools
 
     private void oplatyListView_ItemActivate(object sender, System.EventArgs e)
     {
-      PobieranieTekstuForm e_dialog = new PobieranieTekstuForm();
+      PobieranieTekstuForm dialog = new PobieranieTekstuForm();
       // MultiSelect is false, so activation implies exactly one selected item. Column 2 holds the
       // fee text, and the edited value is written back in place.
-      string text2 = oplatyListView.SelectedItems[0].SubItems[2].Text;
-      e_dialog.EdytujTekst(ref text2);
-      oplatyListView.SelectedItems[0].SubItems[2].Text = text2;
+      string tekst = oplatyListView.SelectedItems[0].SubItems[2].Text;
+      dialog.EdytujTekst(ref tekst);
+      oplatyListView.SelectedItems[0].SubItems[2].Text = tekst;
     }
 
     private void UstawieniaForm_Load(object sender, System.EventArgs e)
@@ -1422,8 +1422,8 @@ namespace FENLETEC.Edytor.Tools
           TreeNode tn = new TreeNode();
           tn.Name = method.Name;
           tn.Text = ((VBMacroAttribute)attrs[0]).FriendlyName;
-          FENLETEC.Classes.Configuration.Edytor.KeyAndCommand kas = new KeyAndCommand(tn.Name, "", tn.Text);
-          tn.Tag = kas;
+          FENLETEC.Classes.Configuration.Edytor.KeyAndCommand kac = new KeyAndCommand(tn.Name, "", tn.Text);
+          tn.Tag = kac;
           switch (((VBMacroAttribute)attrs[0]).Grupa)
           {
             case GrupaEn.Data:
@@ -1459,17 +1459,17 @@ namespace FENLETEC.Edytor.Tools
         BD.SBD = new BD(EdytorConfiguration.Edytor.Ip, EdytorConfiguration.Edytor.Baza, BD.DomyslnyUzytkownik, BD.DomyslneHaslo);
         PodatekStawkiDBLista podStawki = new PodatekStawkiDBLista();
         podStawki.Read(0, 100, true);
-        List<PodatekStawkiDane> l = new List<PodatekStawkiDane>();
+        List<PodatekStawkiDane> stawki = new List<PodatekStawkiDane>();
         foreach(PodatekStawkiDaneDB ddb in podStawki)
         {
-          l.Add(ddb.Dane);
+          stawki.Add(ddb.Dane);
         }
         // DataSource is cleared before ValueMember and DisplayMember are set. Setting them while
         // the old source is still bound can make the combo rebind against that old list.
         stawkaVatDefCB.DataSource = null;
         stawkaVatDefCB.ValueMember = "IdStawki";
         stawkaVatDefCB.DisplayMember = "Nazwa";
-        stawkaVatDefCB.DataSource = l;
+        stawkaVatDefCB.DataSource = stawki;
         // A stored id below zero, or an empty list, leaves the combo at its default selection
         // after binding.
         if (EdytorConfiguration.Edytor.IdStawkiPodatku > -1 && stawkaVatDefCB.DataSource != null && ((List<PodatekStawkiDane>)stawkaVatDefCB.DataSource).Count > 0)
@@ -1526,14 +1526,14 @@ namespace FENLETEC.Edytor.Tools
       string[] cus = Microsoft.Win32.Registry.CurrentUser.GetSubKeyNames();
       Microsoft.Win32.RegistryKey subkey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Microsoft");
 
-      int repula = 0;
+      int licznik = 0;
       cus = subkey.GetSubKeyNames();
 
       foreach (string subkeyName in cus)
       {
         System.Windows.Forms.MessageBox.Show(subkeyName, "UWAGA");
-        repula++;
-        if (repula > 10)
+        licznik++;
+        if (licznik > 10)
           return;
       }
 
@@ -1663,10 +1663,10 @@ namespace FENLETEC.Edytor.Tools
                 // The first column holds WdKey member names, for example row 10 pairs "wdKeyA"
                 // with "A". Enum.Parse turns that name into the enum value, so a name that is not
                 // a WdKey member throws here.
-                Word.WdKey a = (Word.WdKey)Enum.Parse(typeof(Word.WdKey), kac.Key);
+                Word.WdKey klawisz = (Word.WdKey)Enum.Parse(typeof(Word.WdKey), kac.Key);
                 // The macro is bound as ALT plus the parsed key. The label only changes when this
                 // call returns without an exception.
-                Skroty.setKeyToVBMacro(kac.VBCommand, Microsoft.Office.Interop.Word.WdKey.wdKeyAlt, a);
+                Skroty.setKeyToVBMacro(kac.VBCommand, Microsoft.Office.Interop.Word.WdKey.wdKeyAlt, klawisz);
                 keyOKLabel.Text = "Przypisano ALT+" + keyString;
                 break;
               }
