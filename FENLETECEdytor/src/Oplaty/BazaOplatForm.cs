@@ -381,11 +381,11 @@ namespace FENLETEC.Edytor.Oplaty {
 		private void OdswiezOplatyListView() {
 			oplatyListView.Items.Clear();
 			ListViewItem lvi;
-			string[] items1;
+			string[] items;
 			for(int i=0;i<Eol.Count;i++) {
-				items1=new string[] {(i+1).ToString(),Eol[i].Rodzaj.ToString(),
+				items=new string[] {(i+1).ToString(),Eol[i].Rodzaj.ToString(),
 										Eol[i].Text,Eol[i].Kwota.ToString("F")};
-				lvi=new ListViewItem(items1);
+				lvi=new ListViewItem(items);
 				oplatyListView.Items.Add(lvi);
 			}
 
@@ -535,11 +535,11 @@ namespace FENLETEC.Edytor.Oplaty {
 			DataTable dt=ds.Tables[0];
 			grupyOplatListView.Items.Clear();
 			ListViewItem lvi=null;
-			string[] items1;
+			string[] items;
 			int j=dt.Rows.Count;
 			for(int i=0; i<j; i++) {
-				items1=new string[] {(i+1).ToString(), dt.Rows[i]["nazwa_listy"].ToString()};
-				lvi=new ListViewItem(items1);
+				items=new string[] {(i+1).ToString(), dt.Rows[i]["nazwa_listy"].ToString()};
+				lvi=new ListViewItem(items);
 				grupyOplatListView.Items.Add(lvi);
 			}
 			grupyOplatListView.Sort();
