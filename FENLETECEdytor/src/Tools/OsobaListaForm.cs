@@ -19,13 +19,13 @@ namespace FENLETEC.Edytor.Tools
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 		private System.Windows.Forms.ListView listView1;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button usunIZamknijButton;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ColumnHeader columnHeader3;
 		private System.Windows.Forms.ColumnHeader columnHeader4;
 		private System.Windows.Forms.Button zamknijButton;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.Button usunButton;
 
 		ElOsoby Osoby;
 
@@ -70,9 +70,9 @@ namespace FENLETEC.Edytor.Tools
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
-			this.button1 = new System.Windows.Forms.Button();
+			this.usunIZamknijButton = new System.Windows.Forms.Button();
 			this.zamknijButton = new System.Windows.Forms.Button();
-			this.button2 = new System.Windows.Forms.Button();
+			this.usunButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
 			// listView1
@@ -112,16 +112,16 @@ namespace FENLETEC.Edytor.Tools
 			this.columnHeader4.Text = "DocId";
 			this.columnHeader4.Width = 1;
 			// 
-			// button1
+			// usunIZamknijButton
 			// 
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button1.Location = new System.Drawing.Point(315, 192);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(94, 23);
-			this.button1.TabIndex = 1;
-			this.button1.Text = "Usuń i zamknij";
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.usunIZamknijButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.usunIZamknijButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.usunIZamknijButton.Location = new System.Drawing.Point(315, 192);
+			this.usunIZamknijButton.Name = "usunIZamknijButton";
+			this.usunIZamknijButton.Size = new System.Drawing.Size(94, 23);
+			this.usunIZamknijButton.TabIndex = 1;
+			this.usunIZamknijButton.Text = "Usuń i zamknij";
+			this.usunIZamknijButton.Click += new System.EventHandler(this.usunIZamknijButton_Click);
 			// 
 			// zamknijButton
 			// 
@@ -133,25 +133,25 @@ namespace FENLETEC.Edytor.Tools
 			this.zamknijButton.TabIndex = 1;
 			this.zamknijButton.Text = "Zamknij";
 			// 
-			// button2
+			// usunButton
 			// 
-			this.button2.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button2.Location = new System.Drawing.Point(415, 192);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(75, 23);
-			this.button2.TabIndex = 2;
-			this.button2.Text = "Usuń";
-			this.button2.Click += new System.EventHandler(this.button2_Click);
+			this.usunButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.usunButton.Location = new System.Drawing.Point(415, 192);
+			this.usunButton.Name = "usunButton";
+			this.usunButton.Size = new System.Drawing.Size(75, 23);
+			this.usunButton.TabIndex = 2;
+			this.usunButton.Text = "Usuń";
+			this.usunButton.Click += new System.EventHandler(this.usunButton_Click);
 			// 
 			// OsobaListaForm
 			// 
-			this.AcceptButton = this.button1;
+			this.AcceptButton = this.usunIZamknijButton;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(236)), ((System.Byte)(242)), ((System.Byte)(203)));
 			this.CancelButton = this.zamknijButton;
 			this.ClientSize = new System.Drawing.Size(578, 224);
-			this.Controls.Add(this.button2);
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.usunButton);
+			this.Controls.Add(this.usunIZamknijButton);
 			this.Controls.Add(this.listView1);
 			this.Controls.Add(this.zamknijButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -184,10 +184,10 @@ namespace FENLETEC.Edytor.Tools
 		#region Usuwanie osoby
 
 		/// <summary>
-		/// button1 has DialogResult OK, so the dialog closes after this runs. button2 has none, so
-		/// the dialog stays open for further removals.
+		/// usunIZamknijButton has DialogResult OK, so the dialog closes after this runs. usunButton has
+		/// none, so the dialog stays open for further removals.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void usunIZamknijButton_Click(object sender, System.EventArgs e)
 		{
 			int nr = -1;
 			if (listView1.SelectedItems.Count != 0)
@@ -212,7 +212,7 @@ namespace FENLETEC.Edytor.Tools
 			}
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void usunButton_Click(object sender, System.EventArgs e)
 		{
 			int nr = -1;
 			if (listView1.SelectedItems.Count != 0)

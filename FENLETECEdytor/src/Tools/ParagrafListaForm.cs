@@ -14,8 +14,8 @@ namespace FENLETEC.Edytor.Tools
 		private System.Windows.Forms.ListView listView1;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
-		private System.Windows.Forms.Button button1;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.Button usunIZamknijButton;
+		private System.Windows.Forms.Button usunButton;
 		private System.Windows.Forms.Button zamknijButton;
 
 		ElParagrafy Paragrafy;
@@ -33,8 +33,8 @@ namespace FENLETEC.Edytor.Tools
 			this.listView1 = new System.Windows.Forms.ListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-			this.button1 = new System.Windows.Forms.Button();
-			this.button2 = new System.Windows.Forms.Button();
+			this.usunIZamknijButton = new System.Windows.Forms.Button();
+			this.usunButton = new System.Windows.Forms.Button();
 			this.zamknijButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
@@ -62,26 +62,26 @@ namespace FENLETEC.Edytor.Tools
 			this.columnHeader2.Text = "DocId";
 			this.columnHeader2.Width = 1;
 			// 
-			// button1
+			// usunIZamknijButton
 			// 
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button1.Location = new System.Drawing.Point(315, 192);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(94, 23);
-			this.button1.TabIndex = 1;
-			this.button1.Text = "Usuń i zamknij";
-			this.button1.Click += new System.EventHandler(this.usun_Click);
+			this.usunIZamknijButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.usunIZamknijButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.usunIZamknijButton.Location = new System.Drawing.Point(315, 192);
+			this.usunIZamknijButton.Name = "usunIZamknijButton";
+			this.usunIZamknijButton.Size = new System.Drawing.Size(94, 23);
+			this.usunIZamknijButton.TabIndex = 1;
+			this.usunIZamknijButton.Text = "Usuń i zamknij";
+			this.usunIZamknijButton.Click += new System.EventHandler(this.usun_Click);
 			// 
-			// button2
+			// usunButton
 			// 
-			this.button2.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button2.Location = new System.Drawing.Point(415, 192);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(75, 23);
-			this.button2.TabIndex = 2;
-			this.button2.Text = "Usuń";
-			this.button2.Click += new System.EventHandler(this.usun_Click);
+			this.usunButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.usunButton.Location = new System.Drawing.Point(415, 192);
+			this.usunButton.Name = "usunButton";
+			this.usunButton.Size = new System.Drawing.Size(75, 23);
+			this.usunButton.TabIndex = 2;
+			this.usunButton.Text = "Usuń";
+			this.usunButton.Click += new System.EventHandler(this.usun_Click);
 			// 
 			// zamknijButton
 			// 
@@ -95,12 +95,12 @@ namespace FENLETEC.Edytor.Tools
 			// 
 			// ParagrafListaForm
 			// 
-			this.AcceptButton = this.button1;
+			this.AcceptButton = this.usunIZamknijButton;
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(236)), ((System.Byte)(242)), ((System.Byte)(203)));
 			this.CancelButton = this.zamknijButton;
 			this.ClientSize = new System.Drawing.Size(578, 224);
-			this.Controls.Add(this.button2);
-			this.Controls.Add(this.button1);
+			this.Controls.Add(this.usunButton);
+			this.Controls.Add(this.usunIZamknijButton);
 			this.Controls.Add(this.listView1);
 			this.Controls.Add(this.zamknijButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
