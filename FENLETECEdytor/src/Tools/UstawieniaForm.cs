@@ -201,8 +201,8 @@ namespace FENLETEC.Edytor.Tools
 
     private System.Windows.Forms.Button zapStr;
     private System.Windows.Forms.TabPage tabPage1;
-    private System.Windows.Forms.CheckBox checkBox6;
-    private System.Windows.Forms.ComboBox comboBox1;
+    private System.Windows.Forms.CheckBox usuwajTekstParagrafuCheckBox;
+    private System.Windows.Forms.ComboBox wyrownajParagrafComboBox;
     private System.Windows.Forms.Label label1;
     private System.Windows.Forms.TabPage tabPage7;
     private System.Windows.Forms.TabControl tabControl1;
@@ -215,17 +215,17 @@ namespace FENLETEC.Edytor.Tools
     private System.Windows.Forms.ColumnHeader lpOplatyColumnHeader;
     private System.Windows.Forms.ColumnHeader typOplatyColumnHeader;
     private System.Windows.Forms.ColumnHeader tekstColumnHeader;
-    private System.Windows.Forms.CheckBox checkBox8;
-    private System.Windows.Forms.CheckBox checkBox7;
-    private System.Windows.Forms.CheckBox checkBox4;
-    private System.Windows.Forms.CheckBox checkBox2;
-    private System.Windows.Forms.ComboBox comboBox2;
+    private System.Windows.Forms.CheckBox kreskujPrzyWstawieniuCheckBox;
+    private System.Windows.Forms.CheckBox usuwajTekstOsobyCheckBox;
+    private System.Windows.Forms.CheckBox opisWNowejLiniiCheckBox;
+    private System.Windows.Forms.CheckBox nazwiskoPierwszeCheckBox;
+    private System.Windows.Forms.ComboBox wyrownajOsobeComboBox;
     private System.Windows.Forms.Label label2;
     private System.Windows.Forms.GroupBox groupBox2;
     private System.Windows.Forms.GroupBox groupBox3;
     private System.Windows.Forms.GroupBox groupBox4;
-    private System.Windows.Forms.CheckBox checkBox5;
-    private System.Windows.Forms.CheckBox checkBox9;
+    private System.Windows.Forms.CheckBox dataNaPoczatkuCheckBox;
+    private System.Windows.Forms.CheckBox liczbaNaPoczatkuCheckBox;
     private System.Windows.Forms.CheckBox spacjeWZakladkachCheckBox;
     private System.Windows.Forms.GroupBox groupBox1;
     private System.Windows.Forms.CheckBox dodajZlCheckBox;
@@ -326,21 +326,21 @@ namespace FENLETEC.Edytor.Tools
       this.separatorDatyTB = new System.Windows.Forms.TextBox();
       this.label3 = new System.Windows.Forms.Label();
       this.spacjeWZakladkachCheckBox = new System.Windows.Forms.CheckBox();
-      this.checkBox9 = new System.Windows.Forms.CheckBox();
-      this.checkBox5 = new System.Windows.Forms.CheckBox();
+      this.liczbaNaPoczatkuCheckBox = new System.Windows.Forms.CheckBox();
+      this.dataNaPoczatkuCheckBox = new System.Windows.Forms.CheckBox();
       this.groupBox3 = new System.Windows.Forms.GroupBox();
-      this.checkBox8 = new System.Windows.Forms.CheckBox();
+      this.kreskujPrzyWstawieniuCheckBox = new System.Windows.Forms.CheckBox();
       this.kolOsobWgWstawianiaChB = new System.Windows.Forms.CheckBox();
-      this.checkBox7 = new System.Windows.Forms.CheckBox();
-      this.checkBox4 = new System.Windows.Forms.CheckBox();
-      this.checkBox2 = new System.Windows.Forms.CheckBox();
-      this.comboBox2 = new System.Windows.Forms.ComboBox();
+      this.usuwajTekstOsobyCheckBox = new System.Windows.Forms.CheckBox();
+      this.opisWNowejLiniiCheckBox = new System.Windows.Forms.CheckBox();
+      this.nazwiskoPierwszeCheckBox = new System.Windows.Forms.CheckBox();
+      this.wyrownajOsobeComboBox = new System.Windows.Forms.ComboBox();
       this.label2 = new System.Windows.Forms.Label();
       this.groupBox2 = new System.Windows.Forms.GroupBox();
       this.kolParWGWstawiania = new System.Windows.Forms.CheckBox();
       this.label1 = new System.Windows.Forms.Label();
-      this.checkBox6 = new System.Windows.Forms.CheckBox();
-      this.comboBox1 = new System.Windows.Forms.ComboBox();
+      this.usuwajTekstParagrafuCheckBox = new System.Windows.Forms.CheckBox();
+      this.wyrownajParagrafComboBox = new System.Windows.Forms.ComboBox();
       this.tabPage7 = new System.Windows.Forms.TabPage();
       this.LoadIniZDBBT = new System.Windows.Forms.Button();
       this.oplatyTabPage = new System.Windows.Forms.TabPage();
@@ -492,8 +492,8 @@ namespace FENLETEC.Edytor.Tools
       this.groupBox4.Controls.Add(this.separatorDatyTB);
       this.groupBox4.Controls.Add(this.label3);
       this.groupBox4.Controls.Add(this.spacjeWZakladkachCheckBox);
-      this.groupBox4.Controls.Add(this.checkBox9);
-      this.groupBox4.Controls.Add(this.checkBox5);
+      this.groupBox4.Controls.Add(this.liczbaNaPoczatkuCheckBox);
+      this.groupBox4.Controls.Add(this.dataNaPoczatkuCheckBox);
       this.groupBox4.Location = new System.Drawing.Point(8, 213);
       this.groupBox4.Name = "groupBox4";
       this.groupBox4.Size = new System.Drawing.Size(576, 80);
@@ -543,30 +543,30 @@ namespace FENLETEC.Edytor.Tools
       this.spacjeWZakladkachCheckBox.TabIndex = 3;
       this.spacjeWZakladkachCheckBox.Text = "Spacje w zakładkach";
       // 
-      // checkBox9
+      // liczbaNaPoczatkuCheckBox
       // 
-      this.checkBox9.Location = new System.Drawing.Point(16, 37);
-      this.checkBox9.Name = "checkBox9";
-      this.checkBox9.Size = new System.Drawing.Size(160, 16);
-      this.checkBox9.TabIndex = 2;
-      this.checkBox9.Text = "Liczba na początku";
+      this.liczbaNaPoczatkuCheckBox.Location = new System.Drawing.Point(16, 37);
+      this.liczbaNaPoczatkuCheckBox.Name = "liczbaNaPoczatkuCheckBox";
+      this.liczbaNaPoczatkuCheckBox.Size = new System.Drawing.Size(160, 16);
+      this.liczbaNaPoczatkuCheckBox.TabIndex = 2;
+      this.liczbaNaPoczatkuCheckBox.Text = "Liczba na początku";
       // 
-      // checkBox5
+      // dataNaPoczatkuCheckBox
       // 
-      this.checkBox5.Location = new System.Drawing.Point(16, 16);
-      this.checkBox5.Name = "checkBox5";
-      this.checkBox5.Size = new System.Drawing.Size(160, 16);
-      this.checkBox5.TabIndex = 1;
-      this.checkBox5.Text = "Data liczbowo na początku";
+      this.dataNaPoczatkuCheckBox.Location = new System.Drawing.Point(16, 16);
+      this.dataNaPoczatkuCheckBox.Name = "dataNaPoczatkuCheckBox";
+      this.dataNaPoczatkuCheckBox.Size = new System.Drawing.Size(160, 16);
+      this.dataNaPoczatkuCheckBox.TabIndex = 1;
+      this.dataNaPoczatkuCheckBox.Text = "Data liczbowo na początku";
       // 
       // groupBox3
       // 
-      this.groupBox3.Controls.Add(this.checkBox8);
+      this.groupBox3.Controls.Add(this.kreskujPrzyWstawieniuCheckBox);
       this.groupBox3.Controls.Add(this.kolOsobWgWstawianiaChB);
-      this.groupBox3.Controls.Add(this.checkBox7);
-      this.groupBox3.Controls.Add(this.checkBox4);
-      this.groupBox3.Controls.Add(this.checkBox2);
-      this.groupBox3.Controls.Add(this.comboBox2);
+      this.groupBox3.Controls.Add(this.usuwajTekstOsobyCheckBox);
+      this.groupBox3.Controls.Add(this.opisWNowejLiniiCheckBox);
+      this.groupBox3.Controls.Add(this.nazwiskoPierwszeCheckBox);
+      this.groupBox3.Controls.Add(this.wyrownajOsobeComboBox);
       this.groupBox3.Controls.Add(this.label2);
       this.groupBox3.Location = new System.Drawing.Point(8, 3);
       this.groupBox3.Name = "groupBox3";
@@ -575,13 +575,13 @@ namespace FENLETEC.Edytor.Tools
       this.groupBox3.TabStop = false;
       this.groupBox3.Text = "Osoby";
       // 
-      // checkBox8
+      // kreskujPrzyWstawieniuCheckBox
       // 
-      this.checkBox8.Location = new System.Drawing.Point(376, 38);
-      this.checkBox8.Name = "checkBox8";
-      this.checkBox8.Size = new System.Drawing.Size(144, 24);
-      this.checkBox8.TabIndex = 17;
-      this.checkBox8.Text = "Kreskuj przy wstawieniu";
+      this.kreskujPrzyWstawieniuCheckBox.Location = new System.Drawing.Point(376, 38);
+      this.kreskujPrzyWstawieniuCheckBox.Name = "kreskujPrzyWstawieniuCheckBox";
+      this.kreskujPrzyWstawieniuCheckBox.Size = new System.Drawing.Size(144, 24);
+      this.kreskujPrzyWstawieniuCheckBox.TabIndex = 17;
+      this.kreskujPrzyWstawieniuCheckBox.Text = "Kreskuj przy wstawieniu";
       // 
       // kolOsobWgWstawianiaChB
       // 
@@ -591,39 +591,39 @@ namespace FENLETEC.Edytor.Tools
       this.kolOsobWgWstawianiaChB.TabIndex = 18;
       this.kolOsobWgWstawianiaChB.Text = "Kolejność wg. wstawiania";
       // 
-      // checkBox7
+      // usuwajTekstOsobyCheckBox
       // 
-      this.checkBox7.Location = new System.Drawing.Point(176, 16);
-      this.checkBox7.Name = "checkBox7";
-      this.checkBox7.Size = new System.Drawing.Size(192, 24);
-      this.checkBox7.TabIndex = 16;
-      this.checkBox7.Text = "Usuwaj tekst wewnątrz zakładek";
+      this.usuwajTekstOsobyCheckBox.Location = new System.Drawing.Point(176, 16);
+      this.usuwajTekstOsobyCheckBox.Name = "usuwajTekstOsobyCheckBox";
+      this.usuwajTekstOsobyCheckBox.Size = new System.Drawing.Size(192, 24);
+      this.usuwajTekstOsobyCheckBox.TabIndex = 16;
+      this.usuwajTekstOsobyCheckBox.Text = "Usuwaj tekst wewnątrz zakładek";
       // 
-      // checkBox4
+      // opisWNowejLiniiCheckBox
       // 
-      this.checkBox4.Location = new System.Drawing.Point(376, 16);
-      this.checkBox4.Name = "checkBox4";
-      this.checkBox4.Size = new System.Drawing.Size(120, 24);
-      this.checkBox4.TabIndex = 15;
-      this.checkBox4.Text = "Opis w nowej linii";
+      this.opisWNowejLiniiCheckBox.Location = new System.Drawing.Point(376, 16);
+      this.opisWNowejLiniiCheckBox.Name = "opisWNowejLiniiCheckBox";
+      this.opisWNowejLiniiCheckBox.Size = new System.Drawing.Size(120, 24);
+      this.opisWNowejLiniiCheckBox.TabIndex = 15;
+      this.opisWNowejLiniiCheckBox.Text = "Opis w nowej linii";
       // 
-      // checkBox2
+      // nazwiskoPierwszeCheckBox
       // 
-      this.checkBox2.Location = new System.Drawing.Point(16, 16);
-      this.checkBox2.Name = "checkBox2";
-      this.checkBox2.Size = new System.Drawing.Size(144, 24);
-      this.checkBox2.TabIndex = 14;
-      this.checkBox2.Text = "Nazwisko jako pierwsze";
+      this.nazwiskoPierwszeCheckBox.Location = new System.Drawing.Point(16, 16);
+      this.nazwiskoPierwszeCheckBox.Name = "nazwiskoPierwszeCheckBox";
+      this.nazwiskoPierwszeCheckBox.Size = new System.Drawing.Size(144, 24);
+      this.nazwiskoPierwszeCheckBox.TabIndex = 14;
+      this.nazwiskoPierwszeCheckBox.Text = "Nazwisko jako pierwsze";
       // 
-      // comboBox2
+      // wyrownajOsobeComboBox
       // 
-      this.comboBox2.DisplayMember = "AlignText";
-      this.comboBox2.ItemHeight = 13;
-      this.comboBox2.Location = new System.Drawing.Point(107, 41);
-      this.comboBox2.Name = "comboBox2";
-      this.comboBox2.Size = new System.Drawing.Size(112, 21);
-      this.comboBox2.TabIndex = 13;
-      this.comboBox2.ValueMember = "AlignValue";
+      this.wyrownajOsobeComboBox.DisplayMember = "AlignText";
+      this.wyrownajOsobeComboBox.ItemHeight = 13;
+      this.wyrownajOsobeComboBox.Location = new System.Drawing.Point(107, 41);
+      this.wyrownajOsobeComboBox.Name = "wyrownajOsobeComboBox";
+      this.wyrownajOsobeComboBox.Size = new System.Drawing.Size(112, 21);
+      this.wyrownajOsobeComboBox.TabIndex = 13;
+      this.wyrownajOsobeComboBox.ValueMember = "AlignValue";
       // 
       // label2
       // 
@@ -638,8 +638,8 @@ namespace FENLETEC.Edytor.Tools
       // 
       this.groupBox2.Controls.Add(this.kolParWGWstawiania);
       this.groupBox2.Controls.Add(this.label1);
-      this.groupBox2.Controls.Add(this.checkBox6);
-      this.groupBox2.Controls.Add(this.comboBox1);
+      this.groupBox2.Controls.Add(this.usuwajTekstParagrafuCheckBox);
+      this.groupBox2.Controls.Add(this.wyrownajParagrafComboBox);
       this.groupBox2.Location = new System.Drawing.Point(8, 77);
       this.groupBox2.Name = "groupBox2";
       this.groupBox2.Size = new System.Drawing.Size(576, 37);
@@ -664,23 +664,23 @@ namespace FENLETEC.Edytor.Tools
       this.label1.TabIndex = 1;
       this.label1.Text = "Wyrównaj paragraf";
       // 
-      // checkBox6
+      // usuwajTekstParagrafuCheckBox
       // 
-      this.checkBox6.Location = new System.Drawing.Point(238, 16);
-      this.checkBox6.Name = "checkBox6";
-      this.checkBox6.Size = new System.Drawing.Size(140, 16);
-      this.checkBox6.TabIndex = 2;
-      this.checkBox6.Text = "Usuwaj tekst paragrafu";
+      this.usuwajTekstParagrafuCheckBox.Location = new System.Drawing.Point(238, 16);
+      this.usuwajTekstParagrafuCheckBox.Name = "usuwajTekstParagrafuCheckBox";
+      this.usuwajTekstParagrafuCheckBox.Size = new System.Drawing.Size(140, 16);
+      this.usuwajTekstParagrafuCheckBox.TabIndex = 2;
+      this.usuwajTekstParagrafuCheckBox.Text = "Usuwaj tekst paragrafu";
       // 
-      // comboBox1
+      // wyrownajParagrafComboBox
       // 
-      this.comboBox1.DisplayMember = "AlignText";
-      this.comboBox1.ItemHeight = 13;
-      this.comboBox1.Location = new System.Drawing.Point(120, 13);
-      this.comboBox1.Name = "comboBox1";
-      this.comboBox1.Size = new System.Drawing.Size(112, 21);
-      this.comboBox1.TabIndex = 1;
-      this.comboBox1.ValueMember = "AlignValue";
+      this.wyrownajParagrafComboBox.DisplayMember = "AlignText";
+      this.wyrownajParagrafComboBox.ItemHeight = 13;
+      this.wyrownajParagrafComboBox.Location = new System.Drawing.Point(120, 13);
+      this.wyrownajParagrafComboBox.Name = "wyrownajParagrafComboBox";
+      this.wyrownajParagrafComboBox.Size = new System.Drawing.Size(112, 21);
+      this.wyrownajParagrafComboBox.TabIndex = 1;
+      this.wyrownajParagrafComboBox.ValueMember = "AlignValue";
       // 
       // tabPage7
       // 
@@ -1387,8 +1387,8 @@ namespace FENLETEC.Edytor.Tools
       EdytorConfiguration.ReadConfiguration();
       // The alignment lists become DataSource here, so the SelectedValue assignments in loadAlign,
       // which run from the constructor before this binding, act on combos that have no items yet.
-      comboBox1.DataSource = mAlignOptions;
-      comboBox2.DataSource = mAlignOptions2;
+      wyrownajParagrafComboBox.DataSource = mAlignOptions;
+      wyrownajOsobeComboBox.DataSource = mAlignOptions2;
 
       #region Wszystkie Napisy
       AKT3KBUtils fenletec = new AKT3KBUtils();
@@ -1494,17 +1494,17 @@ namespace FENLETEC.Edytor.Tools
     {
       // SelectedValue is an AlignValue (1 = do lewej, 2 = do prawej, 3 = do srodka). If nothing is
       // selected, Convert.ToInt32 of null yields 0.
-      EdytorConfiguration.Edytor.StringAligin = Convert.ToInt32(comboBox2.SelectedValue);
-      EdytorConfiguration.Edytor.Paraligin  = Convert.ToInt32(comboBox1.SelectedValue);
-      EdytorConfiguration.Edytor.SurnameBf = checkBox2.Checked;
+      EdytorConfiguration.Edytor.StringAligin = Convert.ToInt32(wyrownajOsobeComboBox.SelectedValue);
+      EdytorConfiguration.Edytor.Paraligin  = Convert.ToInt32(wyrownajParagrafComboBox.SelectedValue);
+      EdytorConfiguration.Edytor.SurnameBf = nazwiskoPierwszeCheckBox.Checked;
       EdytorConfiguration.Edytor.KropkiWTys = kropkiWTysChBox.Checked;
       EdytorConfiguration.Edytor.AddCurr = dodajZlCheckBox.Checked;
-      EdytorConfiguration.Edytor.DescBelow = checkBox4.Checked;
-      EdytorConfiguration.Edytor.DateAfter = checkBox5.Checked;
-      EdytorConfiguration.Edytor.NumberAfter = checkBox9.Checked;
-      EdytorConfiguration.Edytor.DelPartText = checkBox6.Checked;
-      EdytorConfiguration.Edytor.DelosText = checkBox7.Checked;
-      EdytorConfiguration.Edytor.LinePerson = checkBox8.Checked;
+      EdytorConfiguration.Edytor.DescBelow = opisWNowejLiniiCheckBox.Checked;
+      EdytorConfiguration.Edytor.DateAfter = dataNaPoczatkuCheckBox.Checked;
+      EdytorConfiguration.Edytor.NumberAfter = liczbaNaPoczatkuCheckBox.Checked;
+      EdytorConfiguration.Edytor.DelPartText = usuwajTekstParagrafuCheckBox.Checked;
+      EdytorConfiguration.Edytor.DelosText = usuwajTekstOsobyCheckBox.Checked;
+      EdytorConfiguration.Edytor.LinePerson = kreskujPrzyWstawieniuCheckBox.Checked;
       // The rate id and rate are overwritten only when a row is selected; otherwise the previously
       // stored values are kept.
       if (stawkaVatDefCB.SelectedIndex > -1)
@@ -1552,8 +1552,9 @@ namespace FENLETEC.Edytor.Tools
       /// <param name="alVal">Wartoœæ jaka zostanie wstawiona pod zmiennn mAlignOption</param>
       public AlignOptionObject(string alText,int alVal)
       {
-        // AlignText and AlignValue are the DisplayMember and ValueMember names used by comboBox1
-        // and comboBox2, so renaming these properties breaks the binding.
+        // AlignText and AlignValue are the DisplayMember and ValueMember names used by
+        // wyrownajParagrafComboBox and wyrownajOsobeComboBox, so renaming these properties breaks the
+        // binding.
         mAlignText = alText;
         mAlignVal = alVal;
       }
@@ -1718,17 +1719,17 @@ namespace FENLETEC.Edytor.Tools
     {
       // loadAlign sets the form's baseline state before LoadIni replaces it with the stored
       // configuration.
-      comboBox1.SelectedValue = 1;
-      comboBox2.SelectedValue = 1;
+      wyrownajParagrafComboBox.SelectedValue = 1;
+      wyrownajOsobeComboBox.SelectedValue = 1;
 
-      checkBox2.Checked = false;
+      nazwiskoPierwszeCheckBox.Checked = false;
       dodajZlCheckBox.Checked = false;
-      checkBox4.Checked = true;
-      checkBox5.Checked = false;
-      checkBox6.Checked = false;
-      checkBox7.Checked = false;
-      checkBox8.Checked = false;
-      checkBox9.Checked = false;
+      opisWNowejLiniiCheckBox.Checked = true;
+      dataNaPoczatkuCheckBox.Checked = false;
+      usuwajTekstParagrafuCheckBox.Checked = false;
+      usuwajTekstOsobyCheckBox.Checked = false;
+      kreskujPrzyWstawieniuCheckBox.Checked = false;
+      liczbaNaPoczatkuCheckBox.Checked = false;
     }
     public void LoadIni()
     {
@@ -1739,18 +1740,18 @@ namespace FENLETEC.Edytor.Tools
         EdytorConfiguration.ReadConfiguration();
         FENLETEC.Classes.Configuration.Edytor.Edytor ae = EdytorConfiguration.Edytor;
 
-        comboBox1.SelectedValue = ae.Paraligin;
-        comboBox2.SelectedValue = ae.StringAligin;
-        checkBox2.Checked = ae.SurnameBf;
+        wyrownajParagrafComboBox.SelectedValue = ae.Paraligin;
+        wyrownajOsobeComboBox.SelectedValue = ae.StringAligin;
+        nazwiskoPierwszeCheckBox.Checked = ae.SurnameBf;
         kropkiWTysChBox.Checked = ae.KropkiWTys;
         dodajZlCheckBox.Checked = ae.AddCurr;
-        checkBox4.Checked = ae.DescBelow;
-        checkBox5.Checked = ae.DateAfter;
+        opisWNowejLiniiCheckBox.Checked = ae.DescBelow;
+        dataNaPoczatkuCheckBox.Checked = ae.DateAfter;
         separatorDatyTB.Text = ae.DateSeparator;
-        checkBox6.Checked = ae.DelPartText;
-        checkBox7.Checked = ae.DelosText;
-        checkBox8.Checked = ae.LinePerson;
-        checkBox9.Checked = ae.NumberAfter;
+        usuwajTekstParagrafuCheckBox.Checked = ae.DelPartText;
+        usuwajTekstOsobyCheckBox.Checked = ae.DelosText;
+        kreskujPrzyWstawieniuCheckBox.Checked = ae.LinePerson;
+        liczbaNaPoczatkuCheckBox.Checked = ae.NumberAfter;
         czyscSymboleCheckBox.Checked = ae.CzyscSymbole;
         kolOplatWGWstawiania.Checked = ae.KolOplatWgWstawiania;
         kolParWGWstawiania.Checked = ae.KolParagrafowWgWstawiania;
@@ -1825,17 +1826,17 @@ namespace FENLETEC.Edytor.Tools
       {
         FENLETEC.Classes.Configuration.Edytor.Edytor ae = EdytorConfiguration.Edytor;
 
-        ae.Paraligin = Convert.ToInt32(comboBox1.SelectedValue);
-        ae.StringAligin = Convert.ToInt32(comboBox2.SelectedValue);
-        ae.SurnameBf = checkBox2.Checked;
+        ae.Paraligin = Convert.ToInt32(wyrownajParagrafComboBox.SelectedValue);
+        ae.StringAligin = Convert.ToInt32(wyrownajOsobeComboBox.SelectedValue);
+        ae.SurnameBf = nazwiskoPierwszeCheckBox.Checked;
         ae.AddCurr = dodajZlCheckBox.Checked;
-        ae.DescBelow = checkBox4.Checked;
-        ae.DateAfter = checkBox5.Checked;
+        ae.DescBelow = opisWNowejLiniiCheckBox.Checked;
+        ae.DateAfter = dataNaPoczatkuCheckBox.Checked;
         ae.DateSeparator = separatorDatyTB.Text;
-        ae.DelPartText = checkBox6.Checked;
-        ae.DelosText = checkBox7.Checked;
-        ae.LinePerson = checkBox8.Checked;
-        ae.NumberAfter = checkBox9.Checked;
+        ae.DelPartText = usuwajTekstParagrafuCheckBox.Checked;
+        ae.DelosText = usuwajTekstOsobyCheckBox.Checked;
+        ae.LinePerson = kreskujPrzyWstawieniuCheckBox.Checked;
+        ae.NumberAfter = liczbaNaPoczatkuCheckBox.Checked;
         ae.SpacjeWZakladkach = spacjeWZakladkachCheckBox.Checked;
         ae.ZaznaczajGrupyOplat = zaznaczajGrupyCheckBox.Checked;
         ae.ZaznaczarRodzajeOplat = zaznaczajRodzajeCheckBox.Checked;
