@@ -18,7 +18,7 @@ namespace FENLETEC.Edytor.Tools
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private System.Windows.Forms.ListView listView1;
+		private System.Windows.Forms.ListView osobyListView;
 		private System.Windows.Forms.Button usunIZamknijButton;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
@@ -65,7 +65,7 @@ namespace FENLETEC.Edytor.Tools
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OsobaListaForm));
-			this.listView1 = new System.Windows.Forms.ListView();
+			this.osobyListView = new System.Windows.Forms.ListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -75,22 +75,22 @@ namespace FENLETEC.Edytor.Tools
 			this.usunButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// listView1
+			// osobyListView
 			// 
-			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+			this.osobyListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
 																						this.columnHeader1,
 																						this.columnHeader2,
 																						this.columnHeader3,
 																						this.columnHeader4});
-			this.listView1.FullRowSelect = true;
-			this.listView1.HideSelection = false;
-			this.listView1.Location = new System.Drawing.Point(0, 0);
-			this.listView1.MultiSelect = false;
-			this.listView1.Name = "listView1";
-			this.listView1.Size = new System.Drawing.Size(576, 184);
-			this.listView1.TabIndex = 0;
-			this.listView1.UseCompatibleStateImageBehavior = false;
-			this.listView1.View = System.Windows.Forms.View.Details;
+			this.osobyListView.FullRowSelect = true;
+			this.osobyListView.HideSelection = false;
+			this.osobyListView.Location = new System.Drawing.Point(0, 0);
+			this.osobyListView.MultiSelect = false;
+			this.osobyListView.Name = "osobyListView";
+			this.osobyListView.Size = new System.Drawing.Size(576, 184);
+			this.osobyListView.TabIndex = 0;
+			this.osobyListView.UseCompatibleStateImageBehavior = false;
+			this.osobyListView.View = System.Windows.Forms.View.Details;
 			// 
 			// columnHeader1
 			// 
@@ -152,7 +152,7 @@ namespace FENLETEC.Edytor.Tools
 			this.ClientSize = new System.Drawing.Size(578, 224);
 			this.Controls.Add(this.usunButton);
 			this.Controls.Add(this.usunIZamknijButton);
-			this.Controls.Add(this.listView1);
+			this.Controls.Add(this.osobyListView);
 			this.Controls.Add(this.zamknijButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -167,7 +167,7 @@ namespace FENLETEC.Edytor.Tools
 
 		public void loadOsobaList()
 		{
-			listView1.Items.Clear();
+			osobyListView.Items.Clear();
 			string[] items = new string[4];
 			foreach (ElOsoba o in Osoby)
 			{
@@ -177,7 +177,7 @@ namespace FENLETEC.Edytor.Tools
 				// The fourth column is kept at width 1. The remove handlers read Nr back from it
 				// to find the person, so it must stay a number.
 				items[3] = o.Nr.ToString();
-				listView1.Items.Add(new ListViewItem(items));
+				osobyListView.Items.Add(new ListViewItem(items));
 			}
 		}
 
@@ -190,12 +190,12 @@ namespace FENLETEC.Edytor.Tools
 		private void usunIZamknijButton_Click(object sender, System.EventArgs e)
 		{
 			int nr = -1;
-			if (listView1.SelectedItems.Count != 0)
+			if (osobyListView.SelectedItems.Count != 0)
 			{
 				// The index is taken before removal so the row that moves up is selected next.
 				// Nothing is reselected after the last row is removed.
-				nr = listView1.SelectedIndices[0];
-				int DocId = Convert.ToInt32(listView1.SelectedItems[0].SubItems[3].Text);
+				nr = osobyListView.SelectedIndices[0];
+				int DocId = Convert.ToInt32(osobyListView.SelectedItems[0].SubItems[3].Text);
 				ElOsoba osoba = Osoby.Find(DocId);
 				if (osoba != null)
 				{
@@ -203,11 +203,11 @@ namespace FENLETEC.Edytor.Tools
 					Osoby.Remove(osoba);
 					// The row is dropped only when Find returned a person. Otherwise the row stays
 					// listed.
-					listView1.SelectedItems[0].Remove();
+					osobyListView.SelectedItems[0].Remove();
 				}
-				if (nr > -1 && nr < listView1.Items.Count)
+				if (nr > -1 && nr < osobyListView.Items.Count)
 				{
-					listView1.SelectedIndices.Add(nr);
+					osobyListView.SelectedIndices.Add(nr);
 				}
 			}
 		}
@@ -215,20 +215,20 @@ namespace FENLETEC.Edytor.Tools
 		private void usunButton_Click(object sender, System.EventArgs e)
 		{
 			int nr = -1;
-			if (listView1.SelectedItems.Count != 0)
+			if (osobyListView.SelectedItems.Count != 0)
 			{
-				nr = listView1.SelectedIndices[0];
-				int DocId = Convert.ToInt32(listView1.SelectedItems[0].SubItems[3].Text);
+				nr = osobyListView.SelectedIndices[0];
+				int DocId = Convert.ToInt32(osobyListView.SelectedItems[0].SubItems[3].Text);
 				ElOsoba osoba = Osoby.Find(DocId);
 				if (osoba != null)
 				{
 					osoba.Usun();
 					Osoby.Remove(osoba);
-					listView1.SelectedItems[0].Remove();
+					osobyListView.SelectedItems[0].Remove();
 				}
-				if (nr > -1 && nr < listView1.Items.Count)
+				if (nr > -1 && nr < osobyListView.Items.Count)
 				{
-					listView1.SelectedIndices.Add(nr);
+					osobyListView.SelectedIndices.Add(nr);
 				}
 			}
 		}

@@ -11,7 +11,7 @@ namespace FENLETEC.Edytor.Tools
 	/// </summary>
 	public class ParagrafListaForm : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.ListView listView1;
+		private System.Windows.Forms.ListView paragrafyListView;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.Button usunIZamknijButton;
@@ -30,7 +30,7 @@ namespace FENLETEC.Edytor.Tools
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
-			this.listView1 = new System.Windows.Forms.ListView();
+			this.paragrafyListView = new System.Windows.Forms.ListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.usunIZamknijButton = new System.Windows.Forms.Button();
@@ -38,19 +38,19 @@ namespace FENLETEC.Edytor.Tools
 			this.zamknijButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// listView1
+			// paragrafyListView
 			// 
-			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+			this.paragrafyListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
 																						this.columnHeader1,
 																						this.columnHeader2});
-			this.listView1.FullRowSelect = true;
-			this.listView1.HideSelection = false;
-			this.listView1.Location = new System.Drawing.Point(0, 0);
-			this.listView1.MultiSelect = false;
-			this.listView1.Name = "listView1";
-			this.listView1.Size = new System.Drawing.Size(576, 184);
-			this.listView1.TabIndex = 0;
-			this.listView1.View = System.Windows.Forms.View.Details;
+			this.paragrafyListView.FullRowSelect = true;
+			this.paragrafyListView.HideSelection = false;
+			this.paragrafyListView.Location = new System.Drawing.Point(0, 0);
+			this.paragrafyListView.MultiSelect = false;
+			this.paragrafyListView.Name = "paragrafyListView";
+			this.paragrafyListView.Size = new System.Drawing.Size(576, 184);
+			this.paragrafyListView.TabIndex = 0;
+			this.paragrafyListView.View = System.Windows.Forms.View.Details;
 			// 
 			// columnHeader1
 			// 
@@ -101,7 +101,7 @@ namespace FENLETEC.Edytor.Tools
 			this.ClientSize = new System.Drawing.Size(578, 224);
 			this.Controls.Add(this.usunButton);
 			this.Controls.Add(this.usunIZamknijButton);
-			this.Controls.Add(this.listView1);
+			this.Controls.Add(this.paragrafyListView);
 			this.Controls.Add(this.zamknijButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
@@ -114,10 +114,10 @@ namespace FENLETEC.Edytor.Tools
 
 		public void loadParagrafList()
 		{
-			listView1.Items.Clear();
+			paragrafyListView.Items.Clear();
 			foreach (ElParagraf p in Paragrafy)
 			{
-				listView1.Items.Add(new ListViewItem(new string[] { p.Text, p.Nr.ToString() }));
+				paragrafyListView.Items.Add(new ListViewItem(new string[] { p.Text, p.Nr.ToString() }));
 			}
 		}
 
@@ -126,19 +126,19 @@ namespace FENLETEC.Edytor.Tools
 		/// </summary>
 		private void usun_Click(object sender, System.EventArgs e)
 		{
-			if (listView1.SelectedItems.Count != 0)
+			if (paragrafyListView.SelectedItems.Count != 0)
 			{
-				int nr = listView1.SelectedIndices[0];
-				ElParagraf paragraf = Paragrafy.Find(Convert.ToInt32(listView1.SelectedItems[0].SubItems[1].Text));
+				int nr = paragrafyListView.SelectedIndices[0];
+				ElParagraf paragraf = Paragrafy.Find(Convert.ToInt32(paragrafyListView.SelectedItems[0].SubItems[1].Text));
 				if (paragraf != null)
 				{
 					paragraf.Usun();
 					Paragrafy.Remove(paragraf);
-					listView1.SelectedItems[0].Remove();
+					paragrafyListView.SelectedItems[0].Remove();
 				}
-				if (nr < listView1.Items.Count)
+				if (nr < paragrafyListView.Items.Count)
 				{
-					listView1.SelectedIndices.Add(nr);
+					paragrafyListView.SelectedIndices.Add(nr);
 				}
 			}
 		}
