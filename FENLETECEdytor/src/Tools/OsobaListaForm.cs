@@ -20,10 +20,10 @@ namespace FENLETEC.Edytor.Tools
 		private System.ComponentModel.Container components = null;
 		private System.Windows.Forms.ListView osobyListView;
 		private System.Windows.Forms.Button usunIZamknijButton;
-		private System.Windows.Forms.ColumnHeader columnHeader1;
-		private System.Windows.Forms.ColumnHeader columnHeader2;
-		private System.Windows.Forms.ColumnHeader columnHeader3;
-		private System.Windows.Forms.ColumnHeader columnHeader4;
+		private System.Windows.Forms.ColumnHeader nazwiskoColumnHeader;
+		private System.Windows.Forms.ColumnHeader imieColumnHeader;
+		private System.Windows.Forms.ColumnHeader opisColumnHeader;
+		private System.Windows.Forms.ColumnHeader docIdColumnHeader;
 		private System.Windows.Forms.Button zamknijButton;
 		private System.Windows.Forms.Button usunButton;
 
@@ -66,10 +66,10 @@ namespace FENLETEC.Edytor.Tools
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OsobaListaForm));
 			this.osobyListView = new System.Windows.Forms.ListView();
-			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
+			this.nazwiskoColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.imieColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.opisColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.docIdColumnHeader = new System.Windows.Forms.ColumnHeader();
 			this.usunIZamknijButton = new System.Windows.Forms.Button();
 			this.zamknijButton = new System.Windows.Forms.Button();
 			this.usunButton = new System.Windows.Forms.Button();
@@ -78,10 +78,10 @@ namespace FENLETEC.Edytor.Tools
 			// osobyListView
 			// 
 			this.osobyListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-																						this.columnHeader1,
-																						this.columnHeader2,
-																						this.columnHeader3,
-																						this.columnHeader4});
+																						this.nazwiskoColumnHeader,
+																						this.imieColumnHeader,
+																						this.opisColumnHeader,
+																						this.docIdColumnHeader});
 			this.osobyListView.FullRowSelect = true;
 			this.osobyListView.HideSelection = false;
 			this.osobyListView.Location = new System.Drawing.Point(0, 0);
@@ -92,25 +92,25 @@ namespace FENLETEC.Edytor.Tools
 			this.osobyListView.UseCompatibleStateImageBehavior = false;
 			this.osobyListView.View = System.Windows.Forms.View.Details;
 			// 
-			// columnHeader1
+			// nazwiskoColumnHeader
 			// 
-			this.columnHeader1.Text = "Nazwisko";
-			this.columnHeader1.Width = 107;
+			this.nazwiskoColumnHeader.Text = "Nazwisko";
+			this.nazwiskoColumnHeader.Width = 107;
 			// 
-			// columnHeader2
+			// imieColumnHeader
 			// 
-			this.columnHeader2.Text = "Imie";
-			this.columnHeader2.Width = 120;
+			this.imieColumnHeader.Text = "Imie";
+			this.imieColumnHeader.Width = 120;
 			// 
-			// columnHeader3
+			// opisColumnHeader
 			// 
-			this.columnHeader3.Text = "Opis";
-			this.columnHeader3.Width = 344;
+			this.opisColumnHeader.Text = "Opis";
+			this.opisColumnHeader.Width = 344;
 			// 
-			// columnHeader4
+			// docIdColumnHeader
 			// 
-			this.columnHeader4.Text = "DocId";
-			this.columnHeader4.Width = 1;
+			this.docIdColumnHeader.Text = "DocId";
+			this.docIdColumnHeader.Width = 1;
 			// 
 			// usunIZamknijButton
 			// 

@@ -12,8 +12,8 @@ namespace FENLETEC.Edytor.Tools
 	public class ParagrafListaForm : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.ListView paragrafyListView;
-		private System.Windows.Forms.ColumnHeader columnHeader1;
-		private System.Windows.Forms.ColumnHeader columnHeader2;
+		private System.Windows.Forms.ColumnHeader paragrafColumnHeader;
+		private System.Windows.Forms.ColumnHeader docIdColumnHeader;
 		private System.Windows.Forms.Button usunIZamknijButton;
 		private System.Windows.Forms.Button usunButton;
 		private System.Windows.Forms.Button zamknijButton;
@@ -31,8 +31,8 @@ namespace FENLETEC.Edytor.Tools
 		private void InitializeComponent()
 		{
 			this.paragrafyListView = new System.Windows.Forms.ListView();
-			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
+			this.paragrafColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.docIdColumnHeader = new System.Windows.Forms.ColumnHeader();
 			this.usunIZamknijButton = new System.Windows.Forms.Button();
 			this.usunButton = new System.Windows.Forms.Button();
 			this.zamknijButton = new System.Windows.Forms.Button();
@@ -41,8 +41,8 @@ namespace FENLETEC.Edytor.Tools
 			// paragrafyListView
 			// 
 			this.paragrafyListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-																						this.columnHeader1,
-																						this.columnHeader2});
+																						this.paragrafColumnHeader,
+																						this.docIdColumnHeader});
 			this.paragrafyListView.FullRowSelect = true;
 			this.paragrafyListView.HideSelection = false;
 			this.paragrafyListView.Location = new System.Drawing.Point(0, 0);
@@ -52,15 +52,15 @@ namespace FENLETEC.Edytor.Tools
 			this.paragrafyListView.TabIndex = 0;
 			this.paragrafyListView.View = System.Windows.Forms.View.Details;
 			// 
-			// columnHeader1
+			// paragrafColumnHeader
 			// 
-			this.columnHeader1.Text = "Paragraf";
-			this.columnHeader1.Width = 571;
+			this.paragrafColumnHeader.Text = "Paragraf";
+			this.paragrafColumnHeader.Width = 571;
 			// 
-			// columnHeader2
+			// docIdColumnHeader
 			// 
-			this.columnHeader2.Text = "DocId";
-			this.columnHeader2.Width = 1;
+			this.docIdColumnHeader.Text = "DocId";
+			this.docIdColumnHeader.Width = 1;
 			// 
 			// usunIZamknijButton
 			// 
