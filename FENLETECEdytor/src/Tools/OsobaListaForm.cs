@@ -18,14 +18,14 @@ namespace FENLETEC.Edytor.Tools
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private System.Windows.Forms.ListView listView1;
-		private System.Windows.Forms.Button button1;
-		private System.Windows.Forms.ColumnHeader columnHeader1;
-		private System.Windows.Forms.ColumnHeader columnHeader2;
-		private System.Windows.Forms.ColumnHeader columnHeader3;
-		private System.Windows.Forms.ColumnHeader columnHeader4;
+		private System.Windows.Forms.ListView osobyListView;
+		private System.Windows.Forms.Button usunIZamknijButton;
+		private System.Windows.Forms.ColumnHeader nazwiskoColumnHeader;
+		private System.Windows.Forms.ColumnHeader imieColumnHeader;
+		private System.Windows.Forms.ColumnHeader opisColumnHeader;
+		private System.Windows.Forms.ColumnHeader docIdColumnHeader;
 		private System.Windows.Forms.Button zamknijButton;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.Button usunButton;
 
 		ElOsoby Osoby;
 
@@ -65,63 +65,63 @@ namespace FENLETEC.Edytor.Tools
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OsobaListaForm));
-			this.listView1 = new System.Windows.Forms.ListView();
-			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
-			this.button1 = new System.Windows.Forms.Button();
+			this.osobyListView = new System.Windows.Forms.ListView();
+			this.nazwiskoColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.imieColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.opisColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.docIdColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.usunIZamknijButton = new System.Windows.Forms.Button();
 			this.zamknijButton = new System.Windows.Forms.Button();
-			this.button2 = new System.Windows.Forms.Button();
+			this.usunButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// listView1
+			// osobyListView
 			// 
-			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-																						this.columnHeader1,
-																						this.columnHeader2,
-																						this.columnHeader3,
-																						this.columnHeader4});
-			this.listView1.FullRowSelect = true;
-			this.listView1.HideSelection = false;
-			this.listView1.Location = new System.Drawing.Point(0, 0);
-			this.listView1.MultiSelect = false;
-			this.listView1.Name = "listView1";
-			this.listView1.Size = new System.Drawing.Size(576, 184);
-			this.listView1.TabIndex = 0;
-			this.listView1.UseCompatibleStateImageBehavior = false;
-			this.listView1.View = System.Windows.Forms.View.Details;
+			this.osobyListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+																						this.nazwiskoColumnHeader,
+																						this.imieColumnHeader,
+																						this.opisColumnHeader,
+																						this.docIdColumnHeader});
+			this.osobyListView.FullRowSelect = true;
+			this.osobyListView.HideSelection = false;
+			this.osobyListView.Location = new System.Drawing.Point(0, 0);
+			this.osobyListView.MultiSelect = false;
+			this.osobyListView.Name = "osobyListView";
+			this.osobyListView.Size = new System.Drawing.Size(576, 184);
+			this.osobyListView.TabIndex = 0;
+			this.osobyListView.UseCompatibleStateImageBehavior = false;
+			this.osobyListView.View = System.Windows.Forms.View.Details;
 			// 
-			// columnHeader1
+			// nazwiskoColumnHeader
 			// 
-			this.columnHeader1.Text = "Nazwisko";
-			this.columnHeader1.Width = 107;
+			this.nazwiskoColumnHeader.Text = "Nazwisko";
+			this.nazwiskoColumnHeader.Width = 107;
 			// 
-			// columnHeader2
+			// imieColumnHeader
 			// 
-			this.columnHeader2.Text = "Imie";
-			this.columnHeader2.Width = 120;
+			this.imieColumnHeader.Text = "Imie";
+			this.imieColumnHeader.Width = 120;
 			// 
-			// columnHeader3
+			// opisColumnHeader
 			// 
-			this.columnHeader3.Text = "Opis";
-			this.columnHeader3.Width = 344;
+			this.opisColumnHeader.Text = "Opis";
+			this.opisColumnHeader.Width = 344;
 			// 
-			// columnHeader4
+			// docIdColumnHeader
 			// 
-			this.columnHeader4.Text = "DocId";
-			this.columnHeader4.Width = 1;
+			this.docIdColumnHeader.Text = "DocId";
+			this.docIdColumnHeader.Width = 1;
 			// 
-			// button1
+			// usunIZamknijButton
 			// 
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button1.Location = new System.Drawing.Point(315, 192);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(94, 23);
-			this.button1.TabIndex = 1;
-			this.button1.Text = "Usuń i zamknij";
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.usunIZamknijButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.usunIZamknijButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.usunIZamknijButton.Location = new System.Drawing.Point(315, 192);
+			this.usunIZamknijButton.Name = "usunIZamknijButton";
+			this.usunIZamknijButton.Size = new System.Drawing.Size(94, 23);
+			this.usunIZamknijButton.TabIndex = 1;
+			this.usunIZamknijButton.Text = "Usuń i zamknij";
+			this.usunIZamknijButton.Click += new System.EventHandler(this.usunIZamknijButton_Click);
 			// 
 			// zamknijButton
 			// 
@@ -133,26 +133,26 @@ namespace FENLETEC.Edytor.Tools
 			this.zamknijButton.TabIndex = 1;
 			this.zamknijButton.Text = "Zamknij";
 			// 
-			// button2
+			// usunButton
 			// 
-			this.button2.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button2.Location = new System.Drawing.Point(415, 192);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(75, 23);
-			this.button2.TabIndex = 2;
-			this.button2.Text = "Usuń";
-			this.button2.Click += new System.EventHandler(this.button2_Click);
+			this.usunButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.usunButton.Location = new System.Drawing.Point(415, 192);
+			this.usunButton.Name = "usunButton";
+			this.usunButton.Size = new System.Drawing.Size(75, 23);
+			this.usunButton.TabIndex = 2;
+			this.usunButton.Text = "Usuń";
+			this.usunButton.Click += new System.EventHandler(this.usunButton_Click);
 			// 
 			// OsobaListaForm
 			// 
-			this.AcceptButton = this.button1;
+			this.AcceptButton = this.usunIZamknijButton;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(236)), ((System.Byte)(242)), ((System.Byte)(203)));
 			this.CancelButton = this.zamknijButton;
 			this.ClientSize = new System.Drawing.Size(578, 224);
-			this.Controls.Add(this.button2);
-			this.Controls.Add(this.button1);
-			this.Controls.Add(this.listView1);
+			this.Controls.Add(this.usunButton);
+			this.Controls.Add(this.usunIZamknijButton);
+			this.Controls.Add(this.osobyListView);
 			this.Controls.Add(this.zamknijButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -167,7 +167,7 @@ namespace FENLETEC.Edytor.Tools
 
 		public void loadOsobaList()
 		{
-			listView1.Items.Clear();
+			osobyListView.Items.Clear();
 			string[] items = new string[4];
 			foreach (ElOsoba o in Osoby)
 			{
@@ -177,25 +177,25 @@ namespace FENLETEC.Edytor.Tools
 				// The fourth column is kept at width 1. The remove handlers read Nr back from it
 				// to find the person, so it must stay a number.
 				items[3] = o.Nr.ToString();
-				listView1.Items.Add(new ListViewItem(items));
+				osobyListView.Items.Add(new ListViewItem(items));
 			}
 		}
 
 		#region Usuwanie osoby
 
 		/// <summary>
-		/// button1 has DialogResult OK, so the dialog closes after this runs. button2 has none, so
-		/// the dialog stays open for further removals.
+		/// usunIZamknijButton has DialogResult OK, so the dialog closes after this runs. usunButton has
+		/// none, so the dialog stays open for further removals.
 		/// </summary>
-		private void button1_Click(object sender, System.EventArgs e)
+		private void usunIZamknijButton_Click(object sender, System.EventArgs e)
 		{
 			int nr = -1;
-			if (listView1.SelectedItems.Count != 0)
+			if (osobyListView.SelectedItems.Count != 0)
 			{
 				// The index is taken before removal so the row that moves up is selected next.
 				// Nothing is reselected after the last row is removed.
-				nr = listView1.SelectedIndices[0];
-				int DocId = Convert.ToInt32(listView1.SelectedItems[0].SubItems[3].Text);
+				nr = osobyListView.SelectedIndices[0];
+				int DocId = Convert.ToInt32(osobyListView.SelectedItems[0].SubItems[3].Text);
 				ElOsoba osoba = Osoby.Find(DocId);
 				if (osoba != null)
 				{
@@ -203,32 +203,32 @@ namespace FENLETEC.Edytor.Tools
 					Osoby.Remove(osoba);
 					// The row is dropped only when Find returned a person. Otherwise the row stays
 					// listed.
-					listView1.SelectedItems[0].Remove();
+					osobyListView.SelectedItems[0].Remove();
 				}
-				if (nr > -1 && nr < listView1.Items.Count)
+				if (nr > -1 && nr < osobyListView.Items.Count)
 				{
-					listView1.SelectedIndices.Add(nr);
+					osobyListView.SelectedIndices.Add(nr);
 				}
 			}
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void usunButton_Click(object sender, System.EventArgs e)
 		{
 			int nr = -1;
-			if (listView1.SelectedItems.Count != 0)
+			if (osobyListView.SelectedItems.Count != 0)
 			{
-				nr = listView1.SelectedIndices[0];
-				int DocId = Convert.ToInt32(listView1.SelectedItems[0].SubItems[3].Text);
+				nr = osobyListView.SelectedIndices[0];
+				int DocId = Convert.ToInt32(osobyListView.SelectedItems[0].SubItems[3].Text);
 				ElOsoba osoba = Osoby.Find(DocId);
 				if (osoba != null)
 				{
 					osoba.Usun();
 					Osoby.Remove(osoba);
-					listView1.SelectedItems[0].Remove();
+					osobyListView.SelectedItems[0].Remove();
 				}
-				if (nr > -1 && nr < listView1.Items.Count)
+				if (nr > -1 && nr < osobyListView.Items.Count)
 				{
-					listView1.SelectedIndices.Add(nr);
+					osobyListView.SelectedIndices.Add(nr);
 				}
 			}
 		}

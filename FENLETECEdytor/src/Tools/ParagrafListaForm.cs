@@ -11,11 +11,11 @@ namespace FENLETEC.Edytor.Tools
 	/// </summary>
 	public class ParagrafListaForm : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.ListView listView1;
-		private System.Windows.Forms.ColumnHeader columnHeader1;
-		private System.Windows.Forms.ColumnHeader columnHeader2;
-		private System.Windows.Forms.Button button1;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.ListView paragrafyListView;
+		private System.Windows.Forms.ColumnHeader paragrafColumnHeader;
+		private System.Windows.Forms.ColumnHeader docIdColumnHeader;
+		private System.Windows.Forms.Button usunIZamknijButton;
+		private System.Windows.Forms.Button usunButton;
 		private System.Windows.Forms.Button zamknijButton;
 
 		ElParagrafy Paragrafy;
@@ -30,58 +30,58 @@ namespace FENLETEC.Edytor.Tools
 		#region Windows Form Designer generated code
 		private void InitializeComponent()
 		{
-			this.listView1 = new System.Windows.Forms.ListView();
-			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
-			this.button1 = new System.Windows.Forms.Button();
-			this.button2 = new System.Windows.Forms.Button();
+			this.paragrafyListView = new System.Windows.Forms.ListView();
+			this.paragrafColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.docIdColumnHeader = new System.Windows.Forms.ColumnHeader();
+			this.usunIZamknijButton = new System.Windows.Forms.Button();
+			this.usunButton = new System.Windows.Forms.Button();
 			this.zamknijButton = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// listView1
+			// paragrafyListView
 			// 
-			this.listView1.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
-																						this.columnHeader1,
-																						this.columnHeader2});
-			this.listView1.FullRowSelect = true;
-			this.listView1.HideSelection = false;
-			this.listView1.Location = new System.Drawing.Point(0, 0);
-			this.listView1.MultiSelect = false;
-			this.listView1.Name = "listView1";
-			this.listView1.Size = new System.Drawing.Size(576, 184);
-			this.listView1.TabIndex = 0;
-			this.listView1.View = System.Windows.Forms.View.Details;
+			this.paragrafyListView.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+																						this.paragrafColumnHeader,
+																						this.docIdColumnHeader});
+			this.paragrafyListView.FullRowSelect = true;
+			this.paragrafyListView.HideSelection = false;
+			this.paragrafyListView.Location = new System.Drawing.Point(0, 0);
+			this.paragrafyListView.MultiSelect = false;
+			this.paragrafyListView.Name = "paragrafyListView";
+			this.paragrafyListView.Size = new System.Drawing.Size(576, 184);
+			this.paragrafyListView.TabIndex = 0;
+			this.paragrafyListView.View = System.Windows.Forms.View.Details;
 			// 
-			// columnHeader1
+			// paragrafColumnHeader
 			// 
-			this.columnHeader1.Text = "Paragraf";
-			this.columnHeader1.Width = 571;
+			this.paragrafColumnHeader.Text = "Paragraf";
+			this.paragrafColumnHeader.Width = 571;
 			// 
-			// columnHeader2
+			// docIdColumnHeader
 			// 
-			this.columnHeader2.Text = "DocId";
-			this.columnHeader2.Width = 1;
+			this.docIdColumnHeader.Text = "DocId";
+			this.docIdColumnHeader.Width = 1;
 			// 
-			// button1
+			// usunIZamknijButton
 			// 
-			this.button1.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button1.Location = new System.Drawing.Point(315, 192);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(94, 23);
-			this.button1.TabIndex = 1;
-			this.button1.Text = "Usuń i zamknij";
-			this.button1.Click += new System.EventHandler(this.usun_Click);
+			this.usunIZamknijButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.usunIZamknijButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.usunIZamknijButton.Location = new System.Drawing.Point(315, 192);
+			this.usunIZamknijButton.Name = "usunIZamknijButton";
+			this.usunIZamknijButton.Size = new System.Drawing.Size(94, 23);
+			this.usunIZamknijButton.TabIndex = 1;
+			this.usunIZamknijButton.Text = "Usuń i zamknij";
+			this.usunIZamknijButton.Click += new System.EventHandler(this.usun_Click);
 			// 
-			// button2
+			// usunButton
 			// 
-			this.button2.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button2.Location = new System.Drawing.Point(415, 192);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(75, 23);
-			this.button2.TabIndex = 2;
-			this.button2.Text = "Usuń";
-			this.button2.Click += new System.EventHandler(this.usun_Click);
+			this.usunButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.usunButton.Location = new System.Drawing.Point(415, 192);
+			this.usunButton.Name = "usunButton";
+			this.usunButton.Size = new System.Drawing.Size(75, 23);
+			this.usunButton.TabIndex = 2;
+			this.usunButton.Text = "Usuń";
+			this.usunButton.Click += new System.EventHandler(this.usun_Click);
 			// 
 			// zamknijButton
 			// 
@@ -95,13 +95,13 @@ namespace FENLETEC.Edytor.Tools
 			// 
 			// ParagrafListaForm
 			// 
-			this.AcceptButton = this.button1;
+			this.AcceptButton = this.usunIZamknijButton;
 			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(236)), ((System.Byte)(242)), ((System.Byte)(203)));
 			this.CancelButton = this.zamknijButton;
 			this.ClientSize = new System.Drawing.Size(578, 224);
-			this.Controls.Add(this.button2);
-			this.Controls.Add(this.button1);
-			this.Controls.Add(this.listView1);
+			this.Controls.Add(this.usunButton);
+			this.Controls.Add(this.usunIZamknijButton);
+			this.Controls.Add(this.paragrafyListView);
 			this.Controls.Add(this.zamknijButton);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
@@ -114,10 +114,10 @@ namespace FENLETEC.Edytor.Tools
 
 		public void loadParagrafList()
 		{
-			listView1.Items.Clear();
+			paragrafyListView.Items.Clear();
 			foreach (ElParagraf p in Paragrafy)
 			{
-				listView1.Items.Add(new ListViewItem(new string[] { p.Text, p.Nr.ToString() }));
+				paragrafyListView.Items.Add(new ListViewItem(new string[] { p.Text, p.Nr.ToString() }));
 			}
 		}
 
@@ -126,19 +126,19 @@ namespace FENLETEC.Edytor.Tools
 		/// </summary>
 		private void usun_Click(object sender, System.EventArgs e)
 		{
-			if (listView1.SelectedItems.Count != 0)
+			if (paragrafyListView.SelectedItems.Count != 0)
 			{
-				int nr = listView1.SelectedIndices[0];
-				ElParagraf paragraf = Paragrafy.Find(Convert.ToInt32(listView1.SelectedItems[0].SubItems[1].Text));
+				int nr = paragrafyListView.SelectedIndices[0];
+				ElParagraf paragraf = Paragrafy.Find(Convert.ToInt32(paragrafyListView.SelectedItems[0].SubItems[1].Text));
 				if (paragraf != null)
 				{
 					paragraf.Usun();
 					Paragrafy.Remove(paragraf);
-					listView1.SelectedItems[0].Remove();
+					paragrafyListView.SelectedItems[0].Remove();
 				}
-				if (nr < listView1.Items.Count)
+				if (nr < paragrafyListView.Items.Count)
 				{
-					listView1.SelectedIndices.Add(nr);
+					paragrafyListView.SelectedIndices.Add(nr);
 				}
 			}
 		}
