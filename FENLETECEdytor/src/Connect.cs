@@ -493,159 +493,159 @@ namespace FENLETEC.Edytor
 			this.mParametryButton.Enabled = aktywuj;
 		}
 
-		public void wstawTytul_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void wstawTytul_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.SelectTytul();
 		}
 
-		public void usunTytul_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void usunTytul_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.DeleteTytul();
 		}
 
-		public void okreslStat_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void okreslStat_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.SetStatystyka();
 		}
 
-		public void wstawNotariusza_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void wstawNotariusza_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.InsertNotariusz();
 		}
 
-		public void wstawDate_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void wstawDate_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.InsertDate();
 		}
-		public void usunDate_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void usunDate_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.DeleteDate();
 		}
 
-		public void zaznaczOsobe_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void zaznaczOsobe_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.SelectPerson();
 		}
-		public void wstawStrone_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void wstawStrone_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.InsertPerson();
 		}
 
-        public void usunOsobe_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+        public void usunOsobe_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.DeletePerson();
 		}
 
-		public void dodajSzukajWstawKlienta_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void dodajSzukajWstawKlienta_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.InsertPersonDB();
 		}
 
-		public void przeksztalcWParagraf_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void przeksztalcWParagraf_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.SelectParagraf();
 		}
-		public void wstawParagraf_Click(Office.CommandBarButton button, ref bool someBool)
+		public void wstawParagraf_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertParagraf();
 		}
 
-		public void usunParagraf_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void usunParagraf_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.DeleteParagraf();
 		}
 
-		public void zaznaczOplate_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void zaznaczOplate_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.SelectOplata();
 		}
 
-		public void WstawOplateNotarialna_Click(Office.CommandBarButton button, ref bool someBool)
+		public void WstawOplateNotarialna_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertOplataNotarialna();
 		}
 
-		public void WstawPodatekVAT_Click(Office.CommandBarButton button, ref bool someBool)
+		public void WstawPodatekVAT_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertPodatekVAT();
 		}
 
-		public void WstawOplateSadowa_Click(Office.CommandBarButton button, ref bool someBool)
+		public void WstawOplateSadowa_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertOplataSadowa();
 		}
 
-		public void WstawOplateSkarbowa_Click(Office.CommandBarButton button, ref bool someBool)
+		public void WstawOplateSkarbowa_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertOplataSkarbowa();
 		}
 
-		public void WstawSD_Click(Office.CommandBarButton button, ref bool someBool)
+		public void WstawSD_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertOplataSD();
 		}
 
-		public void WstawPCC_Click(Office.CommandBarButton button, ref bool someBool)
+		public void WstawPCC_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertOplataPCC();
 		}
 
-		public void WstawOplateZaKW_Click(Office.CommandBarButton button, ref bool someBool)
+		public void WstawOplateZaKW_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertOplataZaKW();
 		}
-		public void WstawGrupeOplat_Click(Office.CommandBarButton button, ref bool someBool)
+		public void WstawGrupeOplat_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.InsertGrupaOplat();
 		}
 
-		public void OplatyDoBazy_Click(Office.CommandBarButton button, ref bool someBool)
+		public void OplatyDoBazy_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.SendOplatyDB();
 		}
 
-		public void PrzegrupujOplatyButton_Click(Office.CommandBarButton button, ref bool someBool)
+		public void PrzegrupujOplatyButton_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.SelectOplataGrupa();
 		}
 
-		public void bazaOplat_Click(Office.CommandBarButton button, ref bool someBool)
+		public void bazaOplat_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.DeleteOplataDB();
 		}
 
-		public void PrzeliczVAT_Click(Office.CommandBarButton button, ref bool someBool)
+		public void PrzeliczVAT_Click(Office.CommandBarButton button, ref bool cancelDefault)
 		{
 			AKT3doc.PrzeliczVAT();
 		}
-		public void wstawSlownie2_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void wstawSlownie2_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.InsertDateNumber2();
 		}
 
 		
 
-		public void wykreskuj_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void wykreskuj_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.InsertLineToEnd();
 		}
 
-		public void wstawTekst_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void wstawTekst_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.InsertTextDB();
 		}
 
-		public void wyslijDoRep_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void wyslijDoRep_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.RepertoriumSend();
 		}
 
-		public void import_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void import_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.InsertOldAkt();
 		}
 
-		public void zmienIP_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void zmienIP_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.RepIPConfig();
 			// After the connection settings change, the key is checked again and menus are enabled
@@ -653,12 +653,12 @@ namespace FENLETEC.Edytor
 			Aktwacja(FENLETEC.Controls.LicencjaForm.KeyTest.IsKeyOk());
 		}
 
-		public void about_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void about_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.ShowAbout();
 		}
 
-		public void zmienParametry_Click(Office.CommandBarButton button, ref System.Boolean someBool)
+		public void zmienParametry_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.OptionsForm();
 		}
