@@ -224,8 +224,7 @@ namespace FENLETEC.Edytor
 						// twice.
 						oplata.Usun();
 						AKT3doc.Oplaty.Remove(oplata);
-						ElOplata oplataNew = new ElOplata();
-						oplataNew = oplataEF.Oplata;
+						ElOplata oplataNew = oplataEF.Oplata;
 						AKT3doc.Oplaty.Add(oplataNew);
 						oplataNew.Zapisz();
 					}
