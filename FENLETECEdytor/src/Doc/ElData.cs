@@ -58,19 +58,19 @@ namespace FENLETEC.Edytor.Doc
 		internal void WstawSlownie(Word.Range r)
 		{
 			// Format daty liczbowej z separatorem z konfiguracji
-			string tf = FENLETEC.Classes.Configuration.EdytorConfiguration.Edytor.DateSeparator;
+			string separator = FENLETEC.Classes.Configuration.EdytorConfiguration.Edytor.DateSeparator;
 			// With separator "." this gives "07.03.2015".
-			string timerChar = "dd" + tf + "MM" + tf + "yyyy";
+			string formatDaty = "dd" + separator + "MM" + separator + "yyyy";
 			
 			// DateAfter puts the numeric date in parentheses before the words. Otherwise the
 			// numeric date follows them.
 			if (Classes.Configuration.EdytorConfiguration.Edytor.DateAfter)
 			{
-				r.Text = "(" + Value.ToString(timerChar) + ") " + Utils.dateInWords(Value);
+				r.Text = "(" + Value.ToString(formatDaty) + ") " + Utils.dateInWords(Value);
 			}
 			else
 			{
-				r.Text = Utils.dateInWords(Value) + " (" + Value.ToString(timerChar) + ")";
+				r.Text = Utils.dateInWords(Value) + " (" + Value.ToString(formatDaty) + ")";
 			}
 		}
 
