@@ -28,7 +28,7 @@ namespace FENLETEC.Edytor.Doc
 		/// <summary>
 		/// Zwraca nazwę zakładki w Dokumencie Word'a
 		/// </summary>
-		public string BKNeme
+		public string BKName
 		{
 			get { return name; }
 		}
