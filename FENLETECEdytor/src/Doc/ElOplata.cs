@@ -39,7 +39,7 @@ namespace FENLETEC.Edytor.Doc
 		public decimal Kwota { get; set; }
 		public double TaxStawka { get; set; }
 		public decimal SubjectValue { get; set; }
-		public int TexGrupa { get; set; }
+		public int TaxGrupa { get; set; }
 		public bool HasHead { get; set; }
 
 		public string Text
@@ -130,7 +130,7 @@ namespace FENLETEC.Edytor.Doc
 			Kwota = 0;
 			TaxStawka = 0;
 			SubjectValue = 0;
-			TexGrupa = 0;
+			TaxGrupa = 0;
 			HasHead = false;
 			text = "";
 			uwagi = "";
@@ -157,7 +157,7 @@ namespace FENLETEC.Edytor.Doc
 			addBookmark(name + Nr + "_" + ElOplatyPartType.KWOTA, KwotaRange);
 			CultureInfo c = CultureInfo.InvariantCulture;
 			addVariable(name + Nr + "_" + ElOplatyPartType.VRBLE, Rodzaj + ";" + Gr + ";" + TaxStawka.ToString(c) + ";"
-				+ SubjectValue.ToString(c) + ";" + TexGrupa + ";" + (HasHead ? 1 : 0) + ";" + Uwagi);
+				+ SubjectValue.ToString(c) + ";" + TaxGrupa + ";" + (HasHead ? 1 : 0) + ";" + Uwagi);
 		}
 
 		/// <summary>
@@ -204,7 +204,7 @@ namespace FENLETEC.Edytor.Doc
 			Gr = Convert.ToInt32(pola[1]);
 			TaxStawka = Convert.ToDouble(pola[2], c);
 			SubjectValue = Convert.ToDecimal(pola[3], c);
-			TexGrupa = Convert.ToInt32(pola[4]);
+			TaxGrupa = Convert.ToInt32(pola[4]);
 			HasHead = pola[5] == "1";
 			Uwagi = pola[6];
 			Zmienna = true;

@@ -440,7 +440,7 @@ namespace FENLETEC.Edytor.Oplaty {
 				el.Uwagi=dr["uwagi"].ToString();
 				el.TextRtf=dr["textRtf"].ToString();
 				el.Text=(dr["text"].ToString());
-				el.TexGrupa=Convert.ToInt32(dr["grupa_podatkowa"].ToString());
+				el.TaxGrupa=Convert.ToInt32(dr["grupa_podatkowa"].ToString());
 				Eol.Add(el);
 			}
 			OdswiezOplatyListView();
@@ -500,7 +500,7 @@ namespace FENLETEC.Edytor.Oplaty {
 						',', '.')+"', '"+el.SubjectValue.ToString("F").Replace(
 						',',
 						'.')+"', '"+el.TaxStawka.ToString("F").Replace(
-						',', '.')+"', '"+el.TexGrupa+"', '";
+						',', '.')+"', '"+el.TaxGrupa+"', '";
 
 				query+=rtfText+"', '"+ZabezpieczTekst(el.Text)+"', '"+hasHead+"', '"+ZabezpieczTekst(el.Uwagi)+"')";
 

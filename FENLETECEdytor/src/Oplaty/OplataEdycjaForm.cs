@@ -42,7 +42,7 @@ namespace FENLETEC.Edytor.Oplaty
 			kwotaTextBox.Text = oplata.Kwota.ToString("F");
 			stawkaTextBox.Text = oplata.TaxStawka.ToString();
 			wartoscTextBox.Text = oplata.SubjectValue.ToString("F");
-			grupaTextBox.Text = oplata.TexGrupa.ToString();
+			grupaTextBox.Text = oplata.TaxGrupa.ToString();
 			uwagiTextBox.Text = oplata.Uwagi;
 		}
 
@@ -136,7 +136,7 @@ namespace FENLETEC.Edytor.Oplaty
 			oplata.Kwota = kwota;
 			oplata.TaxStawka = stawka;
 			oplata.SubjectValue = wartosc;
-			oplata.TexGrupa = grupa;
+			oplata.TaxGrupa = grupa;
 			oplata.Uwagi = uwagiTextBox.Text;
 			this.DialogResult = DialogResult.OK;
 		}

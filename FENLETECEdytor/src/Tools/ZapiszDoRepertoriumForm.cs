@@ -65,7 +65,7 @@ namespace FENLETEC.Edytor.Tools
 					case RodzajOplaty.oplata_sadowa: g.sadowaKwota += o.Kwota; break;
 					case RodzajOplaty.oplata_skarbowa: g.skarbowaKwota += o.Kwota; break;
 					case RodzajOplaty.oplata_zakw: g.zaKWKwota += o.Kwota; break;
-					case RodzajOplaty.oplata_sd: g.sdKwota += o.Kwota; g.grupaPodatkowaSD = o.TexGrupa; break;
+					case RodzajOplaty.oplata_sd: g.sdKwota += o.Kwota; g.grupaPodatkowaSD = o.TaxGrupa; break;
 					case RodzajOplaty.oplata_pcc: g.pccKwota += o.Kwota; g.stawkaPCC = o.TaxStawka; break;
 				}
 			}
