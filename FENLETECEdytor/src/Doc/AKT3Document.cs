@@ -638,14 +638,14 @@ namespace FENLETEC.Edytor.Doc
             // selection, the selected text is used instead.
             if (Connect.mWordApp.Application.Selection.Text.Length < 2 && Connect.mWordApp.Application.Selection.Start > 3)
             { // wywołanie okna z ostatnią liczbą z lewej strony kursora
-                Word.Range command = Connect.mWordApp.Application.Selection.Range.Duplicate;
-                command.Start = command.Start - 16;
-                if (command.Start < 0)
+                Word.Range przedKursorem = Connect.mWordApp.Application.Selection.Range.Duplicate;
+                przedKursorem.Start = przedKursorem.Start - 16;
+                if (przedKursorem.Start < 0)
                 {
-                    command.Start = 0;
+                    przedKursorem.Start = 0;
                 }
                 FENLETEC.Classes.TextTools.TATokens tokens = new FENLETEC.Classes.TextTools.TATokens();
-                tokens.Text = command.Text;
+                tokens.Text = przedKursorem.Text;
                 tokens.Tokenize();
                 if (tokens.Count > 0)
                 {
