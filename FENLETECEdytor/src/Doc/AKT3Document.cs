@@ -1500,16 +1500,16 @@ namespace FENLETEC.Edytor.Doc
         {
             string[] polskieZnaki = new string[18]{"Ę" , "ę" , "Ó" , "ó" , "Ą" , "ą" , "Ś" , "ś" , "Ł" , "ł" , "Ż" , "ż" , "Ź" , "ź" , "Ć" , "ć" , "Ń" , "ń"};
             object missing = System.Type.Missing;
-            object w = Word.WdReplace.wdReplaceAll;
-            Word.Find find2 = rng.Find;
-            find2.ClearFormatting();
-            find2.Replacement.ClearFormatting();
+            object replaceAll = Word.WdReplace.wdReplaceAll;
+            Word.Find find = rng.Find;
+            find.ClearFormatting();
+            find.Replacement.ClearFormatting();
             object trueValue = true;
             foreach (string poz in polskieZnaki)
             {
-                find2.Text = poz;
-                find2.Replacement.Text = poz;
-                find2.Execute(ref missing, ref trueValue, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref w, ref missing, ref missing, ref missing, ref missing);
+                find.Text = poz;
+                find.Replacement.Text = poz;
+                find.Execute(ref missing, ref trueValue, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref replaceAll, ref missing, ref missing, ref missing, ref missing);
             }
         }
         void ReplaceSymbols()
