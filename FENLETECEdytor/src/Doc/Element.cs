@@ -159,7 +159,7 @@ namespace FENLETEC.Edytor.Doc
 			{
 				try
 				{
-					string tst = (string)dokument.Variables.get_Item(ref vName).Name;
+					string tst = dokument.Variables.get_Item(ref vName).Name;
 					return true;
 				} catch {
 
