@@ -588,7 +588,7 @@ namespace FENLETEC.Edytor.Doc
                         {
                             if (Oplaty[i + 1].Rodzaj == RodzajOplaty.oplata_vat)
                             {
-                                Oplaty[i + 1].Kwota = ol.Kwota * Convert.ToDecimal(Oplaty[i + 1].TaxStawka) / (decimal)100.0;
+                                Oplaty[i + 1].Kwota = ol.Kwota * Convert.ToDecimal(Oplaty[i + 1].TaxStawka) / 100m;
                                 // The VAT entry is removed and saved again so its stored amount
                                 // and group match the new value. It takes the notarial fee's
                                 // group, so both are coloured as one group.
@@ -613,7 +613,7 @@ namespace FENLETEC.Edytor.Doc
                                 {
                                     // This is the mirror case: the caret is on the VAT entry, and
                                     // the notarial fee comes right before it.
-                                    olv.Kwota = Oplaty[i - 1].Kwota * Convert.ToDecimal(olv.TaxStawka) / (decimal)100.0;
+                                    olv.Kwota = Oplaty[i - 1].Kwota * Convert.ToDecimal(olv.TaxStawka) / 100m;
                                     olv.Usun();
                                     olv.Gr = Oplaty[i - 1].Gr;
                                     olv.Zapisz();
