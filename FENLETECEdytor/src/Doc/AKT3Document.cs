@@ -483,10 +483,10 @@ namespace FENLETEC.Edytor.Doc
                 DialogResult dr = bof.ShowDialog();
                 if (dr == DialogResult.OK)
                 {
-                    foreach (ElOplata e1 in bof.Eol)
+                    foreach (ElOplata opl in bof.Eol)
                     {
-                        Oplaty.Add(e1);
-                        e1.Zapisz();
+                        Oplaty.Add(opl);
+                        opl.Zapisz();
                     }
                 }
             }
@@ -548,15 +548,15 @@ namespace FENLETEC.Edytor.Doc
             if (dr == DialogResult.OK)
             {
                 int idGrupy = 0;
-                foreach (ElOplata e1 in bof.Eol)
+                foreach (ElOplata opl in bof.Eol)
                 {
                     // The fees of the stored group share the first one's group, as in InsertGrupaOplat.
-                    e1.Gr = idGrupy;
-                    Oplaty.Add(e1);
-                    idGrupy = e1.Gr;
+                    opl.Gr = idGrupy;
+                    Oplaty.Add(opl);
+                    idGrupy = opl.Gr;
                     // Fees picked from the database are all created at the current selection.
-                    e1.Create(dokument.Application.Selection.Range);
-                    e1.Zapisz();
+                    opl.Create(dokument.Application.Selection.Range);
+                    opl.Zapisz();
                 }
             }
         }
