@@ -44,7 +44,7 @@ namespace FENLETEC.Edytor
 			akt3MenuBar.Visible = true;
 
 			tytulAktuMenuItem = dodajRozwijanyPrzyciskMenu("Tytuł");
-			mZmienWTytulButton = dodajPrzycisk(tytulAktuMenuItem, "Zaznacz tytuł", wstawTytul_Click);
+			mZmienWTytulButton = dodajPrzycisk(tytulAktuMenuItem, "Zaznacz tytuł", zaznaczTytul_Click);
 			mUsunTytulButton = dodajPrzycisk(tytulAktuMenuItem, "Usuń tytuł", usunTytul_Click);
 
 			notariuszMenuButton = dodajPrzyciskMenu("Notariusz", wstawNotariusza_Click);

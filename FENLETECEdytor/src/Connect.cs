@@ -492,7 +492,7 @@ namespace FENLETEC.Edytor
 			this.mParametryButton.Enabled = aktywuj;
 		}
 
-		public void wstawTytul_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
+		public void zaznaczTytul_Click(Office.CommandBarButton button, ref System.Boolean cancelDefault)
 		{
 			AKT3doc.SelectTytul();
 		}
