@@ -483,10 +483,10 @@ namespace FENLETEC.Edytor.Doc
                 DialogResult dr = bof.ShowDialog();
                 if (dr == DialogResult.OK)
                 {
-                    foreach (ElOplata e1 in bof.Eol)
+                    foreach (ElOplata opl in bof.Eol)
                     {
-                        Oplaty.Add(e1);
-                        e1.Zapisz();
+                        Oplaty.Add(opl);
+                        opl.Zapisz();
                     }
                 }
             }
@@ -548,15 +548,15 @@ namespace FENLETEC.Edytor.Doc
             if (dr == DialogResult.OK)
             {
                 int idGrupy = 0;
-                foreach (ElOplata e1 in bof.Eol)
+                foreach (ElOplata opl in bof.Eol)
                 {
                     // The fees of the stored group share the first one's group, as in InsertGrupaOplat.
-                    e1.Gr = idGrupy;
-                    Oplaty.Add(e1);
-                    idGrupy = e1.Gr;
+                    opl.Gr = idGrupy;
+                    Oplaty.Add(opl);
+                    idGrupy = opl.Gr;
                     // Fees picked from the database are all created at the current selection.
-                    e1.Create(dokument.Application.Selection.Range);
-                    e1.Zapisz();
+                    opl.Create(dokument.Application.Selection.Range);
+                    opl.Zapisz();
                 }
             }
         }
@@ -588,7 +588,7 @@ namespace FENLETEC.Edytor.Doc
                         {
                             if (Oplaty[i + 1].Rodzaj == RodzajOplaty.oplata_vat)
                             {
-                                Oplaty[i + 1].Kwota = ol.Kwota * Convert.ToDecimal(Oplaty[i + 1].TaxStawka) / (decimal)100.0;
+                                Oplaty[i + 1].Kwota = ol.Kwota * Convert.ToDecimal(Oplaty[i + 1].TaxStawka) / 100m;
                                 // The VAT entry is removed and saved again so its stored amount
                                 // and group match the new value. It takes the notarial fee's
                                 // group, so both are coloured as one group.
@@ -613,7 +613,7 @@ namespace FENLETEC.Edytor.Doc
                                 {
                                     // This is the mirror case: the caret is on the VAT entry, and
                                     // the notarial fee comes right before it.
-                                    olv.Kwota = Oplaty[i - 1].Kwota * Convert.ToDecimal(olv.TaxStawka) / (decimal)100.0;
+                                    olv.Kwota = Oplaty[i - 1].Kwota * Convert.ToDecimal(olv.TaxStawka) / 100m;
                                     olv.Usun();
                                     olv.Gr = Oplaty[i - 1].Gr;
                                     olv.Zapisz();
@@ -638,14 +638,14 @@ namespace FENLETEC.Edytor.Doc
             // selection, the selected text is used instead.
             if (Connect.mWordApp.Application.Selection.Text.Length < 2 && Connect.mWordApp.Application.Selection.Start > 3)
             { // wywołanie okna z ostatnią liczbą z lewej strony kursora
-                Word.Range command = Connect.mWordApp.Application.Selection.Range.Duplicate;
-                command.Start = command.Start - 16;
-                if (command.Start < 0)
+                Word.Range przedKursorem = Connect.mWordApp.Application.Selection.Range.Duplicate;
+                przedKursorem.Start = przedKursorem.Start - 16;
+                if (przedKursorem.Start < 0)
                 {
-                    command.Start = 0;
+                    przedKursorem.Start = 0;
                 }
                 FENLETEC.Classes.TextTools.TATokens tokens = new FENLETEC.Classes.TextTools.TATokens();
-                tokens.Text = command.Text;
+                tokens.Text = przedKursorem.Text;
                 tokens.Tokenize();
                 if (tokens.Count > 0)
                 {
@@ -1500,16 +1500,16 @@ namespace FENLETEC.Edytor.Doc
         {
             string[] polskieZnaki = new string[18]{"Ę" , "ę" , "Ó" , "ó" , "Ą" , "ą" , "Ś" , "ś" , "Ł" , "ł" , "Ż" , "ż" , "Ź" , "ź" , "Ć" , "ć" , "Ń" , "ń"};
             object missing = System.Type.Missing;
-            object w = Word.WdReplace.wdReplaceAll;
-            Word.Find find2 = rng.Find;
-            find2.ClearFormatting();
-            find2.Replacement.ClearFormatting();
+            object replaceAll = Word.WdReplace.wdReplaceAll;
+            Word.Find find = rng.Find;
+            find.ClearFormatting();
+            find.Replacement.ClearFormatting();
             object trueValue = true;
             foreach (string poz in polskieZnaki)
             {
-                find2.Text = poz;
-                find2.Replacement.Text = poz;
-                find2.Execute(ref missing, ref trueValue, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref w, ref missing, ref missing, ref missing, ref missing);
+                find.Text = poz;
+                find.Replacement.Text = poz;
+                find.Execute(ref missing, ref trueValue, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref missing, ref replaceAll, ref missing, ref missing, ref missing, ref missing);
             }
         }
         void ReplaceSymbols()
