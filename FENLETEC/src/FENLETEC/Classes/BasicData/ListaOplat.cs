@@ -18,7 +18,7 @@ namespace FENLETEC.Classes.BasicData
     public sealed class ListaOplat : System.Collections.CollectionBase
     {
         /// <summary>
-        /// Umo¿liwia odwo³anie siê do obiektu z podanym indeksem.
+        /// Umożliwia odwołanie się do obiektu z podanym indeksem.
         /// </summary>
         public Oplata this[int index]
         {
@@ -43,12 +43,12 @@ namespace FENLETEC.Classes.BasicData
         }
 
         /// <summary>
-        /// Tworzony listê oplat na podstawie listy przekazanej w parametrze.
+        /// Tworzony listę oplat na podstawie listy przekazanej w parametrze.
         /// </summary>
         /// <param name="list">Lista, na podstawie której tworzony jest nowy obiekt.</param>
         /// <param name="same">Tryb pracy konstruktora, w którym:
-        /// true - obiekty zostaj¹ przekopiowane,
-        /// false - pól ID_XXXXX zostaj¹ utworzone na nowo.</param>
+        /// true - obiekty zostają przekopiowane,
+        /// false - pól ID_XXXXX zostają utworzone na nowo.</param>
         public ListaOplat(ListaOplat list, bool same)
         {
             foreach (Oplata p in list)
@@ -60,7 +60,7 @@ namespace FENLETEC.Classes.BasicData
         }
 
         /// <summary>
-        /// Tworzony listê oplat na podstawie listy przekazanej w parametrze.
+        /// Tworzony listę oplat na podstawie listy przekazanej w parametrze.
         /// </summary>
         /// <param name="list">Lista, na podstawie której tworzony jest nowy obiekt.</param>
         public ListaOplat(ListaOplat list) : this(list, true)

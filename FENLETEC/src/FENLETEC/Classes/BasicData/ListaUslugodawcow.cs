@@ -83,9 +83,9 @@ namespace FENLETEC.Classes.BasicData
 		}
 
 		/// <summary>
-		/// Zapisuje zawarto¶æ listy do bazy danych.
+		/// Zapisuje zawartość listy do bazy danych.
 		/// </summary>
-		/// <returns>Zwraca kolejkê instrukcji SQL.</returns>
+		/// <returns>Zwraca kolejkę instrukcji SQL.</returns>
 		public Queries Save()
 		{
 			Queries queries = new Queries();
