@@ -105,7 +105,7 @@ namespace FENLETEC.Controls
 
 
 		/// <summary>
-		/// dowolny GET/SET, bez wiêkszego znaczenia - przes³ania wartoœci¹ zapisan¹ w controls - w dziedziczcych kontrolkach musi byæ implementowany w zale¿noœci od u¿ytek controla
+		/// dowolny GET/SET, bez większego znaczenia - przesłania wartością zapisaną w controls - w dziedziczcych kontrolkach musi być implementowany w zależności od użytek controla
 		/// </summary>
 		public virtual double WartoscPrzedmiotu { get { return 0; } set { } }
 

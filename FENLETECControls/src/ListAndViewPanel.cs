@@ -10,7 +10,7 @@ namespace FENLETEC.Controls
 	#region class ListAndViewPanel
 
 	/// <summary>
-	/// Generyczna kontrolka do wyœwietlania list pism, czynnoœci itp. z opcj¹ podgl¹du
+	/// Generyczna kontrolka do wyświetlania list pism, czynności itp. z opcją podglądu
 	/// </summary>
 	public sealed class ListAndViewPanel : System.Windows.Forms.UserControl
 	{
@@ -19,9 +19,9 @@ namespace FENLETEC.Controls
 
 		public enum ListType
 		{
-			Name,			// nazwa, tytu³
-			NameAndDate,		// nazwa, tytu³, data
-			NameDateAndAuthor	// nazwa, tytu³, data, autor
+			Name,			// nazwa, tytuł
+			NameAndDate,		// nazwa, tytuł, data
+			NameDateAndAuthor	// nazwa, tytuł, data, autor
 		}
 
 		#endregion enum ListType
@@ -60,7 +60,7 @@ namespace FENLETEC.Controls
 		#endregion Component Designer generated code
 
 		/// <summary>
-		/// Wyœwietlana lista
+		/// Wyświetlana lista
 		/// </summary>
 		public System.Windows.Forms.ListView List
 		{
@@ -68,7 +68,7 @@ namespace FENLETEC.Controls
 		}
 
 		/// <summary>
-		/// Miejsce do wyœwietlania treœci
+		/// Miejsce do wyświetlania treści
 		/// </summary>
 		public System.Windows.Forms.RichTextBox View
 		{
@@ -76,7 +76,7 @@ namespace FENLETEC.Controls
 		}
 
 		/// <summary>
-		/// Typ listy - jakie opcje maj¹ byæ wyœwietlane
+		/// Typ listy - jakie opcje mają być wyświetlane
 		/// </summary>
 		public ListAndViewPanel.ListType Type
 		{
@@ -85,7 +85,7 @@ namespace FENLETEC.Controls
 		}
 
 		/// <summary>
-		/// Kolekcja operacji do wyœwietlenia
+		/// Kolekcja operacji do wyświetlenia
 		/// </summary>
 		public RepertoriumOperations Operations
 		{
@@ -98,7 +98,7 @@ namespace FENLETEC.Controls
 		}
 
 		/// <summary>
-		/// Konstruktor (Domyœlnie typ 'nazwa' i 'data')
+		/// Konstruktor (Domyślnie typ 'nazwa' i 'data')
 		/// </summary>
 		public ListAndViewPanel()
 		{
@@ -111,7 +111,7 @@ namespace FENLETEC.Controls
 		}
 
 		/// <summary>
-		/// Konstruktor (Okreœlony typ)
+		/// Konstruktor (Określony typ)
 		/// </summary>
 		/// <param name="type">Typ kolumn</param>
 		public ListAndViewPanel(ListAndViewPanel.ListType type)
@@ -176,13 +176,13 @@ namespace FENLETEC.Controls
 		}
 
 		/// <summary>
-		/// zdarzenie zaznaczenia czynnoœci na liœcie
+		/// zdarzenie zaznaczenia czynności na liście
 		/// </summary>
 		public event OperationSelectedEventHandler OperationSelected;
 
 		private void UpdateList()
 		{
-			DocumentsList.Items.Clear();									// czyœcimy list¹
+			DocumentsList.Items.Clear();									// czyścimy listą
 
 			if (this.operations != null)
 			{
@@ -197,28 +197,28 @@ namespace FENLETEC.Controls
 					switch (this.type)
 					{							
 						case ListAndViewPanel.ListType.Name:
-							item.SubItems.Add(data.Data.Tytul);									// tytu³
+							item.SubItems.Add(data.Data.Tytul);									// tytuł
 							break;
 
 						case ListAndViewPanel.ListType.NameAndDate:
-							item.SubItems.Add(data.Data.Tytul);									// tytu³
+							item.SubItems.Add(data.Data.Tytul);									// tytuł
 							// Dates are shown day first, e.g. 5 March 2024 becomes "05-03-2024".
-							item.SubItems.Add(data.Data.DataCzynnosci.ToString("dd-MM-yyyy"));	// data czynnoœci
+							item.SubItems.Add(data.Data.DataCzynnosci.ToString("dd-MM-yyyy"));	// data czynności
 							break;
 
 						case ListAndViewPanel.ListType.NameDateAndAuthor:
-							item.SubItems.Add(data.Data.Tytul);									// tytu³
-							item.SubItems.Add(data.Data.DataCzynnosci.ToString("dd-MM-yyyy"));	// data czynnoœci
+							item.SubItems.Add(data.Data.Tytul);									// tytuł
+							item.SubItems.Add(data.Data.DataCzynnosci.ToString("dd-MM-yyyy"));	// data czynności
 							item.SubItems.Add(data.Data.Autor);									// autor
 							break;
 
 						default:
 							item.SubItems.Add(data.Data.NumerRepertorium);						// nazwa
-							item.SubItems.Add(data.Data.Tytul);									// tytu³
+							item.SubItems.Add(data.Data.Tytul);									// tytuł
 							break;
 					}
 
-					DocumentsList.Items.Add(item);								// i na list¹
+					DocumentsList.Items.Add(item);								// i na listą
 				}
 			}
 		}
@@ -437,7 +437,7 @@ namespace FENLETEC.Controls
 		private readonly FENLETEC.Classes.RepertoriumOperationData operation;
 
 		/// <summary>
-		/// Czynnoœæ na liœcie wierszy, która zosta³a wybrana
+		/// Czynność na liście wierszy, która została wybrana
 		/// </summary>
 		public FENLETEC.Classes.RepertoriumOperationData Operation
 		{
@@ -447,7 +447,7 @@ namespace FENLETEC.Controls
 		/// <summary>
 		/// konstruktor
 		/// </summary>
-		/// <param name="operation">Czynnoœæ na liœcie, która zosta³a wybrana</param>
+		/// <param name="operation">Czynność na liście, która została wybrana</param>
 		public OperationSelectedEventArgs(FENLETEC.Classes.RepertoriumOperationData operation)
 		{
 			this.operation = operation;
