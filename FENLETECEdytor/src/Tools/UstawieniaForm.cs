@@ -1549,7 +1549,7 @@ namespace FENLETEC.Edytor.Tools
       /// Tworzy instancje AlignOptionObject z dwoma parametrami
       /// </summary>
       /// <param name="alText">Tekst obiekty wyrównaj do do wywietlania w combo</param>
-      /// <param name="alVal">Wartoœæ jaka zostanie wstawiona pod zmiennn mAlignOption</param>
+      /// <param name="alVal">Wartość jaka zostanie wstawiona pod zmiennn mAlignOption</param>
       public AlignOptionObject(string alText,int alVal)
       {
         // AlignText and AlignValue are the DisplayMember and ValueMember names used by
@@ -1559,7 +1559,7 @@ namespace FENLETEC.Edytor.Tools
         mAlignVal = alVal;
       }
       /// <summary>
-      /// Warotoœæ jaka zostanie wstawiona pod zmiennn mAlignOption
+      /// Warotość jaka zostanie wstawiona pod zmiennn mAlignOption
       /// </summary>
       public int mAlignVal;
       /// <summary>
