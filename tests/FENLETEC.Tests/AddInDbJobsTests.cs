@@ -292,6 +292,34 @@ namespace FENLETEC.Tests
             Assert.Equal(id, Ile("SELECT id_czynnosci FROM ostatnie_id"));
             Assert.Equal(1, Ile("SELECT COUNT(*) FROM czynnosc WHERE numer_repertorium='" + numer + "'"));
             DataBaseEx.Query("UPDATE ostatnie_id SET id_czynnosci=" + (id + 1));
+
+            // A database that does not exist, set in the connection settings: the connection errors, then the add-in's own message.
+            komunikaty.Clear();
+            Timer bledy = new Timer();
+            bledy.Interval = 100;
+            bledy.Tick += delegate
+            {
+                Form f = Application.OpenForms.Cast<Form>().LastOrDefault(m => m.GetType().Name == "MessageBoxForm" && m.Visible);
+                if (f != null && f.Tag == null)
+                {
+                    f.Tag = "odpowiedziany";
+                    Odpowiedz("OK", komunikaty);
+                }
+            };
+            bledy.Start();
+            GdyOtwarte<IPForm>(f =>
+            {
+                f.Baza = "fenletec_brak";
+                Znajdz<Button>(f, "okButton").PerformClick();
+            });
+            ((Office.CommandBarPopup)app.CommandBars["AKT3"].Controls["Parametry"]).Controls["Połączenie z bazą"].Execute();
+            GdyOtwarte<ZapiszDoRepertoriumForm>(f => Znajdz<Button>(f, "okButton").PerformClick());
+            Makra.AKT3KBRepertoriumSend();
+            bledy.Dispose();
+            Assert.StartsWith("Błąd połączenia z serwerem", komunikaty[0]);
+            Assert.StartsWith("Nie zapisano dokumentu w repertorium!", komunikaty.Last());
+            Db.Open();
+            Assert.Equal(id + 1, Ile("SELECT id_czynnosci FROM ostatnie_id"));
         }
 
         [Fact]

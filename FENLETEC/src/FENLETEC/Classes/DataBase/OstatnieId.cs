@@ -460,7 +460,7 @@ namespace FENLETEC.Classes.DataBase
             {
                 if (!this.locked)
                 {
-                    DB.BD.SExNonQuery("START TRANSACTION");
+                    DB.BD.SExQueryDT("START TRANSACTION");
                     this.locked = true;
                 }
             }
@@ -477,7 +477,7 @@ namespace FENLETEC.Classes.DataBase
                 if (this.locked)
                 {
                     this.locked = false;
-                    DB.BD.SExNonQuery("COMMIT");
+                    DB.BD.SExQueryDT("COMMIT");
                 }
             }
             catch (Exception e)
