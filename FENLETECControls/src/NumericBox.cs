@@ -121,17 +121,17 @@ namespace FENLETEC.Controls
 
 			if (e.Control)
 			{
-				switch (e.KeyCode)
+				switch (e.KeyValue)
 				{
-					case Keys.W:
+					case (int)Keys.W:
 						break;
-					case Keys.X:
+					case (int)Keys.X:
 						this.textBox.Cut();
 						break;
-					case Keys.C:
+					case (int)Keys.C:
 						this.textBox.Copy();
 						break;
-					case Keys.V:
+					case (int)Keys.V:
 						this.textBox.Paste();
 						break;
 				}
