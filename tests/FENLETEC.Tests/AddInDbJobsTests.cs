@@ -293,6 +293,25 @@ namespace FENLETEC.Tests
             Assert.Equal(1, Ile("SELECT COUNT(*) FROM czynnosc WHERE numer_repertorium='" + numer + "'"));
             DataBaseEx.Query("UPDATE ostatnie_id SET id_czynnosci=" + (id + 1));
 
+            // A main statistic outside the catalogue: refused, and another connection gets the numbers at once.
+            Connect.AKT3doc.Statystyki.Glowna = 309;
+            Connect.AKT3doc.Statystyki.Zapisz();
+            komunikaty.Clear();
+            GdyOtwarte<ZapiszDoRepertoriumForm>(f =>
+            {
+                Odpowiedz("OK", komunikaty);
+                Znajdz<Button>(f, "okButton").PerformClick();
+            });
+            Makra.AKT3KBRepertoriumSend();
+            Assert.Contains("Brak rodzaju o numerze '309'", komunikaty.Single());
+            using (FENLETEC.DB.BD inna = new FENLETEC.DB.BD(Db.Serwer, Db.Baza, FENLETEC.DB.BD.DomyslnyUzytkownik, FENLETEC.DB.BD.DomyslneHaslo))
+            {
+                inna.ExNonQuery("SET innodb_lock_wait_timeout=3");
+                inna.ExNonQuery("START TRANSACTION");
+                Assert.Equal(id + 1, Convert.ToInt64(inna.ExQueryDS("SELECT id_czynnosci FROM ostatnie_id FOR UPDATE").Tables[0].Rows[0][0]));
+                inna.ExNonQuery("COMMIT");
+            }
+
             // A database that does not exist, set in the connection settings: the connection errors, then the add-in's own message.
             komunikaty.Clear();
             Timer bledy = new Timer();

@@ -918,7 +918,7 @@ namespace FENLETEC.Edytor.Doc
                     {
                         // The inner catch handles database failures and releases the reserved id.
                         // The outer catch covers errors that happen while building the activity,
-                        // before anything is saved.
+                        // before anything is saved, and releases the id too.
                         FENLETEC.Classes.DataBase.DataBaseEx.Query(CZYN.Save(OID, CZYN.Dane.NumerRepertorium.ToString(true)));
                         OID.Save();
                         MessageBox.Show(@"Dodanie dokumentu do repertorium powiodło się", @"Zakończono dodawanie dokumentu", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -931,6 +931,7 @@ namespace FENLETEC.Edytor.Doc
                 }
                 catch (Exception e1)
                 {
+                    OID.Abort();
                     MessageBox.Show(@"Nie zapisano dokumentu w repertorium!" + "\n\n" + @"Wystąpił błąd:" + "\n\n" + e1.Message, @"Błąd zapisu dokumentu", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
